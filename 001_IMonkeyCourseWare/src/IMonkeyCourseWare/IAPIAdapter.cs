@@ -1,0 +1,28 @@
+using System;
+
+namespace IMonkeyCourseWare
+{
+    /// <summary>
+    /// The state passed with a request comes back unchanged alongside the result string.
+    /// </summary>
+    public delegate void CallBack(object state, String result);
+    
+     public interface IAPIAdapter
+    {
+        /// <summary>
+        /// regAPI is passed through to the adapter and is not used in this code.
+        /// </summary>
+        void SendRequest(object state, string api, string request, CallBack callBack, bool regAPI);
+
+        void RemoveRequest(string api);
+        String GetLocalRoot();
+        String GetTORNEFENRoot();
+
+
+        /// <summary>
+        /// The entry point for the host app's replies into Unity.
+        /// </summary>
+        void NativeCallUnity(String response);
+        void ClearAllRequest();
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Concurrent;
+using UnityEngine;
+
+namespace Com.Mimedor.Unity.Core
+{
+    public struct AsyncCall
+    {
+        public Action Call;
+        public bool IsCompleted { get; private set; }
+
+        public AsyncCall(Action call) : this()
+        {
+            Call = call;
+            IsCompleted = false;
+        }
+
+        internal void Complete()
+        {
+            IsCompleted = true;
+        }
+    }
+
+    /// <summary>
+    /// Invoke may be called from any thread. Queued actions run later, on this component's Update
+    /// on the main thread, in the order they were enqueued.
+    /// </summary>
+    public class ComponentAsync : MonoBehaviour
+    {
+        readonly ConcurrentQueue<AsyncCall> updateCall = new ConcurrentQueue<AsyncCall>();
+
+        protected virtual void Update()
+        {
+            // The loop also runs actions enqueued by an action running this frame, so an action
+            // that keeps re-enqueueing never lets Update return.
+            if (updateCall.Count == 0) return;
+            while (true)
+            {
+                AsyncCall call;
+                if (!updateCall.TryDequeue(out call))
+                {
+                    break;
+                }
+                call.Call?.Invoke();
+                call.Complete();
+            }
+        }
+
+        public AsyncCall Invoke(Action call)
+        {
+            // Null actions are rejected at enqueue time, so Update never has to skip an empty
+            // entry.
+            if (call == null)
+            {
+                throw new NullReferenceException();
+            }
+            var call_ = new AsyncCall(call);
+            updateCall.Enqueue(call_);
+            return call_;
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using Mimedor.FlowGraph.Executor;
+using UnityEngine;
+
+namespace Mimedor.FlowGraph
+{
+    public interface IFlowCreator
+    {
+        FlowExecutor Create(GraphNode entity, FlowContext context);
+    }
+
+    /// <summary>
+    /// Chooses executors from the global registry first, then from types added locally.
+    /// </summary>
+    public class InvokeFlowCreator : IFlowCreator
+    {
+        private Dictionary<string, Func<FlowContext,GraphNode, FlowExecutor>> _creators;
+
+        private bool Ignore { get; set; }
+        
+        public InvokeFlowCreator(bool ignoreDefault= false)
+        {
+            this.Ignore = ignoreDefault;
+        }
+
+        public FlowExecutor Create(GraphNode entity, FlowContext context)
+        {
+            // With ignoreDefault set, only creators added through AddCreator are used.
+            if (Ignore == false && FlowTypeDefines._executor_creator != null )
+            {
+                if (FlowTypeDefines._executor_creator.TryGetValue(entity.nodeType, out var executor))
+                {
+                    return executor(context,entity);
+                }
+            }
+            
+            if (_creators != null && _creators.TryGetValue(entity.nodeType, out var creator))
+            {
+                return creator(context,entity);
+            }
+
+
+            Debug.LogError("not support " + entity.nodeType);
+            return null;
+        }
+
+        public void AddCreator(string type, Func<FlowContext,GraphNode, FlowExecutor> creator)
+        {
+            if (_creators == null)
+            {
+                _creators = new Dictionary<string, Func<FlowContext,GraphNode, FlowExecutor>>();
+            }
+
+            // Dictionary.Add throws on a duplicate type.
+            _creators.Add(type,creator);
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using Core.U3d;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Game6SnowFlakeItem : MonoBehaviour {
+
+    public Transform caItems;
+    public Transform startPos;
+    public float wight;
+    //大小最大值
+    public float sizeMax=1.4f;
+    //角度最大值
+    public float angleMax=20;
+    //最小小角度
+    public float angleMin=10;
+    //时间最大值
+    public float poseMax = 5;
+    //时间最小值
+    public float poseMin = 3;
+     
+    //生成最小值
+    public float minTime=0.1f;
+    //生成最大值
+    public float maxTime=0.3f;
+    /// <summary>
+    /// 计算x
+    /// </summary>
+    public float k=0;
+    private float Height;
+     
+    //性能优化这个list的大小
+    List<Transform> starItems = new List<Transform>();
+
+    void OnEnable()
+    {
+    }
+    void CreatCaItem()
+    {
+        Transform child = GetSnowItem();
+        CommonAnimationNew ca = child.GetComponent<CommonAnimationNew>();
+        float size = Random.Range(0.3f, sizeMax);
+        float random = Random.Range(angleMin, angleMax);
+        // Color channels run from 0 to 1, so 255 sits at full white; the alpha is an integer from
+        // 0 to 99, so it is 0 (see-through) or fully opaque.
+        child.GetComponent<Image>().color = new Color(255, 255, 255, Random.Range(0, 100));
+        float num = Random.Range(poseMin, poseMax);
+        child.transform.localScale = new Vector2(size, size);
+     
+        ca.pointAnimationList[0].playTime = num;
+        ca.angleAnimationList[0].playTime = random;
+        child.transform.position = startPos.position+ new Vector3(Random.Range(-wight,wight), 0);
+        ca.pointAnimationList[0].pointList[0] = child.transform.position;
+        var vector2 = GetPos(child.transform.position);
+        // The end y is the ground-line y minus the start y minus 100, measured from the start
+        // position.
+        ca.pointAnimationList[0].pointList[1] = new Vector3(vector2.x,vector2.y-child.transform.position.y-100,child.transform.position.z);
+        child.gameObject.SetActive(true);
+    }
+
+    IEnumerator LoopCa()
+    {
+        while (true)
+        {
+            CreatCaItem();
+            // Uses real time, so new flakes keep coming even when timeScale is 0.
+            yield return WaitForUtils.WaitForSecondsRealtime(Random.Range(minTime, maxTime));
+        }
+    }
+
+    Transform GetSnowItem()
+    {
+        Transform child = null;
+        for (int i = 0; i < starItems.Count; i++)
+        {
+            // A flake that is no longer active is reused before a new one is made, so the list
+            // grows only to the largest number in flight.
+            if (!starItems[i].gameObject.activeInHierarchy)
+            {
+                child = starItems[i];
+                break;
+            }
+        }
+        if (child == null)
+        {
+            child = Instantiate(caItems, transform);
+            starItems.Add(child);
+        }
+        return child;
+    }
+
+    //通过y=kx+b计算
+    Vector2 GetPos(Vector2 vector2)
+    {
+        // Line through the point with slope k: b = y - kx, so y reaches 0 at x = -b/k; a k of 0
+        // means straight down.
+        float b = vector2.y - k * vector2.x;
+        if (k==0) return new Vector2(vector2.x, 0);
+        return new Vector2(-b / k, 0);
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace Nodes.GameTeachingNode.GameTeaching.Game2
+{
+    public class Game2Step1 : BaseTeachingStep
+    {
+        private void Start()
+        {
+            //音效
+            var au = AudioManager.Instance.PlayTempSound("Game2_1", "Prefab/GameTeaching/Game2");
+            // Waits for the clip plus half a second before moving on, e.g. a 3 s clip gives 3.5 s.
+            StartCoroutine(PlayMusicStop(au.clip.length + 0.5f, () =>
+            {
+                Next();
+            }));
+        }
+
+        /// <summary>
+        /// Runs on this component, so deactivating or destroying its GameObject stops it and the
+        /// callback never fires.
+        /// </summary>
+        private IEnumerator PlayMusicStop(float time, UnityAction callback)
+        {
+            yield return new WaitForSeconds(time);
+            callback?.Invoke();
+        }
+    }
+}

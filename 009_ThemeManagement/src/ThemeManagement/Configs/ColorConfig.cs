@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using ThemeManagement.Themes;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace ThemeManagement.Configs
+{
+    /// <summary>
+    /// UGUI.Graphic 颜色设置配置类
+    /// </summary>
+    [Serializable]
+    public sealed class ColorConfig : Config<ColorTheme, Graphic>
+    {
+        // 颜色主题集合
+        [SerializeField] private List<ColorTheme> colorThemes = new List<ColorTheme>();
+
+        /// <summary>
+        /// 应用的主题集合
+        /// 注意：
+        /// 此主题集合不唯一，也就是不同的主题容器都有自己独立的这个属性，
+        /// 每个主题容器所应用的自身的主题配置都不同。
+        /// </summary>
+        public override List<ColorTheme> Themes => colorThemes;
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using ThemeManagement.Themes;
+using UGUIExtend;
+using UnityEngine;
+
+namespace ThemeManagement.Configs
+{
+    /// <summary>
+    /// 只支持 UGUI 的描边配置类
+    /// </summary>
+    [Serializable]
+    public class GraphicOutLineConfig : Config<GraphicOutLineTheme, GraphicOutline>
+    {
+        // 图形轮廓主题集合
+        [SerializeField] private List<GraphicOutLineTheme> graphicOutLineThemes = new List<GraphicOutLineTheme>();
+
+        /// <summary>
+        /// 应用的主题集合
+        /// 注意：
+        /// 此主题集合不唯一，也就是不同的主题容器都有自己独立的这个属性，
+        /// 每个主题容器所应用的自身的主题配置都不同。
+        /// </summary>
+        public override List<GraphicOutLineTheme> Themes => graphicOutLineThemes;
+    }
+}

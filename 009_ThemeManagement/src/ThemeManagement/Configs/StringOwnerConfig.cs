@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using ThemeManagement.Owners;
+using ThemeManagement.Themes;
+using UnityEngine;
+
+namespace ThemeManagement.Configs
+{
+    /// <summary>
+    /// string 持有者配置类
+    /// </summary>
+    [Serializable]
+    public class StringOwnerConfig :
+        Config<StringOwnerTheme, StringOwner>
+    {
+        // string 持有者文本主题集合
+        [SerializeField] private List<StringOwnerTheme> stringOwnerThemes = new List<StringOwnerTheme>();
+
+        /// <summary>
+        /// 应用的主题集合
+        /// 注意：
+        /// 此主题集合不唯一，也就是不同的主题容器都有自己独立的这个属性，
+        /// 每个主题容器所应用的自身的主题配置都不同。
+        /// </summary>
+        public override List<StringOwnerTheme> Themes => stringOwnerThemes;
+    }
+}
