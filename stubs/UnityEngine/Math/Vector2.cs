@@ -44,3 +44,11 @@ namespace UnityEngine
             "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", " + y.ToString(format, CultureInfo.InvariantCulture) + ")";
     }
 }
+
+namespace UnityEngine
+{
+    public partial struct Vector2
+    {
+        public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
+    }
+}

@@ -9,6 +9,8 @@ namespace Mimedor.Com.Unity.Core.Asyncoroutine
         [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
         public static void Install()
         {
+            // Made here, on the main thread before any scene loads, so Awake captures that thread's context.
+            _ = S;
         }
 
         protected override void Awake()

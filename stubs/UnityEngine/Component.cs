@@ -1,0 +1,106 @@
+// Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour: lookups, enabling, coroutines, Invoke.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public partial class Component : Object
+    {
+        internal GameObject _gameObject;
+
+        public GameObject gameObject => _gameObject;
+        public Transform transform => _gameObject?._transform;
+        public string tag { get => _gameObject.tag; set => _gameObject.tag = value; }
+        public override string name { get => _gameObject?.name ?? base.name; set { if (_gameObject != null) _gameObject.name = value; else base.name = value; } }
+        public bool CompareTag(string t) => _gameObject.CompareTag(t);
+
+        public T GetComponent<T>() => _gameObject.GetComponent<T>();
+        public Component GetComponent(Type type) => _gameObject.GetComponent(type);
+        public bool TryGetComponent<T>(out T component) => _gameObject.TryGetComponent(out component);
+        public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => transform.GetComponentInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
+        public T[] GetComponentsInParent<T>(bool includeInactive = false) => transform.GetComponentsInParent<T>(includeInactive);
+        public void SendMessage(string methodName, object value = null) => _gameObject.SendMessage(methodName, value);
+
+        internal override void DestroySelf()
+        {
+            if (_destroyed) return;
+            if (this is MonoBehaviour mb) Engine.Teardown(mb, _gameObject.activeInHierarchy);
+            _gameObject?._components.Remove(this);
+            _destroyed = true;
+        }
+
+        /// <summary>What the screen dump shows for this component, or null.</summary>
+        internal virtual string DumpInfo() => null;
+    }
+
+    public partial class Behaviour : Component
+    {
+        bool _enabled = true;
+        internal bool _awoken;
+
+        public bool enabled
+        {
+            get => _enabled;
+            set
+            {
+                if (_enabled == value) return;
+                _enabled = value;
+                if (_awoken && !_destroyed && gameObject.activeInHierarchy && this is MonoBehaviour mb)
+                    Engine.EnabledChanged(mb, value);
+            }
+        }
+
+        public bool isActiveAndEnabled => _enabled && _gameObject && _gameObject.activeInHierarchy;
+    }
+
+    public partial class MonoBehaviour : Behaviour
+    {
+        internal bool _started;
+        internal readonly List<Coroutine> _coroutines = new List<Coroutine>();
+
+        public bool useGUILayout { get; set; } = true;
+
+        public static void print(object message) => Debug.Log(message);
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (routine == null) throw new NullReferenceException("routine is null");
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError($"Coroutine couldn't be started because the the game object '{name}' is inactive!");
+                return null;
+            }
+            return Coroutines.Start(this, routine);
+        }
+
+        public Coroutine StartCoroutine(string methodName, object value = null)
+        {
+            var m = Engine.FindMethod(GetType(), methodName);
+            var e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+            return StartCoroutine(e);
+        }
+
+        public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, routine);
+        public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, routine);
+        public void StopAllCoroutines() => Coroutines.StopAll(this);
+
+        public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time, -1);
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Invokes.Add(this, methodName, time, repeatRate);
+        public void CancelInvoke() => Invokes.Cancel(this, null);
+        public void CancelInvoke(string methodName) => Invokes.Cancel(this, methodName);
+        public bool IsInvoking(string methodName) => Invokes.IsInvoking(this, methodName);
+        public bool IsInvoking() => Invokes.IsInvoking(this, null);
+    }
+}
+
+namespace UnityEngine
+{
+    public partial class Behaviour
+    {
+        internal void SetEnabledRaw(bool value) => typeof(Behaviour).GetField("_enabled", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, value);
+    }
+}
