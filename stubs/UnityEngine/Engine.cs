@@ -11,7 +11,7 @@ using System.Threading;
 namespace UnityEngine
 {
     /// <summary>What the host and the tests drive: start, frames, and what the stand-in engine holds.</summary>
-    public static class Engine
+    public static partial class Engine
     {
         public const float FrameTime = 1f / 30f;
 
