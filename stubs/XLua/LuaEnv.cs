@@ -10,12 +10,10 @@ namespace XLua
         public delegate byte[] CustomLoader(ref string filepath);
 
         // Wrapped types and their __Register, filled by the generated registration list (XLuaGenAutoRegister).
-        static readonly Dictionary<Type, Action<IntPtr>> wraps = new Dictionary<Type, Action<IntPtr>>();
+        readonly Dictionary<Type, Action<IntPtr>> wraps = new Dictionary<Type, Action<IntPtr>>();
 
-        public static void AddWrap(Type type, Action<IntPtr> register)
-        {
-            lock (wraps) wraps[type] = register;
-        }
+        /// <summary>Called by the registration list: the type's members reach Lua through register.</summary>
+        public void AddWrap(Type type, Action<IntPtr> register) => wraps[type] = register;
 
         const string Boot = @"
 local ERR, rindex, rnewindex, rsindex, rsnewindex, findtype, eq, tostr, loader, gc = ...
@@ -85,7 +83,10 @@ return B
         public LuaEnv()
         {
             lua = new KeraLua.Lua(true) { Encoding = System.Text.Encoding.UTF8 };
-            lock (wraps) translator = new ObjectTranslator(lua, new Dictionary<Type, Action<IntPtr>>(wraps));
+            translator = new ObjectTranslator(lua, wraps);
+            // the generated registration list of every loaded assembly that has one
+            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+                a.GetType("XLua.CSObjectWrap.XLua_Gen_Initer_Register__", false)?.GetMethod("Init")?.Invoke(null, new object[] { this });
             translator.Boot(Boot, Load);
         }
 

@@ -1,0 +1,124 @@
+using System;
+using Com.Mimedor.Unity.Core.Setting;
+using Com.Mimedor.Unity.Core.Utility;
+using UnityEngine;
+using XLua;
+using Xunit;
+
+// Lua scripts reaching the project's classes through the 002 wraps on the XLua stand-in.
+public class XLuaTests
+{
+    static LuaEnv NewEnv()
+    {
+        // naming project types here loads their assembly, whose registration list LuaEnv picks up
+        GC.KeepAlive(new[] { typeof(SettingKey), typeof(DisplayFPS) });
+        Engine.Start();
+        return new LuaEnv();
+    }
+
+    static object[] Run(string script)
+    {
+        using var env = NewEnv();
+        return env.DoString(script);
+    }
+
+    [Fact]
+    public void SettingsMadeAndReadFromLua()
+    {
+        var r = Run(@"
+local S = CS.Com.Mimedor.Unity.Core.Setting
+local k = S.SettingKey(); k.Key = 'App.Version'; k.Value = '1.2.3'; k.Type = 'string'
+local asset = S.SettingAsset(); asset.Keys = {k}
+local mgr = S.SettingManager()
+local before = mgr:GetValue('App.Version')
+mgr.asset = asset
+local a = S.SettingConfigAttribute(); a.Key = k.Key; a.Value = mgr:GetValue(k.Key); a.Label = 'version'
+return before, mgr:GetValue('App.Version'), mgr:GetValue('none'), mgr.asset == asset, a, a.Label .. k.Type");
+        Assert.Null(r[0]);
+        Assert.Equal("1.2.3", r[1]);
+        Assert.Equal("", r[2]);
+        Assert.Equal(true, r[3]);
+        var attr = Assert.IsType<SettingConfigAttribute>(r[4]);
+        Assert.Equal(("App.Version", "1.2.3"), (attr.Key, attr.Value));
+        Assert.Equal("versionstring", r[5]);
+    }
+
+    [Fact]
+    public void DisplayFpsFieldsFromLua()
+    {
+        var r = Run(@"
+local f = CS.Com.Mimedor.Unity.Core.Utility.DisplayFPS()
+f.IsShow = true; f.showFps = 30; f.fpsS2 = 0.5
+return f, f.IsShow, f.showFps, f.fpsS2");
+        var fps = Assert.IsType<DisplayFPS>(r[0]);
+        Assert.Equal((true, 30, 0.5f), (fps.IsShow, fps.showFps, fps.fpsS2));
+        Assert.Equal(new object[] { true, 30L, 0.5 }, r[1..]);
+    }
+
+    [Fact]
+    public void DynamicBoneEnumsCastFromNumberAndName()
+    {
+        var r = Run(@"
+local U = CS.DynamicBone.UpdateMode
+local ok, err = pcall(U.__CastFrom, 'normal')
+return U.__CastFrom(2), U.__CastFrom('Default'), U.Normal == U.__CastFrom(0),
+  CS.DynamicBoneColliderBase.Direction.__CastFrom('Z'), CS.DynamicBoneColliderBase.Bound.Inside,
+  CS.DynamicBone.FreezeAxis.__CastFrom(3), err");
+        Assert.Equal(new object[] { DynamicBone.UpdateMode.UnscaledTime, DynamicBone.UpdateMode.Default, true,
+            DynamicBoneColliderBase.Direction.Z, DynamicBoneColliderBase.Bound.Inside, DynamicBone.FreezeAxis.Z,
+            "invalid string for DynamicBone.UpdateMode!" }, r);
+    }
+
+    [Fact]
+    public void WrongCallsRaiseTheWrapsMessages()
+    {
+        var r = Run(@"
+local S = CS.Com.Mimedor.Unity.Core.Setting
+local _, e1 = pcall(S.SettingKey, 'extra')
+local _, e2 = pcall(CS.Com.Mimedor.Unity.Core.Utility.Extends)
+local _, e3 = pcall(CS.DynamicBone.FreezeAxis.__CastFrom, {})
+return e1, e2, e3");
+        Assert.Equal("invalid arguments to Com.Mimedor.Unity.Core.Setting.SettingKey constructor!", r[0]);
+        Assert.Equal("Com.Mimedor.Unity.Core.Utility.Extends does not have a constructor!", r[1]);
+        Assert.Equal("invalid lua type for DynamicBone.FreezeAxis! Expect number or string, got + LUA_TTABLE", r[2]);
+        var e = Assert.Throws<LuaException>(() => Run("CS.Com.Mimedor.Unity.Core.Setting.SettingManager().asset = 'text'"));
+        Assert.Contains("c# exception:", e.Message);
+    }
+
+    [Fact]
+    public void TouchScriptHandlersRaiseDelegatesAndUtilsCompute()
+    {
+        using var env = NewEnv();
+        env.DoString(@"
+log = {}
+local function rec(name) return function(p) log[#log + 1] = name .. math.floor(p.Position.x) end end
+local H = CS.TouchScript.InputSources.InputHandlers
+mouse = H.MouseHandler(rec'begin', rec'move', rec'end', rec'cancel', rec'discard', rec'cancelPointer')
+touch = H.TouchHandler(rec'begin', rec'move', rec'end', rec'cancel', rec'discard', rec'cancelPointer')");
+        Input.mousePosition = new Vector3(100, 50, 0);
+        Input.PressKey(KeyCode.Mouse0);
+        env.DoString("mouse:UpdateInput()");
+        Input.mousePosition = new Vector3(300, 50, 0);
+        env.DoString("mouse:UpdateInput()");
+        Input.ReleaseKey(KeyCode.Mouse0);
+        env.DoString("mouse:UpdateInput()");
+        Input.PressKey(KeyCode.Mouse0);
+        var r = env.DoString(@"
+mouse.EmulateSecondMousePointer = true
+mouse:UpdateInput()
+mouse:CancelMousePointer()
+local P, T = CS.TouchScript.Utils.PointerUtils, CS.TouchScript.Utils.TransformUtils
+local root, child = CS.UnityEngine.GameObject('Root'), CS.UnityEngine.GameObject('Child')
+child.transform:SetParent(root.transform)
+root.transform.position = CS.UnityEngine.Vector3(10, 0, 0)
+local ptr = CS.TouchScript.Pointers.Pointer(7)
+ptr:SetOverData(CS.TouchScript.Hit.HitData(child.transform))
+return table.concat(log, ' '), touch.HasPointers, touch:UpdateInput(),
+  P.PressedButtonsToString(5), P.ButtonsToString(P.DownPressedButtons(1)), P.UpPressedButtons(3),
+  P.IsPointerOnTarget(ptr, root.transform), P.IsPointerOnTarget(ptr),
+  T.GlobalToLocalPosition(child.transform, {x = 11, y = 2, z = 0}).x, T.GetHeirarchyPath(child.transform)");
+        Assert.Equal(new object[] { "begin100 move300 end300 begin300 begin1620 cancel300 cancel1620", false, false,
+            "First, Third", "First: pressed down", TouchScript.Pointers.Pointer.PointerButtonState.FirstButtonUp
+            | TouchScript.Pointers.Pointer.PointerButtonState.SecondButtonUp, true, false, 1.0, "/Root/Child" }, r);
+    }
+}
