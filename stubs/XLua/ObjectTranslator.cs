@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using KeraLua;
@@ -92,6 +91,7 @@ namespace XLua
         {
             var lua = S(L);
             var t = ObjectTranslatorPool.Instance.Find(L);
+            if (t == null) return 0; // the state is closing
             int n;
             try { n = t.funcs[(int)lua.ToInteger(KeraLua.Lua.UpValueIndex(1))](L); }
             catch (Exception e) { lua.PushString((e is TargetInvocationException && e.InnerException != null ? e.InnerException : e).ToString()); n = LuaDLL.ErrorReturn; }
