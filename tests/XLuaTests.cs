@@ -8,7 +8,7 @@ using Xunit;
 // Lua scripts reaching the project's classes through the 002 wraps on the XLua stand-in.
 public class XLuaTests
 {
-    static LuaEnv NewEnv()
+    internal static LuaEnv NewEnv()
     {
         // naming project types here loads their assembly, whose registration list LuaEnv picks up
         GC.KeepAlive(new[] { typeof(SettingKey), typeof(DisplayFPS) });
