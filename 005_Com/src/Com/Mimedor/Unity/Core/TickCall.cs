@@ -4,12 +4,12 @@ using UnityEngine;
 
 namespace Com.Mimedor.Unity.Core
 {
-    public struct AsyncCall
+    public class AsyncCall
     {
         public Action Call;
         public bool IsCompleted { get; private set; }
 
-        public AsyncCall(Action call) : this()
+        public AsyncCall(Action call)
         {
             Call = call;
             IsCompleted = false;

@@ -22,8 +22,9 @@ namespace Com.Mimedor.Unity.Core.Utility
 
         private GUIStyle fontStyle;
 
-        void Update()
+        protected override void Update()
         {
+            base.Update();
             recordTime += Time.deltaTime;
             fpsRecord++;
             deltaTimeList.Add(Time.deltaTime);
