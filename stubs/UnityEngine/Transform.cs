@@ -153,7 +153,7 @@ namespace UnityEngine
         }
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public new T GetComponentInChildren<T>(bool includeInactive = false)
         {
             if (!includeInactive && !gameObject.activeInHierarchy) return default;
             var c = gameObject.GetComponent<T>();
@@ -166,7 +166,7 @@ namespace UnityEngine
             return default;
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public new T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
             Collect(list, includeInactive);
@@ -180,7 +180,7 @@ namespace UnityEngine
             foreach (var child in _children) child.Collect(list, includeInactive);
         }
 
-        public T GetComponentInParent<T>()
+        public new T GetComponentInParent<T>()
         {
             for (var t = this; t != null; t = t._parent)
             {
@@ -190,7 +190,7 @@ namespace UnityEngine
             return default;
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        public new T[] GetComponentsInParent<T>(bool includeInactive = false)
         {
             var list = new List<T>();
             for (var t = this; t != null; t = t._parent)
