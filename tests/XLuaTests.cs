@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using Com.Mimedor.Unity.Core.Setting;
 using Com.Mimedor.Unity.Core.Utility;
 using UnityEngine;
@@ -44,10 +45,12 @@ return before, mgr:GetValue('App.Version'), mgr:GetValue('none'), mgr.asset == a
     }
 
     [Fact]
-    public void DisplayFpsFieldsFromLua()
+    public void DisplayFpsFieldsFromARequiredScript()
     {
-        var r = Run(@"
-local f = CS.Com.Mimedor.Unity.Core.Utility.DisplayFPS()
+        using var env = NewEnv();
+        env.AddLoader((ref string path) => path == "fps" ? Encoding.UTF8.GetBytes("return CS.Com.Mimedor.Unity.Core.Utility.DisplayFPS()") : null);
+        var r = env.DoString(@"
+local f = require('fps')
 f.IsShow = true; f.showFps = 30; f.fpsS2 = 0.5
 return f, f.IsShow, f.showFps, f.fpsS2");
         var fps = Assert.IsType<DisplayFPS>(r[0]);
