@@ -5,11 +5,6 @@ using UnityEngine;
 
 namespace Mimedor.FlowGraph
 {
-    public interface IFlowCreator
-    {
-        FlowExecutor Create(GraphNode entity, FlowContext context);
-    }
-
     /// <summary>
     /// Chooses executors from the global registry first, then from types added locally.
     /// </summary>
