@@ -192,9 +192,7 @@ namespace Mimedor.FlowGraph
             {
                 item.Value.Stop();
             }
-            // Throws NullReferenceException when called before any launch, because _token is still
-            // null.
-            _token.Cancel();
+            _token?.Cancel();
             _state = RunningState.Ready;
         }
 
