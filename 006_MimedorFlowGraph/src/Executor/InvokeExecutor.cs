@@ -114,7 +114,7 @@ namespace Mimedor.FlowGraph.Executor
                 }
                 // Each title is awaited before the next is dequeued, so titles are followed in the
                 // order they were queued.
-                await NextTitle(_queue.Dequeue());
+                await NextTitle(_queue.Dequeue(), token);
             }
         }
         public override async Task Execute(CancellationToken? token = null,FlowExecutor executor = null)
