@@ -17,7 +17,7 @@ namespace Mimedor.FlowGraph
         {
             // Goes through the typed setter, so the incoming object must match the existing
             // asset's type, unlike Input.Set, which swaps the whole asset.
-            value?.SetValue(ass);
+            value?.SetValue(ass.Value);
         }
     }
 }
