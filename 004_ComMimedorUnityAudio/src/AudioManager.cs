@@ -45,7 +45,7 @@ namespace Com.Mimedor.Unity.Audio
             sequence.AppendCallback(() => { callback?.Invoke(); });
             sequence.AppendCallback(() =>
             {
-                if (loop)
+                if (loop || _bgm != clip)
                 {
                     return;
                 }
