@@ -1,6 +1,7 @@
 // Stand-in for Unity Addressables (UnityEngine.AddressableAssets): content catalogs, the bundle cache and downloads,
 // over local files. A catalog is a text file of "key = bundle [bundle...]" lines, bundle paths relative to the catalog's
-// folder ('#' starts a comment). "Downloading" copies a key's bundles into the cache folder, one bundle a frame.
+// folder ('#' starts a comment). "Downloading" copies a key's bundles into the cache folder
+// (Application.temporaryCachePath/UnityCache), one bundle a frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
