@@ -2,6 +2,8 @@ using System;
 using System.Text;
 using Com.Mimedor.Unity.Core.Setting;
 using Com.Mimedor.Unity.Core.Utility;
+using GraphNodeAsset = Mimedor.FlowGraph.GraphNodeAsset;
+using Mimedor.TB.Components.Assets;
 using UnityEngine;
 using XLua;
 using Xunit;
@@ -9,7 +11,7 @@ using Xunit;
 // Lua scripts reaching the project's classes through the 002 wraps on the XLua stand-in.
 public class XLuaTests
 {
-    internal static LuaEnv NewEnv()
+    static LuaEnv NewEnv()
     {
         // naming project types here loads their assembly, whose registration list LuaEnv picks up
         GC.KeepAlive(new[] { typeof(SettingKey), typeof(DisplayFPS) });
@@ -123,5 +125,49 @@ return table.concat(log, ' '), touch.HasPointers, touch:UpdateInput(),
         Assert.Equal(new object[] { "begin100 move300 end300 begin300 begin1620 cancel300 cancel1620", false, false,
             "First, Third", "First: pressed down", TouchScript.Pointers.Pointer.PointerButtonState.FirstButtonUp
             | TouchScript.Pointers.Pointer.PointerButtonState.SecondButtonUp, true, false, 1.0, "/Root/Child" }, r);
+    }
+
+    [Fact]
+    public void GraphBuiltFromLua()
+    {
+        using var env = NewEnv();
+        var r = env.DoString(@"
+local F = CS.Mimedor.FlowGraph
+local g = F.GraphNodeAsset()
+local s, p, n = F.GraphNode.CreateEmpty('Start'), F.GraphNode.CreateEmpty('Print'), F.GraphNode.CreateEmpty('Num')
+s:CreateNextLink('Next'); p:CreateInput('Log', F.AssetType.String); n:CreateOutput('Out', F.AssetType.String)
+g:AddNode(s); g:AddNode(p); g:AddNode(n)
+local flow = g:AddFlowLink(s.guid, p.guid)
+local value = g:AddLink(F.LinkEdge.LinkType.ValueLink, n.guid, 'Out', p.guid, 'Log')
+local bad = g:AddLink(1, n.guid, 'Nope', p.guid, 'Log')
+local ok1, l1 = g:TryFindLinkWithToIdAndTitle(p.guid, 'Log')
+local ok2, l2 = g:TryFindLinkWithFromIdAndTitle(s.guid, 'Other')
+g:RemoveEntity(n)
+return g, g.enterEntity == s.guid, ok1, l1 == value, ok2, l2, bad, g:GetNodesByType('Print')[0] == p,
+  g:GetLinkById(flow.id).toTitle, g.links.Count");
+        var asset = Assert.IsType<GraphNodeAsset>(r[0]);
+        Assert.Equal(new object[] { true, true, true, false, null, null, true, "Enter", 1L }, r[1..]);
+        Assert.Equal(2, asset.entities.Count);
+    }
+
+    [Fact]
+    public void AnchorsAndPackageFromLua()
+    {
+        using var env = NewEnv();
+        var chair = new GameObject("Chair").AddComponent<AssetBindAnchor>();
+        chair.guid = "g2"; chair.groupName = "props";
+        new GameObject("Table").AddComponent<AssetBindAnchor>().groupName = "props";
+        var r = env.DoString(@"
+local A = CS.Mimedor.TB.Components.Assets
+local a = A.AssetBindAnchor.GetBindAnchorById('g2')
+a.title = 'Chair'; a.tags = {'seat', 'wood'}; a.isFilled = true; a.aType = A.AssetType.ItemAsset
+local pkg = A.AssetPackage(); pkg.assetFolder = 'chars/cat'; pkg.assetType = 'Character'
+local attr = A.AssetTypeAttribute(); attr.TypeOfAsset = 'Scene'
+return A.AssetBindAnchor.GetSceneBindAnchors():get_Item('props').Count, a.tags[1], a.aType,
+  A.AssetBindAnchor.GetBindAnchorById('none'), A.AssetPackage.File, pkg, attr.TypeOfAsset");
+        Assert.Equal(("Chair", true, AssetType.ItemAsset), (chair.title, chair.isFilled, chair.aType));
+        Assert.Equal(new object[] { 2L, "wood", AssetType.ItemAsset, null, "asset.json" }, r[..5]);
+        var pkg = Assert.IsType<AssetPackage>(r[5]);
+        Assert.Equal(("chars/cat", "Character", "Scene"), (pkg.assetFolder, pkg.assetType, r[6]));
     }
 }

@@ -19,6 +19,10 @@ namespace XLua.CSObjectWrap
             env.AddWrap(typeof(DynamicBoneColliderBase.Direction), DynamicBoneColliderBaseDirectionWrap.__Register);
             env.AddWrap(typeof(DynamicBone.FreezeAxis), DynamicBoneFreezeAxisWrap.__Register);
             env.AddWrap(typeof(DynamicBone.UpdateMode), DynamicBoneUpdateModeWrap.__Register);
+            env.AddWrap(typeof(Mimedor.FlowGraph.GraphNodeAsset), MimedorFlowGraphGraphNodeAssetWrap.__Register);
+            env.AddWrap(typeof(Mimedor.TB.Components.Assets.AssetBindAnchor), MimedorTBComponentsAssetsAssetBindAnchorWrap.__Register);
+            env.AddWrap(typeof(Mimedor.TB.Components.Assets.AssetPackage), MimedorTBComponentsAssetsAssetPackageWrap.__Register);
+            env.AddWrap(typeof(Mimedor.TB.Components.Assets.AssetTypeAttribute), MimedorTBComponentsAssetsAssetTypeAttributeWrap.__Register);
             env.AddWrap(typeof(TouchScript.InputSources.InputHandlers.MouseHandler), TouchScriptInputSourcesInputHandlersMouseHandlerWrap.__Register);
             env.AddWrap(typeof(TouchScript.InputSources.InputHandlers.TouchHandler), TouchScriptInputSourcesInputHandlersTouchHandlerWrap.__Register);
             env.AddWrap(typeof(TouchScript.InputSources.InputSource), TouchScriptInputSourcesInputSourceWrap.__Register);
