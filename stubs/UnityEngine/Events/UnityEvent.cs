@@ -1,12 +1,10 @@
-// Stand-in for UnityEngine.Events: UnityAction delegates and UnityEvent / UnityEvent<T0> with runtime listeners.
+// Stand-in for UnityEngine.Events: UnityAction<T0> (UnityAction is in UnityAction.cs) and UnityEvent / UnityEvent<T0> with runtime listeners.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     /// <summary>Listeners added at run time; a copy made by Instantiate starts with none (they are not serialized).</summary>
     [Serializable]
