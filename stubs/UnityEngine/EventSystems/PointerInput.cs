@@ -1,5 +1,4 @@
-// Stand-in for the player's pointer (the EventSystem's input module), fed by the host or a test: clicks, presses,
-// releases and drags on objects, sent through the handler interfaces as Unity's mouse input would send them.
+// Stand-in for the player's mouse (the EventSystem's input module): clicks, presses, releases and drags fed by the host.
 using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems

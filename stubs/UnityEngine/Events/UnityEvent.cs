@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Events: UnityAction<T0> (UnityAction is in UnityAction.cs) and UnityEvent / UnityEvent<T0> with runtime listeners.
+// Stand-in for UnityEngine.Events' UnityAction<T0>, UnityEvent and UnityEvent<T0> (runtime listeners).
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine's Canvas, CanvasGroup, Camera, RenderMode and RectTransformUtility: screen-space canvases are
-// placed so that world = screen (a camera adds no projection), a root canvas spans the screen.
+// Stand-in for UnityEngine's Canvas, CanvasGroup, Camera, RenderMode and RectTransformUtility (screen-space UI: world = screen).
 using System.Collections.Generic;
 using UnityEngine.UI;
 

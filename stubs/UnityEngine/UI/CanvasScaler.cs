@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.UI.CanvasScaler: sets its root canvas's scale factor from the screen size (constant pixel
-// size, or scale with screen size by width/height match, expand or shrink).
+// Stand-in for UnityEngine.UI.CanvasScaler: the root canvas's scale factor from the screen size.
 using System;
 using UnityEngine.EventSystems;
 

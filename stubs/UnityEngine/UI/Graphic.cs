@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.UI's Graphic, MaskableGraphic, VertexHelper, UIVertex and mesh effects, and the canvas update
-// that rebuilds layouts and meshes at the end of each frame.
+// Stand-in for UnityEngine.UI's Graphic, MaskableGraphic, VertexHelper, UIVertex, mesh effects and the canvas update.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,4 @@
-// Stand-in for UnityEngine.UI's auto layout: GridLayoutGroup, Horizontal/VerticalLayoutGroup, ContentSizeFitter and
-// LayoutRebuilder. Layouts are rebuilt when enabled, when their children, sizes or settings change (checked at the
-// canvas update at the end of each frame), and on ForceRebuildLayoutImmediate.
+// Stand-in for UnityEngine.UI's auto layout: Grid/Horizontal/VerticalLayoutGroup, ContentSizeFitter, LayoutRebuilder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,6 +44,8 @@ namespace UnityEngine.UI
         internal static Vector2 With(Vector2 v, int axis, float value) { if (axis == 0) v.x = value; else v.y = value; return v; }
     }
 
+    /// <summary>Places its active children. Rebuilt at the canvas update (end of frame) after it is enabled or its
+    /// settings, size or children (which, their sizes) change, and by LayoutRebuilder.ForceRebuildLayoutImmediate.</summary>
     [DisallowMultipleComponent, RequireComponent(typeof(RectTransform))]
     public abstract partial class LayoutGroup : UIBehaviour, ILayoutSize, ILayoutNode
     {

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.UI.ScrollRect: dragging moves the content inside the viewport (elastic, clamped or free),
-// with inertia and the elastic pull-back each frame, and onValueChanged with the normalized position when it moves.
+// Stand-in for UnityEngine.UI.ScrollRect: dragging, inertia and elastic pull-back of the content, onValueChanged.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.UI's Selectable, Button, Toggle and ToggleGroup: interactable state (with CanvasGroups),
-// clicks through the pointer handlers, toggles kept one-on in their group. No transition visuals.
+// Stand-in for UnityEngine.UI's Selectable, Button, Toggle and ToggleGroup (no transition visuals).
 using System;
 using System.Collections.Generic;
 using System.Linq;

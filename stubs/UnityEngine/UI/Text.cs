@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.UI.Text (and the font metrics it needs): text measured with fixed glyph widths, half the font
-// size for narrow characters and the full size for wide (CJK) ones, wrapped at spaces or anywhere in a run.
+// Stand-in for UnityEngine.UI.Text and Font.lineHeight: text measured with fixed glyph widths, wrapped at the rect.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -18,6 +17,8 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
+    /// <summary>Glyphs are half the font size wide (wide CJK ones the full size); a line is fontSize × 1.15 × lineSpacing
+    /// high; lines wrap at the rect's width, at the last space that fits or else anywhere.</summary>
     public partial class Text : MaskableGraphic, ILayoutSize
     {
         /// <summary>A line's height in font sizes.</summary>
