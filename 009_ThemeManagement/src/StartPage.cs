@@ -12,6 +12,13 @@ public class StartPage : TornefenPage.Page
 
     private void Start()
     {
+        // The buttons keep the games' old numbers: 3, 36 and 17 are games 2, 11 and 6.
+        btnGame3.Get().onClick = go => SelectGame(go, 2, "分类");
+        btnGame36.Get().onClick = go => SelectGame(go, 11, "专注");
+        btnGame17.Get().onClick = go => SelectGame(go, 6, "计算");
+        btnGame7.Get().onClick = go => SelectGame(go, 7, "推理");
+        btnGame1.Get().onClick = go => SelectGame(go, 1, "观察");
+        btnGame22.Get().onClick = go => SelectGame(go, 22, "记忆");
     }
 
     /// <summary>
