@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class FrameworkNecessaryUtils
+public static class FrameworkNecessaryUtils
 {
 
     public static void Log(object message)
@@ -37,7 +37,7 @@ public class FrameworkNecessaryUtils
     /// <param name="go">Go.</param>
     /// <param name="parent">Parent.</param>
     /// <param name="prefab">Prefab.</param>
-    public static void AttachAndReset(GameObject go, Transform parent, GameObject prefab = null)
+    public static void AttachAndReset(this GameObject go, Transform parent, GameObject prefab = null)
     {
         RectTransform uiGameObject = go.transform as RectTransform;
         // Objects without a RectTransform are left as they are, not even reparented.

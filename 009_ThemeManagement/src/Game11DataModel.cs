@@ -23,19 +23,3 @@ public class Game11RoundConfig : GameRoundConfig
 		eequidiffer = int.Parse(LitJsonExtension.TryGetString(json, "Eequidiffer", "0"));
 	}
 }
-/// <summary>
-/// 游戏数据
-/// </summary>
-public class Game11Model : GameModelBase
-{
-	public Game11Model(Game11RoundConfig roundConfig, Game11Node page) : base(roundConfig, page) { }
-
-	public Game11RoundConfig currentConfig { get { return gameConfig.roundConfig as Game11RoundConfig; } }
-
-	/// <summary>
-	/// 重置该关卡专有数据
-	/// </summary>
-	public override void RefreshRoundData(GameRoundConfig roundConfig)
-	{
-	}
-}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 教学类型. Any type but Normal is put into the tutorial prefab name (Game{Type}{id}Teaching).
+/// </summary>
+public enum GameTeachingTypeEnum
+{
+    Normal,
+}
