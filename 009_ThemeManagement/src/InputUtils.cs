@@ -1,0 +1,42 @@
+using UnityEngine;
+
+namespace InputUtil
+{
+    /// <summary>
+    /// 输入工具: touches, with the mouse counted as one touch.
+    /// </summary>
+    public static class InputUtils
+    {
+        private static Vector3 lastPointerPosition;
+
+        /// <summary>
+        /// 返回键监听: the back key (Escape on desktop, the Android back button) goes to the host as a
+        /// back press. Called every frame by EternalGameObject.
+        /// </summary>
+        public static bool GetTouchEscape()
+        {
+            if (!Input.GetKeyDown(KeyCode.Escape)) return false;
+            LorviVioManager.Instance.GameBackPress();
+            return true;
+        }
+
+        /// <summary>
+        /// Fingers on the screen; a pressed (or just released) mouse button counts as one.
+        /// </summary>
+        public static int GetTouchCount()
+        {
+            if (Input.touchCount > 0) return Input.touchCount;
+            return Input.GetMouseButton(0) || Input.GetMouseButtonUp(0) ? 1 : 0;
+        }
+
+        /// <summary>
+        /// How far the pointer moved since the last call.
+        /// </summary>
+        public static Vector2 GetTouchDeltaPosition(int index)
+        {
+            Vector2 delta = Input.mousePosition - lastPointerPosition;
+            lastPointerPosition = Input.mousePosition;
+            return delta;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// 协程等待: what coroutines yield to wait.
+/// </summary>
+public static class WaitForUtils
+{
+    /// <summary>
+    /// Yielding this (null) waits one frame.
+    /// </summary>
+    public static readonly object WaitFrame = null;
+
+    public static WaitForSeconds WaitForSecond(float seconds)
+    {
+        return new WaitForSeconds(seconds);
+    }
+
+    public static WaitForSecondsRealtime WaitForSecondsRealtime(float seconds)
+    {
+        return new WaitForSecondsRealtime(seconds);
+    }
+}
