@@ -1,0 +1,27 @@
+using UnityEngine;
+
+namespace TornefenNode
+{
+    /// <summary>
+    /// 界面节点: a panel opened through NodeManager from its prefab. Init runs once when it is made,
+    /// Open each time it is opened; Close hides it until it is opened again.
+    /// </summary>
+    public class Node : MonoBehaviour
+    {
+        public virtual void Init()
+        {
+        }
+
+        public virtual void Open()
+        {
+        }
+
+        /// <summary>
+        /// isActiveClose tells a close the user asked for from one done on the way to something else.
+        /// </summary>
+        public virtual void Close(bool isActiveClose = true)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace TornefenNode
+{
+    /// <summary>
+    /// 节点管理: makes each node once from the prefab folder/TypeName, under the page canvas, keeps it,
+    /// and opens it on top of what is shown.
+    /// </summary>
+    public static class NodeManager
+    {
+        private static readonly Dictionary<Type, Node> nodes = new Dictionary<Type, Node>();
+
+        /// <summary>
+        /// Opens a floating node (drawn above pages and other nodes); an open one is returned as it is.
+        /// </summary>
+        public static T OpenFloatNode<T>(string folder) where T : Node
+        {
+            return Open<T>(folder);
+        }
+
+        /// <summary>
+        /// The level picker and the settle panel open with (true, false, true); nodes here are always
+        /// kept after closing and shown on top, so the flags change nothing.
+        /// </summary>
+        public static T OpenNode<T>(bool isCache, bool isFloat, bool isTop, string folder) where T : Node
+        {
+            return Open<T>(folder);
+        }
+
+        public static void CloseNode<T>(bool isActiveClose = true) where T : Node
+        {
+            T node = GetNode<T>();
+            if (node) node.Close(isActiveClose);
+        }
+
+        /// <summary>
+        /// The open node of this type, or null.
+        /// </summary>
+        public static T GetNode<T>() where T : Node
+        {
+            return nodes.TryGetValue(typeof(T), out Node node) && node && node.gameObject.activeSelf ? (T)node : null;
+        }
+
+        private static T Open<T>(string folder) where T : Node
+        {
+            T node = GetNode<T>();
+            if (node) return node;
+            nodes.TryGetValue(typeof(T), out Node made);
+            node = made as T;
+            if (!node)
+            {
+                GameObject prefab = Resources.Load<GameObject>($"{folder}/{typeof(T).Name}");
+                if (!prefab)
+                {
+                    LogUtils.LogError($"no node prefab {folder}/{typeof(T).Name}", false);
+                    return null;
+                }
+                Transform parent = PageManager.Instance ? PageManager.Instance.transform : null;
+                GameObject obj = UnityEngine.Object.Instantiate(prefab, parent, false);
+                obj.name = typeof(T).Name;
+                node = obj.GetComponent<T>();
+                nodes[typeof(T)] = node;
+                node.Init();
+            }
+            node.gameObject.SetActive(true);
+            node.transform.SetAsLastSibling();
+            node.Open();
+            return node;
+        }
+    }
+}

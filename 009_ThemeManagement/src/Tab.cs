@@ -1,0 +1,8 @@
+using UnityEngine.UI;
+
+/// <summary>
+/// Tab栏的一项: a toggle of a TabGroup.
+/// </summary>
+public class Tab : Toggle
+{
+}
