@@ -9,6 +9,7 @@ public class LorviVioManager : MonoBehaviour
 	public Action<string> GameSettleInfoCallBack;
 	public Action GameExitCallBack;
     public Action GameBackPressCallBack;
+	public Action GameLoadedCallBack;
 	public int GameID;
 	public int GameLV;
 
@@ -42,8 +43,11 @@ public class LorviVioManager : MonoBehaviour
 	public void PlayGame()
 	{
 		Debug.Log("PlagGame");
-		// Starts whatever GameID and GameLV hold, so set both before calling.
-		SingleGameRootNode.LoadGame(GameID, GameLV);
+		// Starts whatever GameID and GameLV hold, so set both before calling. The max level is the
+		// number of rows of the game's level table.
+		SingleGameRootNode.LoadGame(GameID, GameLV, SingleGameManager.Instance.GetGameJsonDataByGameId($"Game{GameID}_1Config", GameID)?.Count ?? 0);
+		if(GameLoadedCallBack != null)
+			GameLoadedCallBack();
 
 	}
 
