@@ -302,7 +302,7 @@ public class SingleGameRootNode : Node
         json = new JsonData();
         json["gameId"] = currentGame.gameId;
         json["gameLevel"] = currentGame.gameLevel;
-        json["timer"] = (float)System.Math.Round(gameCommonPnl.GetCurrentTime(), 2);
+        json["timer"] = System.Math.Round(gameCommonPnl.GetCurrentTime(), 2);
         json["rightcount"] = currentGame.gameModel.allRightCount;
         json["wrongcount"] = currentGame.gameModel.allWrongCount;
         json["maxLevel"] = maxLevel;
