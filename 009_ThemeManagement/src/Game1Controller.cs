@@ -156,6 +156,7 @@ public class Game1Controller
 			var obj2 = UnityEngine.Object.Instantiate(View.itemPrefab, View.itemsContainer.transform);
 			obj2.name = "item (占位)";
 			var item2 = obj2.GetComponent<Game1Item>();
+			item2.Controller = this;
 			item2.ItemType = Game1ItemType.Placeholder;
 			_instantiatedItems.Add(item2);
 			_placeholderItems.Add(item2);
