@@ -1,5 +1,5 @@
-// Stand-in members the mini games (009) call beyond the engine core: Transform.Rotate about an axis and
-// MonoBehaviour.StopCoroutine by method name.
+// Stand-in parts the mini games (009) use beyond the engine core: Transform.Rotate about an axis,
+// MonoBehaviour.StopCoroutine by method name, ParticleSystem.Play, the UnityEngine.Assertions namespace.
 using System.Linq;
 
 namespace UnityEngine
@@ -24,4 +24,20 @@ namespace UnityEngine
                 Coroutines.Stop(this, co);
         }
     }
+}
+
+namespace UnityEngine
+{
+    /// <summary>A particle effect: with no renderer here, playing only marks it as emitting.</summary>
+    public partial class ParticleSystem : Component
+    {
+        internal bool _playing;
+        public void Play() => _playing = true;
+    }
+}
+
+namespace UnityEngine.Assertions
+{
+    // Named in using lines only; a namespace is seen from another assembly only through a type in it.
+    internal static class AssertionsNamespace { }
 }
