@@ -1,6 +1,9 @@
-using Com.Mimedor.Unity.Audio;
 using UnityEngine;
 using Xunit;
+
+// 004's AudioManager, not the mini games' global one: a using inside the namespace is looked up before global types.
+namespace AudioSuite;
+using Com.Mimedor.Unity.Audio;
 
 public class AudioTests
 {
