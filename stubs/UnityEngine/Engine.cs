@@ -70,8 +70,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, posted work, LateUpdate, OnGUI,
-        /// end of frame, destruction.</summary>
+        /// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, posted work, LateUpdate, destruction, OnGUI,
+        /// end of frame, destruction of what those destroyed.</summary>
         public static void Frame()
         {
             Time.Advance(FrameTime);
@@ -84,6 +84,7 @@ namespace UnityEngine
             Coroutines.Resume(Coroutines.Phase.Update);
             _context.RunPosted();
             Each("LateUpdate");
+            DestroyDue(); // as Unity: after the Update loop, before rendering and end-of-frame coroutines
             GUI.Clear();
             Each("OnGUI");
             Coroutines.Resume(Coroutines.Phase.EndOfFrame);
