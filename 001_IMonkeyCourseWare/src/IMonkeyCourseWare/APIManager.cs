@@ -9,16 +9,16 @@ namespace IMonkeyCourseWare
         private IAPIAdapter _adapter;
 
         /// <summary>
-        /// Set to false in Awake right before the check, so the warning below never fires there.
+        /// True off-device (neither Android nor iOS), where EditorAdapter simulates the native host.
         /// </summary>
         public bool IsNoNative { get; set; }
 
         protected override void Awake()
         {
             base.Awake();
-            IsNoNative = false;
-            // The Android adapter is always used, whatever the platform.
-            _adapter = gameObject.AddComponent<Android.AndroidAdapter>();
+            IsNoNative = Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer;
+            // The adapter is picked by platform: Android, iOS, or the C# simulation elsewhere.
+            _adapter = Application.platform == RuntimePlatform.Android ? gameObject.AddComponent<Android.AndroidAdapter>() : Application.platform == RuntimePlatform.IPhonePlayer ? gameObject.AddComponent<iOS.IOSAdapter>() : (IAPIAdapter)gameObject.AddComponent<EditorAdapter>();
             if (IsNoNative) Debug.LogWarning("No native api call will use with C# simulate");
         }
         /// <summary>

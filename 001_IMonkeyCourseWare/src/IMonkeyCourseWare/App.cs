@@ -139,7 +139,7 @@ namespace IMonkeyCourseWare
             {
                 // Exit runs while the token is still live; cancel comes only after, so Exit is
                 // never cut short.
-                await _gate.Exit(_gate.TokenSource.Token);
+                await AppGate.Exit(_gate, _gate.TokenSource.Token);
                 _gate.TokenSource.Cancel();
                 Destroy(_gate);
             }
@@ -148,14 +148,14 @@ namespace IMonkeyCourseWare
             //强制GC
             async void Test(AppGate g)
             {
-                await g.Run(g.TokenSource.Token);
+                await AppGate.Run(g, g.TokenSource.Token);
             }
 
             // Waits one frame so the destroyed gate is gone before unused assets are unloaded.
             await new WaitForEndOfFrame();
             UnloadResources();
             _gate = gate;
-            await _gate.Enter(_gate.TokenSource.Token);
+            await AppGate.Enter(_gate, _gate.TokenSource.Token);
             Test(_gate);
         }
 

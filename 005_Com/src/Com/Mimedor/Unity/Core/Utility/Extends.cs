@@ -53,6 +53,15 @@ namespace Com.Mimedor.Unity.Core.Utility
         }
 
         /// <summary>
+        /// 获取指定键的数据，不给键时获取首个成员
+        /// </summary>
+        public static (bool, JsonData) TryGetKey(this JsonData jsonData, string key = null)
+        {
+            // Without a key it is _0, with one it is _, so a miss gives (false, null) either way.
+            return key == null ? jsonData._0() : jsonData._(key);
+        }
+
+        /// <summary>
         /// 检查josn中是否含有键
         /// </summary>
         public static bool ContainsKey(this JsonData jsonData ,string key)
