@@ -182,8 +182,8 @@ namespace IMonkeyCourseWare
                     // cancelled. A null tick makes Enter end straight after enter.
                     while (!tick(state))
                     {
-                        if (token?.IsCancellationRequested == true) break;
                         await new WaitForNextFrame();
+                        if (token?.IsCancellationRequested == true) break;
                     }
                 }
             };
