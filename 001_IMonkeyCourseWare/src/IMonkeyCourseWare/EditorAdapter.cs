@@ -75,7 +75,7 @@ namespace IMonkeyCourseWare
                 }
                 // "time_N" is a delay counted from the previous entry, not from video start. If it
                 // is missing or not a number, the parse fails and the delay is 0.
-                float.TryParse( result.TryGetKey( string.Format( "time_{0}", i ) ).Item2.ToString(), out float timed );
+                float.TryParse( result.TryGetKey( string.Format( "time_{0}", i ) ).Item2?.ToString(), out float timed );
                 JsonData data = result.TryGetKey( string.Format( "need_pause_{0}", i ) ).Item2;
                 JsonData jsonData1 = new JsonData();
                 jsonData1["id"] = Time.ToString();
@@ -90,7 +90,7 @@ namespace IMonkeyCourseWare
                 // Paused is set for every entry. A "need_pause_N" value above 0 holds the replay
                 // here until mk.setVideoEventFinish clears it. A missing, zero or non-numeric
                 // value lets it run straight through.
-                Paused = int.TryParse( data.ToString(), out int pause ) && pause > 0;
+                Paused = int.TryParse( data?.ToString(), out int pause ) && pause > 0;
                 await new WaitUntil( () => !Paused );
                 // Index -1 marks this as a pushed event rather than a reply to a request.
                 this.TryCallAPI( "mk.onVideoEvent", jsonData1.ToJson(), -1);
@@ -118,9 +118,8 @@ namespace IMonkeyCourseWare
                     string fileName = "start.txt";
                     var realPath = Path.GetFullPath(Path.Combine(Application.dataPath, dirName));
                     var text = File.ReadAllText(Path.Combine(realPath, fileName));
-                    // The file's contents are used as the folder name as they stand, so a trailing
-                    // newline becomes part of the path.
-                    rootPath = Path.Combine(realPath, text);
+                    // The file's contents, trimmed of a trailing newline or spaces, name the folder.
+                    rootPath = Path.Combine(realPath, text.Trim());
                 }
                 switch (re.API)
                 {
