@@ -65,6 +65,7 @@ namespace IMonkeyCourseWare.Video
         {
             base.Awake();
             _videoPlayer = this.gameObject.AddComponent<VideoPlayer>();
+            _videoPlayer.loopPointReached += source => _onfinished?.Invoke(_state);
         }
 
         protected override void Update()
