@@ -24,14 +24,13 @@ namespace Com.Mimedor.Unity.UI
                 if (_baseCanvas) return _baseCanvas;
                 foreach (var canvas in FindObjectsOfType<Canvas>())
                 {
-                    var parent = canvas.transform.parent;
-                    if (parent == null || parent.GetComponentInParent<Canvas>() == null)
-                        return _baseCanvas = canvas;
+                    if (canvas.isRootCanvas) return _baseCanvas = canvas;
                 }
 
                 var go = new GameObject("Canvas");
                 go.transform.SetParent(transform, false);
                 _baseCanvas = go.AddComponent<Canvas>();
+                _baseCanvas.renderMode = RenderMode.ScreenSpaceCamera;
                 var cameraObject = new GameObject("UICamera");
                 cameraObject.transform.SetParent(transform, false);
                 _baseCanvas.worldCamera = cameraObject.AddComponent<Camera>();
