@@ -130,6 +130,26 @@ public class AppTests
     }
 
     [Fact]
+    public void HostLuaLinesRequireFilesFromFrameworkThenCourseThenRoot()
+    {
+        Engine.Start();
+        using var course = new CourseFolder();
+        foreach (var (file, text) in new[] { ("framework/framework/a.lua", "return 'framework'"), ("framework/course/a.lua", "return 'course a'"),
+                     ("framework/course/b.lua", "return 'course'"), ("b.lua", "return 'root b'"), ("c.lua", "return 'root'") })
+        {
+            var path = System.IO.Path.Combine(Application.persistentDataPath, file);
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            System.IO.File.WriteAllText(path, text);
+        }
+        var output = new System.IO.StringWriter();
+        Host.Run(new System.IO.StringReader("lua return require('a'), require('b'), (require('c'))\nlua require('d')\nquit"), output);
+        var lines = output.ToString().Split('\n');
+        Assert.Equal("framework course root", lines[0]);
+        Assert.StartsWith("error:", lines[1]);
+        Assert.Contains("d", lines[1]);
+    }
+
+    [Fact]
     public void TryToReleaseRunsTheBoundRelease()
     {
         Engine.Start();

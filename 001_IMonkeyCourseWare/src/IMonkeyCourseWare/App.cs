@@ -8,6 +8,7 @@ using Mimedor.Com.Unity.Core.Asyncoroutine;
 using Com.Mimedor.Unity.Core;
 using Com.Mimedor.Unity.Core.Setting;
 using Com.Mimedor.Unity.UI;
+using XLua;
 
 namespace IMonkeyCourseWare
 {
@@ -20,6 +21,8 @@ namespace IMonkeyCourseWare
         private Queue<AppGate> _queue = new Queue<AppGate>();
 
         private Action _actionReleaseEnv;
+        /// <summary>The course scripts' Lua environment; require finds files through LoadFiles.</summary>
+        public LuaEnv LuaEnv { get; private set; }
         /// <summary>
         ///  接管一些api
         /// </summary>
@@ -29,6 +32,13 @@ namespace IMonkeyCourseWare
             _apiManager = APIManager.S;
             Version = new AppVersion(SettingManager.S.GetValue("App.Version"));
             print($"App version:{Version}");
+            LuaEnv = new LuaEnv();
+            LuaEnv.AddLoader(LoadFiles);
+        }
+
+        private void OnDestroy()
+        {
+            LuaEnv?.Dispose();
         }
 
         private byte[] LoadFramework(string path)
