@@ -35,7 +35,8 @@ namespace UnityEngine.Video
             var path = url != null && url.Contains("://") ? new Uri(url).LocalPath : url;
             try
             {
-                if (!Mp4.TryRead(File.ReadAllBytes(path), out _length, out var w, out var h)) throw new InvalidDataException("no mvhd/tkhd header");
+                using var file = File.OpenRead(path);
+                if (!Mp4.TryRead(file, out _length, out var w, out var h)) throw new InvalidDataException("no mvhd/tkhd header");
                 width = w; height = h;
                 _preparing = true;
             }
@@ -73,13 +74,30 @@ namespace UnityEngine.Video
     /// <summary>The MP4 (ISO base media) header: duration from moov/mvhd, picture size from the first moov/trak/tkhd that has one.</summary>
     internal static class Mp4
     {
-        internal static bool TryRead(byte[] file, out double length, out uint width, out uint height)
+        /// <summary>Skips the top-level boxes (the media data is not read) up to moov, and reads that one.</summary>
+        internal static bool TryRead(Stream stream, out double length, out uint width, out uint height)
+        {
+            length = 0; width = height = 0;
+            var head = new byte[16];
+            while (stream.Read(head, 0, 8) == 8)
+            {
+                long size = BinaryPrimitives.ReadUInt32BigEndian(head);
+                int headSize = 8;
+                if (size == 1 && stream.Read(head, 8, 8) == 8) { size = (long)BinaryPrimitives.ReadUInt64BigEndian(head.AsSpan(8)); headSize = 16; }
+                else if (size == 0) size = stream.Length - stream.Position + 8;
+                if (size < headSize) return false;
+                if (Encoding.ASCII.GetString(head, 4, 4) != "moov") { stream.Seek(size - headSize, SeekOrigin.Current); continue; }
+                var moov = new byte[size - headSize];
+                return stream.ReadAtLeast(moov, moov.Length, false) == moov.Length && TryReadMoov(moov, out length, out width, out height);
+            }
+            return false;
+        }
+
+        static bool TryReadMoov(byte[] file, out double length, out uint width, out uint height)
         {
             length = 0; width = height = 0;
             bool hasLength = false;
-            var moov = Find(file, 0, file.Length, "moov");
-            if (moov.start < 0) return false;
-            foreach (var (type, start, end) in Boxes(file, moov.start, moov.end))
+            foreach (var (type, start, end) in Boxes(file, 0, file.Length))
             {
                 int v = file[start];
                 if (type == "mvhd")
