@@ -30,6 +30,7 @@ namespace IMonkeyCourseWare
         {
             base.Awake();
             _apiManager = APIManager.S;
+            Loader = new LorviVio.LorviVioLoader();
             Version = new AppVersion(SettingManager.S.GetValue("App.Version"));
             print($"App version:{Version}");
             LuaEnv = new LuaEnv();
