@@ -111,7 +111,8 @@ public class BridgeTests
         Assert.Equal("/sdcard/course", api.LocalRoot);
         api.SendRequest("s", "mk.getUserInfo", "{\"x\":1}", Record("user"));
         Assert.Equal(("mk.getUserInfo", "{\"x\":1}"), (sent[0].API, sent[0].Data));
-        api.GetComponent<AndroidAdapter>().NativeCallUnity(JsonUtility.ToJson(new Response { API = "mk.getUserInfo", Result = "{\"userId\":7}", Index = sent[0].Index }));
+        // The device calls in as UnitySendMessage does: by object name and method name.
+        GameObject.Find(api.name).SendMessage("NativeCallUnity", JsonUtility.ToJson(new Response { API = "mk.getUserInfo", Result = "{\"userId\":7}", Index = sent[0].Index }));
         Assert.Equal(new[] { "user s {\"userId\":7}" }, _got);
         Debug.LogWarning("to the device");
         Assert.Contains(activity.Calls, c => c.method == "unityPrintLog" && (string)c.args[0] == "Warning--to the device--");

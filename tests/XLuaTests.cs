@@ -26,6 +26,24 @@ public class XLuaTests
     }
 
     [Fact]
+    public void VideoEventKeysAndTheTextureDownloadFromLua()
+    {
+        var file = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllBytes(file, new Texture2D(4, 2).EncodeToPNG());
+        using var env = NewEnv();
+        var r = env.DoString($@"
+local k = CS.IMonkeyCourseWare.Video.VideoPlayerManager.EventKeyOfTime()
+k.EventId = 7; k.EventTime = 1.5; k.NeedPause = true
+CS.LoadCustomAssetResourceManager.S:StartLoadTextureWWWCor('file://{file}')
+return k.EventId, k.EventTime, k.NeedPause");
+        Assert.Equal(new object[] { 7L, 1.5, true }, r);
+        Assert.True(Engine.RunUntil(() => { System.Threading.Thread.Sleep(5); return LoadCustomAssetResourceManager.S.TextureData != null; }, 5));
+        r = env.DoString("local m = CS.LoadCustomAssetResourceManager.S return m:GetTexture2DAction().width, #m.TextureData, m.TextureData:sub(2, 4)");
+        Assert.Equal(new object[] { 4L, (long)LoadCustomAssetResourceManager.S.TextureData.Length, "PNG" }, r);
+        System.IO.File.Delete(file);
+    }
+
+    [Fact]
     public void SettingsMadeAndReadFromLua()
     {
         var r = Run(@"

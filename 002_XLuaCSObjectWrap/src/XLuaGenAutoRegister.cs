@@ -19,6 +19,8 @@ namespace XLua.CSObjectWrap
             env.AddWrap(typeof(DynamicBoneColliderBase.Direction), DynamicBoneColliderBaseDirectionWrap.__Register);
             env.AddWrap(typeof(DynamicBone.FreezeAxis), DynamicBoneFreezeAxisWrap.__Register);
             env.AddWrap(typeof(DynamicBone.UpdateMode), DynamicBoneUpdateModeWrap.__Register);
+            env.AddWrap(typeof(IMonkeyCourseWare.Video.VideoPlayerManager.EventKeyOfTime), IMonkeyCourseWareVideoVideoPlayerManagerEventKeyOfTimeWrap.__Register);
+            env.AddWrap(typeof(LoadCustomAssetResourceManager), LoadCustomAssetResourceManagerWrap.__Register);
             env.AddWrap(typeof(Mimedor.FlowGraph.GraphNodeAsset), MimedorFlowGraphGraphNodeAssetWrap.__Register);
             env.AddWrap(typeof(Mimedor.TB.Components.Assets.AssetBindAnchor), MimedorTBComponentsAssetsAssetBindAnchorWrap.__Register);
             env.AddWrap(typeof(Mimedor.TB.Components.Assets.AssetPackage), MimedorTBComponentsAssetsAssetPackageWrap.__Register);

@@ -137,7 +137,10 @@ namespace UnityEngine
             foreach (var c in _components.ToArray())
             {
                 if (!(c is MonoBehaviour)) continue;
-                var m = Engine.FindMethod(c.GetType(), methodName);
+                MethodInfo m = null;
+                for (var t = c.GetType(); t != null && m == null; t = t.BaseType)
+                    m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                         .FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length <= 1);
                 if (m == null) continue;
                 m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
             }
