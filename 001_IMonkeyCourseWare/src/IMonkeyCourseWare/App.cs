@@ -8,6 +8,7 @@ using Mimedor.Com.Unity.Core.Asyncoroutine;
 using Com.Mimedor.Unity.Core;
 using Com.Mimedor.Unity.Core.Setting;
 using Com.Mimedor.Unity.UI;
+using XLua;
 
 namespace IMonkeyCourseWare
 {
@@ -20,6 +21,8 @@ namespace IMonkeyCourseWare
         private Queue<AppGate> _queue = new Queue<AppGate>();
 
         private Action _actionReleaseEnv;
+        /// <summary>The course scripts' Lua environment; require finds files through LoadFiles.</summary>
+        public LuaEnv LuaEnv { get; private set; }
         /// <summary>
         ///  接管一些api
         /// </summary>
@@ -27,8 +30,16 @@ namespace IMonkeyCourseWare
         {
             base.Awake();
             _apiManager = APIManager.S;
+            Loader = new LorviVio.LorviVioLoader();
             Version = new AppVersion(SettingManager.S.GetValue("App.Version"));
             print($"App version:{Version}");
+            LuaEnv = new LuaEnv();
+            LuaEnv.AddLoader(LoadFiles);
+        }
+
+        private void OnDestroy()
+        {
+            LuaEnv?.Dispose();
         }
 
         private byte[] LoadFramework(string path)
@@ -139,7 +150,7 @@ namespace IMonkeyCourseWare
             {
                 // Exit runs while the token is still live; cancel comes only after, so Exit is
                 // never cut short.
-                await _gate.Exit(_gate.TokenSource.Token);
+                await AppGate.Exit(_gate, _gate.TokenSource.Token);
                 _gate.TokenSource.Cancel();
                 Destroy(_gate);
             }
@@ -148,14 +159,14 @@ namespace IMonkeyCourseWare
             //强制GC
             async void Test(AppGate g)
             {
-                await g.Run(g.TokenSource.Token);
+                await AppGate.Run(g, g.TokenSource.Token);
             }
 
             // Waits one frame so the destroyed gate is gone before unused assets are unloaded.
             await new WaitForEndOfFrame();
             UnloadResources();
             _gate = gate;
-            await _gate.Enter(_gate.TokenSource.Token);
+            await AppGate.Enter(_gate, _gate.TokenSource.Token);
             Test(_gate);
         }
 
@@ -182,8 +193,8 @@ namespace IMonkeyCourseWare
                     // cancelled. A null tick makes Enter end straight after enter.
                     while (!tick(state))
                     {
-                        if (token?.IsCancellationRequested == true) break;
                         await new WaitForNextFrame();
+                        if (token?.IsCancellationRequested == true) break;
                     }
                 }
             };
