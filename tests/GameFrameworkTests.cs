@@ -30,7 +30,7 @@ public class GameFrameworkTests
         Assert.False(open.gameObject.activeSelf);
         Assert.Same(open, NodeManager.OpenFloatNode<SingleGameRootNode>("UIResources/Node"));
         Assert.Single(Object.FindObjectsOfType<SingleGameRootNode>());
-        Assert.Null(NodeManager.OpenFloatNode<GameMenuNode>("UIResources/Node"));   // no such prefab
+        Assert.Null(NodeManager.OpenFloatNode<Node>("UIResources/Node"));          // no such prefab
     }
 
     [Fact]
@@ -91,7 +91,7 @@ public class GameFrameworkTests
         AudioManager.Instance.PlayMusic("Game1Bgm", "Audio/Common");
         Engine.Frame();
         Assert.True(player.IsBgmPlaying());
-        Assert.Null(AudioManager.Instance.PlayTempSound("Game2_1", "Prefab/GameTeaching/Game2"));   // no such bundle
+        Assert.Null(AudioManager.Instance.PlayTempSound("Game7_1", "Prefab/GameTeaching/Game7"));   // no such bundle
     }
 
     [Fact]

@@ -42,7 +42,8 @@ public class BaseTeaching : MonoBehaviour
             UGUIEventListener.Get(AgainBtn).onClick = (a) =>
             {
                 // The instance is destroyed before the reload, and the reload passes IsAgain, so
-                // the new copy is not blocked by the name lookup.
+                // the new copy is not blocked by the name lookup. A tutorial level (no node) is loaded again.
+                if (!teachingNode) { SingleGameManager.Instance.GameReset(); return; }
                 Destroy(gameObject);
                 teachingNode.LoadGameTeaching(teachingNode.gameId.ToString(), true);
             };

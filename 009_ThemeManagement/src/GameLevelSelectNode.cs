@@ -31,6 +31,8 @@ public class GameLevelSelectNode : Node
         gameTypeTxt.text = gameType;
 
         JsonData jd = SingleGameManager.Instance.GetGameJsonDataByGameId($"Game{gameId}_1Config", gameId);
+        // The node is kept after closing: the last game's level buttons go.
+        UIUtils.DestroyChildren(levelGroup);
 
         // Levels are numbered 1 to jd.Count, one button per config entry; that count is also
         // passed on as maxLevel.

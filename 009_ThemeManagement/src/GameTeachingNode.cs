@@ -43,7 +43,11 @@ public class GameTeachingNode : Node
     public static void CloseGameTeaching(bool isFinishTraching = true)
     {
         if (!gameTeachingNode)
+        {
+            // No node open: the tutorial is a level under SingleGameRootNode, and ending it settles that level.
+            if (SingleGameRootNode.CurrentTeachStep) SingleGameRootNode.CurrentTeachStep.GetComponentInChildren<BaseTeachingStep>(true).GameSettleInfo();
             return;
+        }
         // A Normal tutorial opened with isOverPlayGame set stays open on skip or finish; other
         // types always close.
         if (gameTeachingNode.gameTeachingType==GameTeachingTypeEnum.Normal)
@@ -114,5 +118,7 @@ public class GameTeachingNode : Node
     public override void Close(bool isActiveClose = true) {
         base.Close(isActiveClose);
         gameTeachingNode = null;
+        // The tutorial goes with the node, so the next open loads it from its first step.
+        UIUtils.DestroyChildren(GameTeachNode.transform);
     }
 }

@@ -13,7 +13,7 @@ namespace TornefenNode
         private static readonly Dictionary<Type, Node> nodes = new Dictionary<Type, Node>();
 
         /// <summary>
-        /// Opens a floating node (drawn above pages and other nodes); an open one is returned as it is.
+        /// Opens a floating node (drawn above pages and other nodes); an open one is returned as it is, on top.
         /// </summary>
         public static T OpenFloatNode<T>(string folder) where T : Node
         {
@@ -46,7 +46,7 @@ namespace TornefenNode
         private static T Open<T>(string folder) where T : Node
         {
             T node = GetNode<T>();
-            if (node) return node;
+            if (node) { node.transform.SetAsLastSibling(); return node; }
             nodes.TryGetValue(typeof(T), out Node made);
             node = made as T;
             if (!node)

@@ -97,7 +97,7 @@ public class SingleGameManager : MonoBehaviour
     public void GameReset()
     {
         Debug.Log(string.Format("GameReset"));
-        if (singleGameRootNode != null && currentGame != null)
+        if (singleGameRootNode != null && (currentGame != null || SingleGameRootNode.CurrentTeachStep != null))
         {
             singleGameRootNode.GameReset();
         }

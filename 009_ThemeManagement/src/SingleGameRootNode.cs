@@ -194,7 +194,7 @@ public class SingleGameRootNode : Node
     {
         // Goes back through LoadGame with this game's id and level, so the current instance is
         // destroyed and a fresh one is built.
-        LoadGame(currentGame.gameId, currentGame.gameLevel, maxLevel);
+        LoadGame(SingleGameManager.Instance.gameId, level, maxLevel);
     }
 
 
