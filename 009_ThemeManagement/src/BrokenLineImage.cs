@@ -37,6 +37,7 @@ public class BrokenLineImage : Image
             v = new UIVertex();
             v.color = this.color;
             v.position = keyPoint - originTemp;
+            v.uv0 = new Vector2(keyPoint.x * texWidth + uv.x, keyPoint.y * texHeight + uv.y);
             vh.AddVert(v);
         }
         // Adds baseline vertices (y = 0) under the points from count-3 down to 2, in reverse
@@ -48,6 +49,7 @@ public class BrokenLineImage : Image
             v = new UIVertex();
             v.color = this.color;
             v.position = keyPoint - originTemp;
+            v.uv0 = new Vector2(keyPoint.x * texWidth + uv.x, keyPoint.y * texHeight + uv.y);
             vh.AddVert(v);
         }
         // Triangles are added in pairs that join outline vertices to baseline vertices. Vertex 0

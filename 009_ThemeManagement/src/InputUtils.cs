@@ -15,6 +15,7 @@ namespace InputUtil
         /// </summary>
         public static bool GetTouchEscape()
         {
+            lastPointerPosition = Input.mousePosition;
             if (!Input.GetKeyDown(KeyCode.Escape)) return false;
             LorviVioManager.Instance.GameBackPress();
             return true;
@@ -30,12 +31,11 @@ namespace InputUtil
         }
 
         /// <summary>
-        /// How far the pointer moved since the last call.
+        /// How far the pointer moved since the last frame (GetTouchEscape notes where it was).
         /// </summary>
         public static Vector2 GetTouchDeltaPosition(int index)
         {
             Vector2 delta = Input.mousePosition - lastPointerPosition;
-            lastPointerPosition = Input.mousePosition;
             return delta;
         }
     }

@@ -44,6 +44,7 @@ public class RoundRectangleImage : Image
         vertex = default(UIVertex);
         vertex.color = color;
         vertex.position = curVertexPos;
+        vertex.uv0 = uvCenter;
         vh.AddVert(vertex);
 
         //设置圆弧顶点
@@ -81,6 +82,7 @@ public class RoundRectangleImage : Image
                 vertex = default(UIVertex);
                 vertex.color = color;
                 vertex.position = curVertexPos;
+                vertex.uv0 = new Vector2(curVertexPos.x * uvScaleX + uvCenter.x, curVertexPos.y * uvScaleY + uvCenter.y);
                 vh.AddVert(vertex);
             }
         }
