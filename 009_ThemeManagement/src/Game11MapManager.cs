@@ -173,6 +173,8 @@ public class Game11MapManager : MonoBehaviour
 		allItems.Clear();
 		IsPlay = false;
 		IsCombo = false;
+		LightOpen.SetActive(false);
+		LightClose.SetActive(true);
 	}
 
 	/// <summary>
