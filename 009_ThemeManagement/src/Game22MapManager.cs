@@ -212,8 +212,8 @@ public class Game22MapManager : MonoBehaviour
         if (round.isRandom == 1)
             return (Game7MapFlipType)round.flipMode[UnityEngine.Random.Range(0, round.flipMode.Count)];
 
-        // Sequential modes start at index 1. With 3 flips and modes [A,B,C], the order is B, C, A.
-        return (Game7MapFlipType)round.flipMode[(round.flipCount - flipCount+1) % round.flipMode.Count];
+        // Sequential modes start at index 0. With 3 flips and modes [A,B,C], the order is A, B, C.
+        return (Game7MapFlipType)round.flipMode[(round.flipCount - flipCount) % round.flipMode.Count];
     }
     #endregion
 }

@@ -80,7 +80,7 @@ public class Game22Node : SingleGameBase
               {
                   if (gameRoot.IsEnableFailure())
                       this.WrongAction(wrong);
-                  else
+                  if (gameRoot.curGameState == SingleGameStatu.GamePlaying)
                   {
                       if (game22DataModel.currentConfig.isRefresh)
                       {
@@ -95,7 +95,8 @@ public class Game22Node : SingleGameBase
                       {
                           // Without failure mode and without refresh, only one wrong is counted
                           // however many bombs were hit.
-                          WrongAction(1);
+                          if (!gameRoot.IsEnableFailure()) WrongAction(1);
+                          RemoveAfterTarget(); map.RoundStart(); // same board: bombs shown again, then play
                       }
                   }
               };
@@ -138,7 +139,7 @@ public class Game22Node : SingleGameBase
         // Parks the map off-screen to the right so the enter animation can bring it in.
         map.transform.localPosition = Vector3.right * 1800f;
         map.transform.localEulerAngles = Vector3.zero;
-        isPlaying = true;
+        isPlaying = false;
 
         // Map coroutines and the one it started on the persistent object are stopped so a leftover
         // run cannot act on the new round.
@@ -223,7 +224,7 @@ public class Game22Node : SingleGameBase
         // starts.
         if (currcoroutine != null)
             StopCoroutine(currcoroutine);
-        if (isPlaying)
+        if (gameRoot.curGameState == SingleGameStatu.GamePlaying)
         {
             var aso = AudioManager.Instance.PlayTempSound("Game22Audio");
             // The callback waits for the clip's full length.
