@@ -287,7 +287,7 @@ namespace UnityEngine
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
             if (srcGo == null) { var m = (Object)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(original, null); return m; }
 
-            var map = new Dictionary<Object, Object>();
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var clone = CopyTree(srcGo, map);
             foreach (var pair in map.ToList())
                 if (pair.Key is Component c && !(c is Transform))

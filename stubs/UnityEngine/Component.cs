@@ -29,7 +29,7 @@ namespace UnityEngine
         {
             if (_destroyed) return;
             if (this is MonoBehaviour mb) Engine.Teardown(mb, _gameObject.activeInHierarchy);
-            _gameObject?._components.Remove(this);
+            _gameObject?._components.RemoveAll(c => ReferenceEquals(c, this));
             _destroyed = true;
         }
 

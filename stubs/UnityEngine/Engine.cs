@@ -165,7 +165,7 @@ namespace UnityEngine
         internal static void Awaken(Component c)
         {
             if (!(c is MonoBehaviour mb)) return;
-            if (!_behaviours.Contains(mb)) _behaviours.Add(mb);
+            if (!_behaviours.Exists(b => ReferenceEquals(b, mb))) _behaviours.Add(mb);
             if (!c.gameObject.activeInHierarchy) return;
             mb._awoken = true;
             Send(mb, "Awake");
@@ -180,7 +180,7 @@ namespace UnityEngine
             if (go.transform.parent == null) AddRoot(go);
             foreach (var g in all)
                 foreach (var c in g._components.ToArray())
-                    if (c is MonoBehaviour mb && !_behaviours.Contains(mb)) _behaviours.Add(mb);
+                    if (c is MonoBehaviour mb && !_behaviours.Exists(b => ReferenceEquals(b, mb))) _behaviours.Add(mb);
             if (!go.activeInHierarchy) return;
             foreach (var g in all)
                 if (g && g.activeInHierarchy)
@@ -221,7 +221,7 @@ namespace UnityEngine
             }
             Coroutines.StopAll(mb);
             Invokes.Cancel(mb, null);
-            _behaviours.Remove(mb);
+            _behaviours.RemoveAll(b => ReferenceEquals(b, mb));
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)
