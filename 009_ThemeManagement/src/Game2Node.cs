@@ -64,13 +64,11 @@ public class Game2Node : SingleGameBase
     //左右按钮的操作
     private void Operation(bool isLeftGroup)
     {
-        // Set before the checks, so a press that fails them still blocks input until some callback
-        // clears isAnswer.
-        isAnswer = true;
         Debug.Log("新的日志：  类：Game2Node   方法：Operation   参数：isLeftGroup:" + isLeftGroup + "isPlaying:" + isPlaying + " wrongStatu: " + wrongStatu + " exchangeStatu: " + exchangeStatu);
 
         if (isPlaying && !wrongStatu && !exchangeStatu)
         {
+            isAnswer = true;
             if (!Check(isLeftGroup))
             {
                 Debug.Log("新的日志：  类：Game2Node   方法： if (!Check(isLeftGroup))   参数：isLeftGroup:" + isLeftGroup);
