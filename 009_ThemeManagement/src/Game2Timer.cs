@@ -21,10 +21,9 @@ public class Game2Timer : MonoBehaviour
               if (page.isPlaying)
               {
                   page.ExchangeElement();
-                  // Shrinks by reductionTime only while above the floor, so it can end up to one
-                  // step below it: 10 and 3 with floor 5 go 10, 7, 4.
+                  // Shrinks by reductionTime down to the floor: 10 and 3 with floor 5 go 10, 7, 5.
                   if (timer.allLength > page.game3DataModel.currentConfig.exchangeTimeRange[1])
-                      timer.allLength -= this.reductionTime;
+                      timer.allLength = Mathf.Max(timer.allLength - this.reductionTime, page.game3DataModel.currentConfig.exchangeTimeRange[1]);
                   // Restarts itself after each shuffle, so it keeps running until the round stops
                   // playing.
                   timer.ResetTimer(true, 0);
