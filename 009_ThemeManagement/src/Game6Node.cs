@@ -240,6 +240,7 @@ public class Game6Node : SingleGameBase
         if (coroutine != null)
             StopCoroutine(coroutine);
         mapManager.ClearItem();
+        Rightcount = 0;
     }
 
     /// <summary>
@@ -254,9 +255,9 @@ public class Game6Node : SingleGameBase
         isPlaying = false;
         numberSum = 0;
         AudioManager.Instance.PlayTempSound("GameWrong");
-        // With isRefresh 0 a wrong answer builds a new puzzle; otherwise the same grid stays and
+        // With isRefresh 1 a wrong answer builds a new puzzle; otherwise the same grid stays and
         // the tapped items shake and reset through their animation.
-        if (game17DataModel.currentConfig.isRefresh == 0)
+        if (game17DataModel.currentConfig.isRefresh == 1)
         {
             RoundStart();
         }
@@ -284,6 +285,7 @@ public class Game6Node : SingleGameBase
     {
         UIUtils.DelayExecuteAction(0.5f, () =>
         {
+            if (gameRoot.curGameState == SingleGameStatu.GamePlaying) return;
             isPlaying = false;
             TargetAnim.PlayScale(0);
             for (int i = 0; i < currentTargetItems.Count; i++)
