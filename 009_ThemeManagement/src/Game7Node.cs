@@ -156,6 +156,8 @@ public class Game7Node : LorviVio.SingleGameBase
     //如果没有通关加载下一轮
     public override void LoadRoundScene()
     {
+        inputCount = 0;
+        RightCount = 0;
         gamePnl.CreateGame(game7DataModel.currentConfig.palaceNum, game7DataModel.currentConfig.knownCount);
         // Only the first palaceNum number tiles are shown, one for each value that can be placed.
         UIUtils.SetAllChildrenActive(numsTf, false);
