@@ -362,7 +362,7 @@ public class Game7GamePnl : MonoBehaviour
         //找行
         for (int i = 0; i < rowItems[row].Count; i++)
         {
-            if (rowItems[row][i].answerNum == items[i].answerNum && rowItems[row][i].itemLvel == ItemLevel.ItemTwo)
+            if (rowItems[row][i].answerNum == isDeleteItem.answerNum && rowItems[row][i].itemLvel == ItemLevel.ItemTwo)
             {
                 isDeleteItem = rowItems[row][i];
                 return true;
