@@ -107,9 +107,10 @@ namespace UnityEngine
             return co;
         }
 
+        /// <summary>As in Unity, a behaviour stops only the coroutines running on it.</summary>
         internal static void Stop(MonoBehaviour owner, Coroutine co)
         {
-            if (co == null) return;
+            if (co == null || !ReferenceEquals(co.Owner, owner)) return;
             co.Done = true;
             owner._coroutines.Remove(co);
             _running.Remove(co);
