@@ -76,7 +76,7 @@ public class Game6Tests
 
         Solve();                                                        // target 2
         var json = JsonMapper.ToObject(game.Settle);
-        Assert.Equal("{\"gameId\":6,\"gameLevel\":1,\"rightcount\":2,\"wrongcount\":1,\"maxLevel\":3,\"starcount\":3}",
+        Assert.Equal("{\"gameId\":6,\"gameLevel\":1,\"rightcount\":2,\"wrongcount\":1,\"maxLevel\":4,\"starcount\":3}",
             game.Settle.Replace($"\"timer\":{json["timer"].ToJson()},", ""));
         Assert.Empty(game.Errors);
     }
