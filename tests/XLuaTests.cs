@@ -161,11 +161,19 @@ local bad = g:AddLink(1, n.guid, 'Nope', p.guid, 'Log')
 local ok1, l1 = g:TryFindLinkWithToIdAndTitle(p.guid, 'Log')
 local ok2, l2 = g:TryFindLinkWithFromIdAndTitle(s.guid, 'Other')
 g:RemoveEntity(n)
+p:GetByInputTitle('Log').value:SetValue('hi from lua')
 return g, g.enterEntity == s.guid, ok1, l1 == value, ok2, l2, bad, g:GetNodesByType('Print')[0] == p,
   g:GetLinkById(flow.id).toTitle, g.links.Count");
         var asset = Assert.IsType<GraphNodeAsset>(r[0]);
         Assert.Equal(new object[] { true, true, true, false, null, null, true, "Enter", 1L }, r[1..]);
         Assert.Equal(2, asset.entities.Count);
+        // the graph made in Lua runs in C#
+        var logs = new System.Collections.Generic.List<string>();
+        LogCallback log = (text, stack, type) => logs.Add(text);
+        Application.logMessageReceived += log;
+        new Mimedor.FlowGraph.FlowStateMachine(asset, new Mimedor.FlowGraph.InvokeFlowCreator(), null).Start();
+        Application.logMessageReceived -= log;
+        Assert.Contains("hi from lua", logs);
     }
 
     [Fact]
