@@ -61,10 +61,6 @@ namespace UnityEngine
         public Material() { }
     }
 
-    public partial class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
-    public partial class AssetBundleRequest : AsyncOperation { public Object asset { get; internal set; } public Object[] allAssets { get; internal set; } }
-    public partial class AssetBundleCreateRequest : AsyncOperation { public AssetBundle assetBundle { get; internal set; } }
-
     public static partial class Resources
     {
         static readonly Dictionary<(string, Type), Object> _cache = new Dictionary<(string, Type), Object>();
@@ -84,14 +80,6 @@ namespace UnityEngine
             }
         }
 
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var r = new ResourceRequest { asset = Load(path, type) };
-            r.Complete();
-            return r;
-        }
-
         public static AsyncOperation UnloadUnusedAssets()
         {
             lock (_cache) _cache.Clear();
@@ -99,13 +87,10 @@ namespace UnityEngine
             op.Complete();
             return op;
         }
-
-        public static void UnloadAsset(Object asset) { }
     }
 
     public partial class AssetBundle : Object
     {
-        static readonly List<AssetBundle> _loaded = new List<AssetBundle>();
         readonly string _dir;
         readonly Dictionary<(string, Type), Object> _assets = new Dictionary<(string, Type), Object>();
 
@@ -115,19 +100,8 @@ namespace UnityEngine
         public static AssetBundle LoadFromFile(string path)
         {
             if (!Directory.Exists(path)) { Debug.LogError($"Unable to open archive file: {path}"); return null; }
-            var ab = new AssetBundle(path);
-            _loaded.Add(ab);
-            return ab;
+            return new AssetBundle(path);
         }
-
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
-        {
-            var r = new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) };
-            r.Complete();
-            return r;
-        }
-
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (var b in _loaded.ToArray()) b.Unload(unloadAllObjects); }
 
         public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
@@ -139,19 +113,8 @@ namespace UnityEngine
             return o;
         }
 
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object => LoadAssetAsync(name, typeof(T));
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            var r = new AssetBundleRequest { asset = LoadAsset(name, type) };
-            r.Complete();
-            return r;
-        }
-
-        public string[] GetAllAssetNames() => Directory.GetFiles(_dir).Select(Path.GetFileName).ToArray();
-
         public void Unload(bool unloadAllLoadedObjects)
         {
-            _loaded.Remove(this);
             if (unloadAllLoadedObjects) foreach (var o in _assets.Values) if (o) o._destroyed = true;
             _assets.Clear();
             _destroyed = true;

@@ -16,13 +16,10 @@ namespace UnityEngine
     {
         public static void Log(object message) => Write(LogType.Log, message);
         public static void Log(object message, Object context) => Write(LogType.Log, message);
-        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogWarning(object message) => Write(LogType.Warning, message);
         public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
-        public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
         public static void LogError(object message) => Write(LogType.Error, message);
         public static void LogError(object message, Object context) => Write(LogType.Error, message);
-        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception exception) => Write(LogType.Exception, exception, exception?.StackTrace ?? "");
         public static void LogException(Exception exception, Object context) => LogException(exception);
 
@@ -51,7 +48,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static bool isEditor => platform == RuntimePlatform.LinuxEditor || platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor;
         public static bool isPlaying => true;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
         public static string version { get; set; } = "1.0";
@@ -60,28 +56,20 @@ namespace UnityEngine
         public static string streamingAssetsPath { get => _streamingAssetsPath ?? Path.Combine(dataPath, "StreamingAssets"); set => _streamingAssetsPath = value; }
         public static string persistentDataPath { get => _persistentDataPath ?? Path.Combine(Engine.ProjectRoot, "persistent"); set => _persistentDataPath = value; }
         public static string temporaryCachePath { get => _temporaryCachePath ?? Path.Combine(Path.GetTempPath(), "unity-cache"); set => _temporaryCachePath = value; }
-
-        public static void Quit() => IsQuitting = true;
-        public static bool IsQuitting { get; private set; }
     }
 
     public static class Time
     {
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float smoothDeltaTime => deltaTime;
         public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad => time - _levelLoad;
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        static float _levelLoad;
 
-        internal static void Reset() { deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = _levelLoad = 0; frameCount = 0; timeScale = 1; }
-        internal static void LevelLoaded() => _levelLoad = time;
+        internal static void Reset() { deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1; }
 
         internal static void Advance(float dt)
         {
@@ -98,7 +86,6 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
-        public static float dpi => 96f;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToPortrait { get; set; } = true;
         public static bool autorotateToPortraitUpsideDown { get; set; } = true;
@@ -137,13 +124,9 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
     [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } public int order { get; set; } }
 
@@ -169,9 +152,4 @@ namespace UnityEngine.Serialization
 {
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
-}
-
-namespace UnityEngine.Scripting
-{
-    [AttributeUsage(AttributeTargets.All)] public sealed class PreserveAttribute : Attribute { }
 }

@@ -17,12 +17,10 @@ namespace UnityEngine
 
         public T GetComponent<T>() => _gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => _gameObject.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) => _gameObject.TryGetComponent(out component);
         public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => transform.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => transform.GetComponentsInParent<T>(includeInactive);
         public void SendMessage(string methodName, object value = null) => _gameObject.SendMessage(methodName, value);
 
         internal override void DestroySelf()
@@ -62,8 +60,6 @@ namespace UnityEngine
         internal bool _started;
         internal readonly List<Coroutine> _coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; } = true;
-
         public static void print(object message) => Debug.Log(message);
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -87,13 +83,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, routine);
         public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, routine);
         public void StopAllCoroutines() => Coroutines.StopAll(this);
-
-        public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Invokes.Add(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Invokes.Cancel(this, null);
-        public void CancelInvoke(string methodName) => Invokes.Cancel(this, methodName);
-        public bool IsInvoking(string methodName) => Invokes.IsInvoking(this, methodName);
-        public bool IsInvoking() => Invokes.IsInvoking(this, null);
     }
 }
 

@@ -188,27 +188,4 @@ namespace UnityEngine
             _running.Remove(co);
         }
     }
-
-    /// <summary>MonoBehaviour.Invoke and InvokeRepeating, run after Update.</summary>
-    internal static class Invokes
-    {
-        class Call { public MonoBehaviour Owner; public string Method; public float Time; public float Repeat; }
-        static readonly List<Call> _calls = new List<Call>();
-
-        internal static void Clear() => _calls.Clear();
-        internal static void Add(MonoBehaviour mb, string method, float time, float repeat)
-            => _calls.Add(new Call { Owner = mb, Method = method, Time = UnityEngine.Time.time + time, Repeat = repeat });
-        internal static void Cancel(MonoBehaviour mb, string method) => _calls.RemoveAll(c => c.Owner == (object)mb && (method == null || c.Method == method));
-        internal static bool IsInvoking(MonoBehaviour mb, string method) => _calls.Any(c => c.Owner == (object)mb && (method == null || c.Method == method));
-
-        internal static void Run()
-        {
-            foreach (var c in _calls.ToArray())
-            {
-                if (c.Time > UnityEngine.Time.time + 1e-4f) continue;
-                if (c.Repeat > 0) c.Time += c.Repeat; else _calls.Remove(c);
-                if (c.Owner && c.Owner.isActiveAndEnabled) Engine.Send(c.Owner, c.Method);
-            }
-        }
-    }
 }

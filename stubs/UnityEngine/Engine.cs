@@ -44,7 +44,7 @@ namespace UnityEngine
         {
             foreach (var go in _roots.ToArray()) { try { go.DestroySelf(); } catch (Exception e) { Debug.LogException(e); } }
             _roots.Clear(); _behaviours.Clear(); _toDestroy.Clear();
-            Coroutines.Clear(); Invokes.Clear(); Input.Clear(); GUI.Clear();
+            Coroutines.Clear(); Input.Clear(); GUI.Clear();
             Time.Reset();
             Random.InitState(randomSeed);
             _mainThread = Thread.CurrentThread.ManagedThreadId;
@@ -80,7 +80,6 @@ namespace UnityEngine
             Each("FixedUpdate");
             Coroutines.Resume(Coroutines.Phase.FixedUpdate);
             Each("Update");
-            Invokes.Run();
             Coroutines.Resume(Coroutines.Phase.Update);
             _context.RunPosted();
             Each("LateUpdate");
@@ -221,7 +220,6 @@ namespace UnityEngine
                 Send(mb, "OnDestroy");
             }
             Coroutines.StopAll(mb);
-            Invokes.Cancel(mb, null);
             _behaviours.RemoveAll(b => ReferenceEquals(b, mb));
         }
 

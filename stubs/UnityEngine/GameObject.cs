@@ -37,7 +37,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public bool CompareTag(string t) => tag == t;
         public bool activeSelf => _activeSelf;
-        public bool isStatic { get; set; }
         public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
 
         public bool activeInHierarchy
@@ -104,13 +103,11 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => _components.FirstOrDefault(c => c && type.IsInstanceOfType(c));
         public Component GetComponent(string type) => _components.FirstOrDefault(c => c && c.GetType().Name == type);
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() => _components.Where(c => c && c is T).Cast<T>().ToArray();
         public Component[] GetComponents(Type type) => _components.Where(c => c && type.IsInstanceOfType(c)).ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => _transform.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _transform.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => _transform.GetComponentInParent<T>();
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => _transform.GetComponentsInParent<T>(includeInactive);
 
         /// <summary>Finds an active scene object by name, or by a path such as "Canvas/Panel".</summary>
         public static GameObject Find(string name)
@@ -128,9 +125,6 @@ namespace UnityEngine
             }
             return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-
-        public static GameObject FindWithTag(string tag) => Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 
         public void SendMessage(string methodName, object value = null)
         {

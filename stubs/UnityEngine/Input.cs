@@ -17,10 +17,7 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> _down = new HashSet<KeyCode>(), _held = new HashSet<KeyCode>(), _up = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; set; }
-        public static bool multiTouchEnabled { get; set; } = true;
         public static int touchCount => 0;
-        public static bool anyKeyDown => _down.Count > 0;
-        public static bool anyKey => _held.Count > 0;
 
         /// <summary>Presses a key: it reads as down during the next frame, then as up the frame after.</summary>
         public static void PressKey(KeyCode key) { _down.Add(key); _held.Add(key); }

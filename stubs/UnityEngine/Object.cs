@@ -5,8 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
-
     public partial class Object
     {
         static int _nextId;
@@ -15,7 +13,6 @@ namespace UnityEngine
         string _name = "";
 
         public virtual string name { get => _name; set => _name = value ?? ""; }
-        public HideFlags hideFlags { get; set; }
         public int GetInstanceID() => _id;
 
         internal bool IsAlive => !_destroyed;

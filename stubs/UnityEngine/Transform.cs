@@ -83,8 +83,6 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform FindChild(string n) => Find(n);
-        public void DetachChildren() { foreach (var c in _children.ToArray()) c.SetParent(null); }
 
         public virtual Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
         public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
@@ -137,21 +135,9 @@ namespace UnityEngine
         public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint3x4(p);
         public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4(p);
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => localToWorldMatrix.MultiplyVector(v);
         public Vector3 InverseTransformVector(Vector3 v) => worldToLocalMatrix.MultiplyVector(v);
 
-        public void Translate(Vector3 t, Space relativeTo = Space.Self)
-            => position += relativeTo == Space.World ? t : TransformDirection(t);
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Rotate(Vector3 euler, Space relativeTo = Space.Self)
-        {
-            var q = Quaternion.Euler(euler);
-            if (relativeTo == Space.Self) _localRotation = _localRotation * q;
-            else rotation = q * rotation;
-        }
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
         public new T GetComponentInChildren<T>(bool includeInactive = false)
         {
@@ -188,14 +174,6 @@ namespace UnityEngine
                 if (c != null) return c;
             }
             return default;
-        }
-
-        public new T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (var t = this; t != null; t = t._parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
         }
 
         /// <summary>The slash-separated names from the root down to this transform.</summary>
@@ -301,14 +279,5 @@ namespace UnityEngine
             corners[2] = m.MultiplyPoint3x4(new Vector3(r.xMax, r.yMax));
             corners[3] = m.MultiplyPoint3x4(new Vector3(r.xMax, r.yMin));
         }
-
-        public void GetLocalCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = new Vector3(r.xMin, r.yMin); corners[1] = new Vector3(r.xMin, r.yMax);
-            corners[2] = new Vector3(r.xMax, r.yMax); corners[3] = new Vector3(r.xMax, r.yMin);
-        }
-
-        public void ForceUpdateRectTransforms() { }
     }
 }

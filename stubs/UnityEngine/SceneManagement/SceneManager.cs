@@ -40,7 +40,6 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single) Engine.UnloadScene();
             _active = new Scene { name = sceneName, buildIndex = 0 };
             build();
-            Time.LevelLoaded();
             sceneLoaded?.Invoke(_active, mode);
         }
 
