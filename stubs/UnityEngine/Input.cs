@@ -24,8 +24,6 @@ namespace UnityEngine
         public static void ReleaseKey(KeyCode key) { if (_held.Remove(key)) _up.Add(key); }
 
         public static bool GetKeyDown(KeyCode key) => _down.Contains(key);
-        public static bool GetKey(KeyCode key) => _held.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => _up.Contains(key);
         public static bool GetMouseButtonDown(int button) => _down.Contains(KeyCode.Mouse0 + button);
         public static bool GetMouseButton(int button) => _held.Contains(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonUp(int button) => _up.Contains(KeyCode.Mouse0 + button);

@@ -33,7 +33,6 @@ namespace UnityEngine.EventSystems
         public Vector3 worldPosition;
         public int sortingOrder;
         public int depth;
-        public bool isValid => gameObject != null;
         public void Clear() => this = default;
     }
 
@@ -47,7 +46,6 @@ namespace UnityEngine.EventSystems
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
-        public Vector2 scrollDelta { get; set; }
         public InputButton button { get; set; }
         public int clickCount { get; set; }
         public float clickTime { get; set; }
@@ -66,7 +64,6 @@ namespace UnityEngine.EventSystems
         public RaycastResult pointerPressRaycast { get; set; }
 
         /// <summary>Screen-space canvases here place the UI so that world = screen: no camera takes part.</summary>
-        public Camera enterEventCamera => null;
         public Camera pressEventCamera => null;
 
         public bool IsPointerMoving() => delta.sqrMagnitude > 0f;

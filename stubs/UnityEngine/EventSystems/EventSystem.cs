@@ -15,7 +15,6 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
         public virtual bool IsActive() => isActiveAndEnabled;
-        public bool IsDestroyed() => this == null;
     }
 
     public partial class EventSystem : UIBehaviour
@@ -36,14 +35,6 @@ namespace UnityEngine.EventSystems
         {
             if (current == null) new GameObject("EventSystem").AddComponent<EventSystem>();
             return current;
-        }
-
-        /// <summary>Every raycast-target graphic under the point, topmost first (higher canvas sorting order, then
-        /// later in the hierarchy).</summary>
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-        {
-            raycastResults.Clear();
-            raycastResults.AddRange(Raycast(eventData.position, null, true));
         }
 
         /// <summary>The raycast, optionally only among the graphics at or below one object, and optionally without

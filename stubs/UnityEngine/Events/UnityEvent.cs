@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 
         protected void Add(Delegate call) { if (call != null) _calls.Add(call); }
         protected void Remove(Delegate call) => _calls.RemoveAll(c => c.Equals(call));
-        public void RemoveAllListeners() => _calls.Clear();
 
         /// <summary>The listeners as they were when the call began: ones added meanwhile wait for the next Invoke.</summary>
         protected Delegate[] Snapshot() => _calls.ToArray();

@@ -10,7 +10,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded => name != null;
         public bool IsValid() => name != null;
     }
 

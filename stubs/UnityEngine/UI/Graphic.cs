@@ -14,9 +14,6 @@ namespace UnityEngine
         public Vector4 tangent;
         public Color32 color;
         public Vector4 uv0;
-        public Vector4 uv1;
-        public Vector4 uv2;
-        public Vector4 uv3;
 
         public static UIVertex simpleVert => new UIVertex { normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1), color = new Color32(255, 255, 255, 255) };
     }
@@ -31,11 +28,9 @@ namespace UnityEngine.UI
         readonly List<int> _indices = new List<int>();
 
         public int currentVertCount => _verts.Count;
-        public int currentIndexCount => _indices.Count;
 
         public void Clear() { _verts.Clear(); _indices.Clear(); }
         public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = _verts[i];
-        public void SetUIVertex(UIVertex vertex, int i) => _verts[i] = vertex;
         public void AddVert(UIVertex v) => _verts.Add(v);
         public void AddVert(Vector3 position, Color32 color, Vector4 uv0)
         {
@@ -45,26 +40,11 @@ namespace UnityEngine.UI
         }
         public void AddTriangle(int idx0, int idx1, int idx2) { _indices.Add(idx0); _indices.Add(idx1); _indices.Add(idx2); }
 
-        public void AddUIVertexQuad(UIVertex[] verts)
-        {
-            int start = currentVertCount;
-            for (int i = 0; i < 4; i++) AddVert(verts[i]);
-            AddTriangle(start, start + 1, start + 2);
-            AddTriangle(start + 2, start + 3, start);
-        }
-
         /// <summary>The triangles as a flat list of vertices, three a triangle.</summary>
         public void GetUIVertexStream(List<UIVertex> stream)
         {
             stream.Clear();
             foreach (var i in _indices) stream.Add(_verts[i]);
-        }
-
-        public void AddUIVertexTriangleStream(List<UIVertex> verts)
-        {
-            int start = currentVertCount;
-            _verts.AddRange(verts);
-            for (int i = 0; i < verts.Count; i++) _indices.Add(start + i);
         }
 
         public void Dispose() => Clear();
@@ -121,7 +101,6 @@ namespace UnityEngine.UI
         }
 
         public void RegisterDirtyVerticesCallback(UnityAction action) => _onDirtyVertices += action;
-        public void UnregisterDirtyVerticesCallback(UnityAction action) => _onDirtyVertices -= action;
 
         public virtual void SetNativeSize() { }
         public Rect GetPixelAdjustedRect() => rectTransform.rect;
@@ -175,7 +154,6 @@ namespace UnityEngine.UI
     public abstract partial class MaskableGraphic : Graphic
     {
         bool m_Maskable = true;
-        public bool maskable { get => m_Maskable; set => m_Maskable = value; }
     }
 
     /// <summary>The canvas update, run at the end of each frame: root canvases take the screen's size, dirty layouts

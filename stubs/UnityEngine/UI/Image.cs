@@ -21,11 +21,7 @@ namespace UnityEngine.UI
         public Sprite sprite { get => m_Sprite; set { if (m_Sprite == value) return; m_Sprite = value; SetAllDirty(); } }
         public Sprite overrideSprite { get => m_OverrideSprite ? m_OverrideSprite : sprite; set { if (m_OverrideSprite == value) return; m_OverrideSprite = value; SetAllDirty(); } }
         public Type type { get => m_Type; set { m_Type = value; SetVerticesDirty(); } }
-        public bool preserveAspect { get => m_PreserveAspect; set { m_PreserveAspect = value; SetVerticesDirty(); } }
-        public FillMethod fillMethod { get => m_FillMethod; set { m_FillMethod = value; SetVerticesDirty(); } }
         public float fillAmount { get => m_FillAmount; set { var v = Mathf.Clamp01(value); if (v == m_FillAmount) return; m_FillAmount = v; SetVerticesDirty(); } }
-        public bool fillClockwise { get => m_FillClockwise; set { m_FillClockwise = value; SetVerticesDirty(); } }
-        public int fillOrigin { get => m_FillOrigin; set { m_FillOrigin = value; SetVerticesDirty(); } }
 
         /// <summary>Sizes the rect to the sprite's pixel size.</summary>
         public override void SetNativeSize()
@@ -99,7 +95,6 @@ namespace UnityEngine.UI
         Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
 
         public Texture texture { get => m_Texture; set { if (m_Texture == value) return; m_Texture = value; SetAllDirty(); } }
-        public Rect uvRect { get => m_UVRect; set { if (m_UVRect == value) return; m_UVRect = value; SetVerticesDirty(); } }
 
         /// <summary>Sizes the rect to the part of the texture shown.</summary>
         public override void SetNativeSize()

@@ -146,8 +146,6 @@ namespace UnityEngine.UI
         Constraint m_Constraint = Constraint.Flexible;
         int m_ConstraintCount = 2;
 
-        public Corner startCorner { get => m_StartCorner; set { m_StartCorner = value; SetDirty(); } }
-        public Axis startAxis { get => m_StartAxis; set { m_StartAxis = value; SetDirty(); } }
         public Vector2 cellSize { get => m_CellSize; set { m_CellSize = value; SetDirty(); } }
         public Vector2 spacing { get => m_Spacing; set { m_Spacing = value; SetDirty(); } }
         public Constraint constraint { get => m_Constraint; set { m_Constraint = value; SetDirty(); } }
@@ -251,10 +249,6 @@ namespace UnityEngine.UI
         protected bool m_ChildControlHeight = true;
 
         public float spacing { get => m_Spacing; set { m_Spacing = value; SetDirty(); } }
-        public bool childForceExpandWidth { get => m_ChildForceExpandWidth; set { m_ChildForceExpandWidth = value; SetDirty(); } }
-        public bool childForceExpandHeight { get => m_ChildForceExpandHeight; set { m_ChildForceExpandHeight = value; SetDirty(); } }
-        public bool childControlWidth { get => m_ChildControlWidth; set { m_ChildControlWidth = value; SetDirty(); } }
-        public bool childControlHeight { get => m_ChildControlHeight; set { m_ChildControlHeight = value; SetDirty(); } }
 
         internal abstract bool IsVertical { get; }
 
@@ -345,8 +339,6 @@ namespace UnityEngine.UI
 
         public ContentSizeFitter() { LayoutRebuilder.Register(this); }
 
-        public FitMode horizontalFit { get => m_HorizontalFit; set { m_HorizontalFit = value; _built = 0; } }
-        public FitMode verticalFit { get => m_VerticalFit; set { m_VerticalFit = value; _built = 0; } }
 
         protected override void OnEnable() { base.OnEnable(); _built = 0; }
 

@@ -28,10 +28,7 @@ namespace UnityEngine.UI
         public RectTransform content { get => m_Content; set => m_Content = value; }
         public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
         public bool vertical { get => m_Vertical; set => m_Vertical = value; }
-        public MovementType movementType { get => m_MovementType; set => m_MovementType = value; }
-        public float elasticity { get => m_Elasticity; set => m_Elasticity = value; }
         public bool inertia { get => m_Inertia; set => m_Inertia = value; }
-        public float decelerationRate { get => m_DecelerationRate; set => m_DecelerationRate = value; }
         public RectTransform viewport { get => m_Viewport; set => m_Viewport = value; }
         public ScrollRectEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public Vector2 velocity { get => _velocity; set => _velocity = value; }

@@ -22,7 +22,6 @@ namespace UnityEngine.Video
         public RenderTexture targetTexture { get; set; }
         public uint width { get; private set; }
         public uint height { get; private set; }
-        public bool isPrepared => _prepared;
         public bool isPlaying => _playing;
 
         /// <summary>Seconds into the video; set to seek (kept within the video).</summary>
