@@ -130,6 +130,17 @@ public class AppTests
     }
 
     [Fact]
+    public void AfterAMiniGameTheRendererIsSetOnTheUiCameraAndFreeAllEndsInNull()
+    {
+        var game = MiniGame.Start(1, 1);
+        game.App.SetCameraRenderer(3);
+        Assert.Contains("UICamera [renderer 3]", Engine.DumpScreen());
+        game.App.LoadNull();
+        Engine.RunSeconds(2);
+        Assert.Equal("Null", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
     public void HostLuaLinesRequireFilesFromFrameworkThenCourseThenRoot()
     {
         Engine.Start();

@@ -14,8 +14,8 @@ namespace Com.Mimedor.Unity.UI
         private Canvas _baseCanvas;
 
         /// <summary>
-        /// The root canvas the UI sits under: a root Canvas of the scene if there is one, else one made under
-        /// this object (so it outlives scene loads), drawn by a UI camera beside it.
+        /// The root canvas the UI sits under: a camera-drawn root Canvas of the scene if there is one, else one made
+        /// under this object (so it outlives scene loads), drawn by a UI camera beside it.
         /// </summary>
         public Canvas BaseCanvas
         {
@@ -24,7 +24,7 @@ namespace Com.Mimedor.Unity.UI
                 if (_baseCanvas) return _baseCanvas;
                 foreach (var canvas in FindObjectsOfType<Canvas>())
                 {
-                    if (canvas.isRootCanvas) return _baseCanvas = canvas;
+                    if (canvas.isRootCanvas && canvas.worldCamera) return _baseCanvas = canvas;
                 }
 
                 var go = new GameObject("Canvas");
