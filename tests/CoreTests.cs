@@ -107,12 +107,20 @@ public class CoreTests
             yield return wait;
             got = wait.Result;
         }
-        new GameObject("c").AddComponent<Probe>().StartCoroutine(Routine());
+        // A task that faults ends the coroutine yielding on it, logged; the others go on.
+        var failing = new TaskCompletionSource<int>();
+        IEnumerator Failing() { yield return failing.Task.AsCoroutine(); got = -1; }
+        var probe = new GameObject("c").AddComponent<Probe>();
+        probe.StartCoroutine(Failing());
+        probe.StartCoroutine(Routine());
         Engine.RunFrames(3);
         Assert.Equal(0, got);
+        int logged = 0;
+        Application.logMessageReceived += (text, stack, type) => logged += type == LogType.Exception ? 1 : 0;
+        failing.SetException(new InvalidOperationException());
         source.SetResult(7);
-        Engine.Frame();
-        Assert.Equal(7, got);
+        Engine.RunFrames(2);
+        Assert.Equal((7, 1), (got, logged));
         Assert.Throws<NullReferenceException>(() => ((Task)null).AsCoroutine());
     }
 

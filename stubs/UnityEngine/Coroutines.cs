@@ -143,7 +143,7 @@ namespace UnityEngine
                 case WaitForSeconds _: return Time.time + 1e-4f >= co.WakeTime;
                 case Coroutine other: return other.Done;
                 case AsyncOperation op: return op.isDone;
-                case CustomYieldInstruction c: return !c.keepWaiting;
+                case CustomYieldInstruction c: return !KeepWaiting(co, c);
                 default: return true;
             }
         }
@@ -166,7 +166,7 @@ namespace UnityEngine
                 switch (y)
                 {
                     case CustomYieldInstruction c:
-                        if (!c.keepWaiting) continue;
+                        if (!KeepWaiting(co, c)) continue;
                         return;
                     case IEnumerator nested:
                         co.Stack.Push(nested);
@@ -179,6 +179,13 @@ namespace UnityEngine
                     default: return;
                 }
             }
+        }
+
+        /// <summary>A yield that throws ends its coroutine, logged, as in Unity; the others go on.</summary>
+        static bool KeepWaiting(Coroutine co, CustomYieldInstruction c)
+        {
+            try { return c.keepWaiting; }
+            catch (Exception e) { Debug.LogException(e); Finish(co); return true; }
         }
 
         static void Finish(Coroutine co)
