@@ -48,6 +48,8 @@ public class HotfixTests
             Assert.Equal(300, new FileInfo(Path.Combine(dir, "cache", "UnityCache", "game1.bundle")).Length);
             Assert.True(File.Exists(Path.Combine(dir, "cache", "UnityCache", "shared.bundle")));
             Assert.True(hotfix.ForceClear().IsCompletedSuccessfully);
+            Assert.False(File.Exists(Path.Combine(dir, "cache", "UnityCache", "game1.bundle")));
+            Assert.True(hotfix.ForceClear().IsCompletedSuccessfully);
         }
         finally
         {

@@ -79,6 +79,7 @@ namespace Com.Mimedor.Unity.Runtime.Hotfix
 
         public async Task ForceClear()
         {
+            Caching.ClearCache();
             await Task.CompletedTask;
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for Unity Addressables (UnityEngine.AddressableAssets): content catalogs, the bundle cache and downloads,
 // over local files. A catalog is a text file of "key = bundle [bundle...]" lines, bundle paths relative to the catalog's
 // folder ('#' starts a comment). "Downloading" copies a key's bundles into the cache folder
-// (Application.temporaryCachePath/UnityCache), one bundle a frame.
+// (Application.temporaryCachePath/UnityCache), one bundle a frame; UnityEngine.Caching clears that folder.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -107,6 +107,23 @@ namespace UnityEngine.AddressableAssets
                 op.Percent = total > 0 ? (float)copied / total : 1f;
                 return left.Count == 0;
             }));
+        }
+    }
+}
+
+namespace UnityEngine
+{
+    public static class Caching
+    {
+        /// <summary>Deletes every cached bundle; false when the cache could not be cleared.</summary>
+        public static bool ClearCache()
+        {
+            try
+            {
+                if (Directory.Exists(AddressableAssets.Addressables.CacheFolder)) Directory.Delete(AddressableAssets.Addressables.CacheFolder, true);
+                return true;
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) { return false; }
         }
     }
 }
