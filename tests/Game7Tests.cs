@@ -114,13 +114,15 @@ public class Game7Tests
     }
 
     [Fact]
-    public void Level3_SixBySix_TwoByThreeBlocks_WithItsGivens()
+    public void Level3_SixBySix_TwoByThreeBlocks_WithItsGivens_StarsByTimeSpent()
     {
-        MiniGame.Start(7, 3, 9);
+        var game = MiniGame.Start(7, 3, 9);
         WaitForBoard();
         Assert.Equal(6, N);
         AssertSudoku();
         Assert.All(Cells, c => Assert.Equal(c.row / 2 * 2 + c.column / 3, c.groupIndex));
         Assert.Equal(18, Cells.Count(c => c.isInnate));                 // this seed showed 20 when the 6x6 pairing was off
+        Solve();
+        Assert.Equal(3, (int)JsonMapper.ToObject(game.Settle)["starcount"]);  // solved at once
     }
 }
