@@ -59,9 +59,11 @@ public class GameFrameworkTests
     }
 
     [Fact]
-    public void Tips_ASimpleOneClosesAfterItsTime_AnAlertWaitsForATap()
+    public void Tips_AGameWithNoBundleTellsSo_ASimpleOneClosesAfterItsTime_AnAlertWaitsForATap()
     {
-        MiniGame.Start(1, 1);
+        MiniGame.Start(99, 1);
+        Assert.Contains("\"资源丢失，游戏加载失败！\"", Engine.DumpScreen());
+        Engine.RunSeconds(1.1f);
         int closed = 0;
         TipManager.Instance.OpenTip(TipType.SimpleTip, "资源丢失，游戏加载失败！", 1, () => closed++);
         Assert.Contains("\"资源丢失，游戏加载失败！\"", Engine.DumpScreen());

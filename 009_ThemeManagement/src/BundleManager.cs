@@ -4,7 +4,7 @@ using LitJson;
 using UnityEngine;
 
 /// <summary>
-/// 资源包管理: bundles are folders under LorviVioManager.StreamingPath, named by their path there,
+/// 资源包管理: bundles under LorviVioManager.StreamingPath, named by their path there,
 /// loaded once and kept.
 /// </summary>
 public class BundleManager
@@ -21,12 +21,12 @@ public class BundleManager
     {
         string fullPath = Path.Combine(LorviVioManager.StreamingPath ?? "", path);
         if (bundles.TryGetValue(fullPath, out AssetBundle bundle) && bundle) return bundle;
-        if (!Directory.Exists(fullPath))
+        bundle = AssetBundle.LoadFromFile(fullPath);
+        if (!bundle)
         {
             LogUtils.Log("找不到资源包: " + fullPath);
             return null;
         }
-        bundle = AssetBundle.LoadFromFile(fullPath);
         bundles[fullPath] = bundle;
         return bundle;
     }
