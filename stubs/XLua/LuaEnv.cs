@@ -9,11 +9,10 @@ namespace XLua
     {
         public delegate byte[] CustomLoader(ref string filepath);
 
-        // Wrapped types and their __Register, filled by the generated registration list (XLuaGenAutoRegister).
-        readonly Dictionary<Type, Action<IntPtr>> wraps = new Dictionary<Type, Action<IntPtr>>();
+        static readonly List<Action<LuaEnv, ObjectTranslator>> initers = new List<Action<LuaEnv, ObjectTranslator>>();
 
-        /// <summary>Called by the registration list: the type's members reach Lua through register.</summary>
-        public void AddWrap(Type type, Action<IntPtr> register) => wraps[type] = register;
+        /// <summary>Called by the generated registration list (XLuaGenAutoRegister): each new LuaEnv runs initer.</summary>
+        public static void AddIniter(Action<LuaEnv, ObjectTranslator> initer) => initers.Add(initer);
 
         const string Boot = @"
 local ERR, rindex, rnewindex, rsindex, rsnewindex, findtype, eq, tostr, loader, gc = ...
@@ -83,10 +82,15 @@ return B
         public LuaEnv()
         {
             lua = new KeraLua.Lua(true) { Encoding = System.Text.Encoding.UTF8 };
-            translator = new ObjectTranslator(lua, wraps);
-            // the generated registration list of every loaded assembly that has one
+            translator = new ObjectTranslator(lua);
+            // XLua's generator has a partial ObjectTranslator hold an instance of the registration list, so that its
+            // static constructor (AddIniter) runs; a partial class cannot cross into this assembly, so it is run here.
             foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                a.GetType("XLua.CSObjectWrap.XLua_Gen_Initer_Register__", false)?.GetMethod("Init")?.Invoke(null, new object[] { this });
+            {
+                var register = a.GetType("XLua.CSObjectWrap.XLua_Gen_Initer_Register__", false);
+                if (register != null) System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(register.TypeHandle);
+            }
+            foreach (var initer in initers) initer(this, translator);
             translator.Boot(Boot, Load);
         }
 

@@ -44,7 +44,7 @@ namespace XLua
         const BindingFlags Stat = BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy;
 
         internal readonly KeraLua.Lua lua;
-        readonly Dictionary<Type, Action<IntPtr>> wraps;
+        readonly Dictionary<Type, Action<IntPtr>> wraps = new Dictionary<Type, Action<IntPtr>>();
         readonly List<object> objects = new List<object>();
         readonly Stack<int> freeSlots = new Stack<int>();
         readonly List<LuaDLL.lua_CSFunction> funcs = new List<LuaDLL.lua_CSFunction>();
@@ -59,10 +59,9 @@ namespace XLua
 
         static readonly LuaFunction dispatch = Dispatch, gc = Gc;
 
-        internal ObjectTranslator(KeraLua.Lua lua, Dictionary<Type, Action<IntPtr>> wraps)
+        internal ObjectTranslator(KeraLua.Lua lua)
         {
             this.lua = lua;
-            this.wraps = wraps;
             ObjectTranslatorPool.Instance.Add(lua.Handle, this);
         }
 
@@ -172,6 +171,10 @@ namespace XLua
         internal void SetTypeMeta(IntPtr L, Type type) => metaRefs[type] = S(L).Ref(LuaRegistry.Index);
 
         internal void SetClassTable(IntPtr L, Type type) => classRefs[type] = S(L).Ref(LuaRegistry.Index);
+
+        /// <summary>Called by the registration list: the type's members reach Lua through loader, the first time a script
+        /// reaches the type.</summary>
+        public void DelayWrapLoader(Type type, Action<IntPtr> loader) => wraps[type] = loader;
 
         void LoadWrap(IntPtr L, Type type)
         {
