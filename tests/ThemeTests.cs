@@ -40,6 +40,23 @@ public class ThemeTests
         Assert.Throws<System.ArgumentOutOfRangeException>(() => handler.ThemeIndex = 2);
     }
 
+    /// <summary>What game 6's target and game 22's first cell show after the game starts from App with a seed.</summary>
+    static string Look(int gameId, int seed)
+    {
+        MiniGame.Start(gameId, 1, seed);
+        var root = MiniGame.Game.transform;
+        return gameId == 6
+            ? $"{root.Find("Target").GetComponent<Image>().color} {root.Find("Target/Num").GetComponent<Text>().color}"
+            : ((Game22Node)MiniGame.Game).map.gridGroup.transform.GetChild(0).GetComponent<Image>().sprite.name;
+    }
+
+    [Fact]
+    public void Games6And22FromApp_TheSeedPicksOneOfTheirThemes()
+    {
+        Assert.NotEqual(Look(6, 1), Look(6, 3));
+        Assert.NotEqual(Look(22, 1), Look(22, 3));
+    }
+
     [Fact]
     public void GradientColorRecoloursVerticesByHeight()
     {
