@@ -19,17 +19,21 @@ public class GameFrameworkTests
     }
 
     [Fact]
-    public void Nodes_OpenOnce_GiveTheOpenOne_CloseHides_ReopenKeepsTheInstance()
+    public void Nodes_TheOpenOneIsGiven_AFloatOneGoesOnClose_ACachedOneIsKept()
     {
-        MiniGame.Start(1, 1);
+        var game = MiniGame.Start(1, 1);
         var open = NodeManager.GetNode<SingleGameRootNode>();
         Assert.Same(open, NodeManager.OpenFloatNode<SingleGameRootNode>("UIResources/Node"));
         Assert.Equal("Canvas", open.transform.parent.name);
-        NodeManager.CloseNode<SingleGameRootNode>();
+        game.App.Loader.ExitGame(null, null);
         Assert.Null(NodeManager.GetNode<SingleGameRootNode>());
-        Assert.False(open.gameObject.activeSelf);
-        Assert.Same(open, NodeManager.OpenFloatNode<SingleGameRootNode>("UIResources/Node"));
-        Assert.Single(Object.FindObjectsOfType<SingleGameRootNode>());
+        Engine.Frame();
+        game.App.Loader.RestGame();                                                // no game to start again
+        Assert.Empty(Object.FindObjectsOfType<SingleGameRootNode>());
+        var picker = NodeManager.OpenNode<GameLevelSelectNode>(true, false, true, "UIResources/Node");
+        NodeManager.CloseNode<GameLevelSelectNode>();
+        Engine.Frame();
+        Assert.Same(picker, NodeManager.OpenNode<GameLevelSelectNode>(true, false, true, "UIResources/Node"));
         Assert.Null(NodeManager.OpenFloatNode<Node>("UIResources/Node"));          // no such prefab
     }
 

@@ -28,12 +28,9 @@ public class GameStartCountDownNode : Node
             node.endAnim = anims[1];
             AudioManager.Instance.PlayTempSound("GameCountDown");
             node.timerAnim.scaleEndAction = node.TimeAction;
-            // The node is kept after closing, so the count it starts from is put back when it ends.
-            int from = node.countDownTime;
             // The node closes before endAction runs, so the caller starts the game with the
             // countdown already gone.
             node.endAnim.scaleEndAction = () => {
-                node.countDownTime = from;
                 node.Close();
                 endAction?.Invoke();
             };

@@ -118,7 +118,5 @@ public class GameTeachingNode : Node
     public override void Close(bool isActiveClose = true) {
         base.Close(isActiveClose);
         gameTeachingNode = null;
-        // The tutorial goes with the node, so the next open loads it from its first step.
-        UIUtils.DestroyChildren(GameTeachNode.transform);
     }
 }

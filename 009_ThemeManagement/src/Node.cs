@@ -4,10 +4,12 @@ namespace TornefenNode
 {
     /// <summary>
     /// 界面节点: a panel opened through NodeManager from its prefab. Init runs once when it is made,
-    /// Open each time it is opened; Close hides it until it is opened again.
+    /// Open each time it is opened; Close hides a cached node until it is opened again and destroys any other.
     /// </summary>
     public class Node : MonoBehaviour
     {
+        internal bool isCache;
+
         public virtual void Init()
         {
         }
@@ -22,6 +24,7 @@ namespace TornefenNode
         public virtual void Close(bool isActiveClose = true)
         {
             gameObject.SetActive(false);
+            if (!isCache) Destroy(gameObject);
         }
     }
 }

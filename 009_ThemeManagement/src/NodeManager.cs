@@ -5,28 +5,28 @@ using UnityEngine;
 namespace TornefenNode
 {
     /// <summary>
-    /// 节点管理: makes each node once from the prefab folder/TypeName, under the page canvas, keeps it,
-    /// and opens it on top of what is shown.
+    /// 节点管理: makes each node from the prefab folder/TypeName, under the page canvas, and opens it on top of
+    /// what is shown. A node opened with isCache is kept when it closes and shown again; any other is made
+    /// afresh on each opening and destroyed when it closes.
     /// </summary>
     public static class NodeManager
     {
         private static readonly Dictionary<Type, Node> nodes = new Dictionary<Type, Node>();
 
         /// <summary>
-        /// Opens a floating node (drawn above pages and other nodes); an open one is returned as it is, on top.
+        /// Opens a floating node (drawn above pages and other nodes), not cached; an open one is returned as it is, on top.
         /// </summary>
         public static T OpenFloatNode<T>(string folder) where T : Node
         {
-            return Open<T>(folder);
+            return Open<T>(false, folder);
         }
 
         /// <summary>
-        /// The level picker and the settle panel open with (true, false, true); nodes here are always
-        /// kept after closing and shown on top, so the flags change nothing.
+        /// The level picker and the settle panel open with (true, false, true): cached, and shown on top.
         /// </summary>
         public static T OpenNode<T>(bool isCache, bool isFloat, bool isTop, string folder) where T : Node
         {
-            return Open<T>(folder);
+            return Open<T>(isCache, folder);
         }
 
         public static void CloseNode<T>(bool isActiveClose = true) where T : Node
@@ -43,13 +43,13 @@ namespace TornefenNode
             return nodes.TryGetValue(typeof(T), out Node node) && node && node.gameObject.activeSelf ? (T)node : null;
         }
 
-        private static T Open<T>(string folder) where T : Node
+        private static T Open<T>(bool isCache, string folder) where T : Node
         {
             T node = GetNode<T>();
             if (node) { node.transform.SetAsLastSibling(); return node; }
             nodes.TryGetValue(typeof(T), out Node made);
             node = made as T;
-            if (!node)
+            if (!node || !node.isCache)
             {
                 GameObject prefab = Resources.Load<GameObject>($"{folder}/{typeof(T).Name}");
                 if (!prefab)
@@ -61,6 +61,7 @@ namespace TornefenNode
                 GameObject obj = UnityEngine.Object.Instantiate(prefab, parent, false);
                 obj.name = typeof(T).Name;
                 node = obj.GetComponent<T>();
+                node.isCache = isCache;
                 nodes[typeof(T)] = node;
                 node.Init();
             }
