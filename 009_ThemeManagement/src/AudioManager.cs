@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 游戏声音管理: loads clips by name from a bundle under LorviVioManager.StreamingPath (the shared game
+/// Loads clips by name from a bundle under LorviVioManager.StreamingPath (the shared game
 /// sounds in Audio/Common unless a bundle is named) and plays them through the app's audio manager.
 /// </summary>
 public class AudioManager
@@ -28,7 +28,7 @@ public class AudioManager
     }
 
     /// <summary>
-    /// 播放临时音效. playTime above 0 stops the sound after that many seconds. Returns the playing
+    /// playTime above 0 stops the sound after that many seconds. Returns the playing
     /// source.
     /// </summary>
     public AudioSource PlayTempSound(string audioName, string abPath = null, bool loop = false, float pitch = 1f, float playTime = 0f)

@@ -4,7 +4,7 @@ using LitJson;
 using UnityEngine;
 
 /// <summary>
-/// 资源包管理: bundles under LorviVioManager.StreamingPath, named by their path there,
+/// Bundles under LorviVioManager.StreamingPath, named by their path there,
 /// loaded once and kept.
 /// </summary>
 public class BundleManager

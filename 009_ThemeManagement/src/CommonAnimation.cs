@@ -6,7 +6,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// 通用动画: moves, turns, scales and fades this object through lists of values, one step of
+/// Moves, turns, scales and fades this object through lists of values, one step of
 /// xxxTime seconds between neighbours. Each part that is switched on plays at the same time and
 /// runs its end action when done; lastEndAction runs when all are done. Plays when enabled.
 /// </summary>

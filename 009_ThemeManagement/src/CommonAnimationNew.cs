@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.Events;
 
 /// <summary>
-/// 通用动画(列表): lists of moves, turns, fades and scalings; the entries of one list play one after
+/// Lists of moves, turns, fades and scalings; the entries of one list play one after
 /// another, the lists at the same time. lastEndAction runs when what was played is done. Plays all
 /// when enabled (unless playOnEnable is off).
 /// </summary>
@@ -100,7 +100,7 @@ public class CommonAnimationNew : MonoBehaviour
 }
 
 /// <summary>
-/// 位移动画: positions passed through in playTime seconds.
+/// Positions passed through in playTime seconds.
 /// </summary>
 [Serializable]
 public class PointAnimation
@@ -110,7 +110,7 @@ public class PointAnimation
 }
 
 /// <summary>
-/// 旋转动画: euler angles passed through in playTime seconds.
+/// Euler angles passed through in playTime seconds.
 /// </summary>
 [Serializable]
 public class AngleAnimation
@@ -120,7 +120,7 @@ public class AngleAnimation
 }
 
 /// <summary>
-/// 透明度动画: alpha values passed through in playTime seconds.
+/// Alpha values passed through in playTime seconds.
 /// </summary>
 [Serializable]
 public class AlphaAnimation
@@ -130,7 +130,7 @@ public class AlphaAnimation
 }
 
 /// <summary>
-/// 缩放动画: scales passed through in playTime seconds.
+/// Scales passed through in playTime seconds.
 /// </summary>
 [Serializable]
 public class ScaleAnimation

@@ -1,5 +1,5 @@
 /// <summary>
-/// 方块类型. NonAnswer and Placeholder are the names the controller assigns; they are the same
+/// NonAnswer and Placeholder are the names the controller assigns; they are the same
 /// values as IncorrectAnswer and Nothing, which the item's click switch handles.
 /// </summary>
 public enum Game1ItemType

@@ -1,5 +1,5 @@
 /// <summary>
-/// 元素类型: the item in the centre queue, or one held by the left or right group.
+/// The item in the centre queue, or one held by the left or right group.
 /// </summary>
 public enum Game2ItemType
 {

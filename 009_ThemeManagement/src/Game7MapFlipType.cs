@@ -1,5 +1,5 @@
 /// <summary>
-/// 地图翻转方式. Round configs list these by number in FlipMode ("1,2"), counted from 1.
+/// Round configs list these by number in FlipMode ("1,2"), counted from 1.
 /// </summary>
 public enum Game7MapFlipType
 {

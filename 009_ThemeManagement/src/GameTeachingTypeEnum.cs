@@ -1,5 +1,5 @@
 /// <summary>
-/// 教学类型. Any type but Normal is put into the tutorial prefab name (Game{Type}{id}Teaching).
+/// Any type but Normal is put into the tutorial prefab name (Game{Type}{id}Teaching).
 /// </summary>
 public enum GameTeachingTypeEnum
 {

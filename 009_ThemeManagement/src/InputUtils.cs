@@ -3,14 +3,14 @@ using UnityEngine;
 namespace InputUtil
 {
     /// <summary>
-    /// 输入工具: touches, with the mouse counted as one touch.
+    /// Touches, with the mouse counted as one touch.
     /// </summary>
     public static class InputUtils
     {
         private static Vector3 lastPointerPosition;
 
         /// <summary>
-        /// 返回键监听: the back key (Escape on desktop, the Android back button) goes to the host as a
+        /// The back key (Escape on desktop, the Android back button) goes to the host as a
         /// back press. Called every frame by EternalGameObject.
         /// </summary>
         public static bool GetTouchEscape()

@@ -5,7 +5,7 @@ using System.Linq;
 namespace Linq
 {
     /// <summary>
-    /// 随机与组合: random picks use UnityEngine.Random, so a seeded run repeats.
+    /// Random picks use UnityEngine.Random, so a seeded run repeats.
     /// </summary>
     public static class LinqExtensions
     {

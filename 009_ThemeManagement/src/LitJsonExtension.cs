@@ -1,7 +1,7 @@
 using LitJson;
 
 /// <summary>
-/// 读取配置表字段. Table values may be strings or numbers; a missing row (null) or field gives the
+/// Table values may be strings or numbers; a missing row (null) or field gives the
 /// default.
 /// </summary>
 public static class LitJsonExtension

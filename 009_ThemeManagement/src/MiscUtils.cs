@@ -3,7 +3,7 @@ using LitJson;
 public static class MiscUtils
 {
     /// <summary>
-    /// 查找表中某列等于value的行: the first row whose column columnName reads as value, or null.
+    /// The first row whose column columnName reads as value, or null.
     /// </summary>
     public static JsonData MathJsonByIndex(this JsonData rows, string value, string columnName, bool logIfMissing = true)
     {
@@ -17,7 +17,7 @@ public static class MiscUtils
     }
 
     /// <summary>
-    /// 查找表中第columnIndex列等于value的行: the column is the row's n-th field.
+    /// 查找表中第columnIndex列等于value的行
     /// </summary>
     public static JsonData MathJsonByIndex(this JsonData rows, string value, int columnIndex, bool logIfMissing = true)
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace TornefenNode
 {
     /// <summary>
-    /// 界面节点: a panel opened through NodeManager from its prefab. Init runs once when it is made,
+    /// A panel opened through NodeManager from its prefab. Init runs once when it is made,
     /// Open each time it is opened; Close hides a cached node until it is opened again and destroys any other.
     /// </summary>
     public class Node : MonoBehaviour

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace TornefenNode
 {
     /// <summary>
-    /// 节点管理: makes each node from the prefab folder/TypeName, under the page canvas, and opens it on top of
+    /// Makes each node from the prefab folder/TypeName, under the page canvas, and opens it on top of
     /// what is shown. A node opened with isCache is kept when it closes and shown again; any other is made
     /// afresh on each opening and destroyed when it closes.
     /// </summary>

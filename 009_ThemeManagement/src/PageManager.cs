@@ -2,7 +2,7 @@ using UnityEngine;
 using TornefenPage;
 
 /// <summary>
-/// 页面管理, on the page canvas: opens pages from UIResources/Page/TypeName under the canvas, one at a
+/// On the page canvas: opens pages from UIResources/Page/TypeName under the canvas, one at a
 /// time, below any open nodes.
 /// </summary>
 public class PageManager : MonoBehaviour

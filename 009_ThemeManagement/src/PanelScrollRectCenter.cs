@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// 居中滚动: a scroll view of panels that, when a drag ends, stops and brings the panel nearest the
+/// A scroll view of panels that, when a drag ends, stops and brings the panel nearest the
 /// middle of the view to the middle.
 /// </summary>
 public class PanelScrollRectCenter : ScrollRect

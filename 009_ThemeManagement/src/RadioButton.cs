@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 单选按钮: shows trueObject when on and falseObject when off.
+/// Shows trueObject when on and falseObject when off.
 /// </summary>
 public class RadioButton : MonoBehaviour
 {

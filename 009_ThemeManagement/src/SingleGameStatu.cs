@@ -1,5 +1,5 @@
 /// <summary>
-/// 单个游戏的状态: input counts only while GamePlaying.
+/// Input counts only while GamePlaying.
 /// </summary>
 public enum SingleGameStatu
 {

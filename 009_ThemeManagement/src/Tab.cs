@@ -1,7 +1,7 @@
 using UnityEngine.UI;
 
 /// <summary>
-/// Tab栏的一项: a toggle of a TabGroup.
+/// A toggle of a TabGroup.
 /// </summary>
 public class Tab : Toggle
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace TornefenTimer
 {
     /// <summary>
-    /// 计时器: counts up, or down from allLength when isCountdown is set. Reaching allLength (when it
+    /// Counts up, or down from allLength when isCountdown is set. Reaching allLength (when it
     /// is above 0) stops it and runs endAction.
     /// </summary>
     public class Timer : MonoBehaviour

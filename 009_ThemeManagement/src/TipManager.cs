@@ -6,7 +6,7 @@ using UnityEngine.UI;
 namespace TipMamager
 {
     /// <summary>
-    /// 提示管理: shows a message above everything on the page canvas. A tip with a time closes after
+    /// Shows a message above everything on the page canvas. A tip with a time closes after
     /// it; an alert with time 0 stays until it is tapped. callback runs when the tip closes.
     /// </summary>
     public class TipManager : MonoBehaviour

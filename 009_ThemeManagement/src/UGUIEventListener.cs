@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// UGUI事件监听: pointer events on this object as delegates of the object.
+/// Pointer events on this object as delegates of the object.
 /// </summary>
 public class UGUIEventListener : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// UGUI事件监听(含拖拽): the listener's pointer events plus the start, moves and end of a drag.
+/// The listener's pointer events plus the start, moves and end of a drag.
 /// </summary>
 public class UGUIEventListenerContainDrag : UGUIEventListener, IBeginDragHandler, IDragHandler, IEndDragHandler
 {

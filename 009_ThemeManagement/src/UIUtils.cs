@@ -5,7 +5,7 @@ using UnityEngine;
 public static class UIUtils
 {
     /// <summary>
-    /// 延迟执行: runs action after seconds, as a coroutine on EternalGameObject.Instance (so it stops
+    /// Runs action after seconds, as a coroutine on EternalGameObject.Instance (so it stops
     /// with that object, and that object can stop it). action may be null.
     /// </summary>
     public static Coroutine DelayExecuteAction(float seconds, Action action)

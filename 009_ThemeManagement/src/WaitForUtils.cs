@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 协程等待: what coroutines yield to wait.
+/// What coroutines yield to wait.
 /// </summary>
 public static class WaitForUtils
 {

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 namespace LorviVio
 {
     /// <summary>
-    /// 小游戏加载器: what App hands mini games to. It sets up LorviVioManager and starts the game in
+    /// What App hands mini games to. It sets up LorviVioManager and starts the game in
     /// the mini-game scene, loading that scene (next to the app's) the first time.
     /// </summary>
     public class LorviVioLoader : ILorviVioLoader
