@@ -51,10 +51,7 @@ public class Game11Tests
         Assert.True(Node.map.LightOpen.activeSelf);
 
         Assert.True(Engine.RunUntil(() => game.Settle != null, 5));
-        var json = JsonMapper.ToObject(game.Settle);
-        Assert.Equal("{\"gameId\":11,\"gameLevel\":1,\"rightcount\":1,\"wrongcount\":1,\"maxLevel\":4,\"starcount\":3}",
-            game.Settle.Replace($"\"timer\":{json["timer"].ToJson()},", ""));
-        Assert.Empty(game.Errors);
+        game.AssertSettled(11, 1, 1, 1, 4, 3);
     }
 
     [Fact]

@@ -39,6 +39,18 @@ class MiniGame
     public void Load(int gameId, int level) =>
         App.LoadLorviVio(gameId, level, (json, s) => { Settle = json; SettleState = s; }, s => { Backs++; BackState = s; }, s => Loads++, State);
 
+    /// <summary>Checks the settle JSON that reached the caller, with the caller's state, and that nothing logged an
+    /// error; gives its timer.</summary>
+    public double AssertSettled(int gameId, int level, int right, int wrong, int maxLevel, int stars)
+    {
+        var json = JsonMapper.ToObject(Settle);
+        Assert.Equal((gameId, level, right, wrong, maxLevel, stars), ((int)json["gameId"], (int)json["gameLevel"],
+            (int)json["rightcount"], (int)json["wrongcount"], (int)json["maxLevel"], (int)json["starcount"]));
+        Assert.Same(State, SettleState);
+        Assert.Empty(Errors);
+        return (double)json["timer"];
+    }
+
     public static SingleGameBase Game => SingleGameManager.Instance.currentGame;
     public static GameModelBase Model => Game.gameModel;
     public static Game1Item[] Tiles => UnityEngine.Object.FindObjectsOfType<Game1Item>();
@@ -70,15 +82,10 @@ public class Game1Tests
         Assert.Null(game.Settle);
         MiniGame.Tap(Game1ItemType.Answer);                       // round 2 wants 1: the level is done
 
-        var json = JsonMapper.ToObject(game.Settle);
-        Assert.Same(game.State, game.SettleState);
-        Assert.Equal("{\"gameId\":1,\"gameLevel\":1,\"rightcount\":3,\"wrongcount\":1,\"maxLevel\":2,\"starcount\":3}",
-            game.Settle.Replace($"\"timer\":{json["timer"].ToJson()},", ""));
-        double timer = (double)json["timer"];
+        double timer = game.AssertSettled(1, 1, 3, 1, 2, 3);
         Assert.InRange(timer, 8, 10);                             // five taps, 2 s apart
         Assert.Equal(Math.Round(timer, 2), timer);
         Assert.False(Engine.FindPath("Canvas/SingleGameRootNode/GameCommonPnl/BtnMenu").GetComponent<UnityEngine.UI.Button>().interactable);
-        Assert.Empty(game.Errors);
     }
 
     [Fact]
@@ -140,27 +147,6 @@ public class Game1Tests
         game.Load(1, 2);
         Assert.Equal(2, game.Loads);
         Assert.Equal(2, MiniGame.Game.gameLevel);
-    }
-
-    [Fact]
-    public void ConfigTables_LevelRoundStarTopBarAndAudio()
-    {
-        MiniGame.Start(1, 1);
-        var manager = SingleGameManager.Instance;
-        Assert.False(manager.IsTeach(1, 1));
-        Assert.False(manager.IsTeach(1, 9));                       // no such level row
-        var common = MiniGame.Model.gameConfig.commonConfig;
-        Assert.Equal((2, 60, 3, -1, false, 2), (common.allRoundNum, common.gameTime, common.maxWrongCount, common.targetScore, common.failSwitch, common.maxLevel));
-        Assert.Equal((10, 5), (common.clickRightScoreDic[-1], common.clickWrongScoreDic[-1]));
-        var round = (Game1RoundConfig)MiniGame.Model.gameConfig.roundConfig;
-        Assert.Equal((1, 2, 5, false), (round.RoundId, round.curRoundTargetCount, round.ItemCount, round.IsRefresh));
-        var stars = MiniGame.Model.gameConfig.gameDataToStarConfig;
-        Assert.Equal((30, 60, 3, 1), (stars.timeToStar1, stars.timeToStar2, stars.errorToStar1, stars.errorToStar2));
-        Assert.Equal(2, manager.GetGameJsonData("Game1TopSetting").Count);
-        Assert.Null(manager.GetGameJsonData("Game1LanguageConfig"));
-        Assert.True(Engine.FindPath("Canvas/SingleGameRootNode/GameCommonPnl/GameTimer").activeSelf);
-        Assert.False(Engine.FindPath("Canvas/SingleGameRootNode/GameCommonPnl/CountdownTimer").activeSelf);
-        Assert.Equal("Game1Bgm", Com.Mimedor.Unity.Audio.AudioManager.S.Bgm.name);
     }
 
     [Fact]

@@ -62,10 +62,7 @@ public class Game22Tests
         Assert.False(lightScreen.activeSelf);
 
         Assert.True(Engine.RunUntil(() => game.Settle != null, 5));
-        var json = JsonMapper.ToObject(game.Settle);
-        Assert.Equal("{\"gameId\":22,\"gameLevel\":1,\"rightcount\":1,\"wrongcount\":0,\"maxLevel\":3,\"starcount\":3}",
-            game.Settle.Replace($"\"timer\":{json["timer"].ToJson()},", ""));
-        Assert.Empty(game.Errors);
+        game.AssertSettled(22, 1, 1, 0, 3, 3);
     }
 
     [Fact]

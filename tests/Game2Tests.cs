@@ -50,10 +50,7 @@ public class Game2Tests
         Press(LeftHolds);                                                        // the buttons answer again
         Assert.Null(game.Settle);
         Press(LeftHolds);                                                        // target 3
-        var json = JsonMapper.ToObject(game.Settle);
-        Assert.Equal("{\"gameId\":2,\"gameLevel\":1,\"rightcount\":3,\"wrongcount\":1,\"maxLevel\":4,\"starcount\":3}",
-            game.Settle.Replace($"\"timer\":{json["timer"].ToJson()},", ""));
-        Assert.Empty(game.Errors);
+        game.AssertSettled(2, 1, 3, 1, 4, 3);
     }
 
     [Fact]

@@ -75,10 +75,7 @@ public class Game6Tests
         Assert.All(cells, c => Assert.True(c.GetComponent<UnityEngine.UI.Button>().interactable));
 
         Solve();                                                        // target 2
-        var json = JsonMapper.ToObject(game.Settle);
-        Assert.Equal("{\"gameId\":6,\"gameLevel\":1,\"rightcount\":2,\"wrongcount\":1,\"maxLevel\":4,\"starcount\":3}",
-            game.Settle.Replace($"\"timer\":{json["timer"].ToJson()},", ""));
-        Assert.Empty(game.Errors);
+        game.AssertSettled(6, 1, 2, 1, 4, 3);
     }
 
     [Fact]

@@ -84,10 +84,7 @@ public class Game7Tests
         Put(other, other.answerNum);                                  // overwritten
         Assert.Equal(13, Node.inputCount);
         Solve();
-        var json = JsonMapper.ToObject(game.Settle);
-        Assert.Equal("{\"gameId\":7,\"gameLevel\":1,\"rightcount\":1,\"wrongcount\":0,\"maxLevel\":3,\"starcount\":3}",
-            game.Settle.Replace($"\"timer\":{json["timer"].ToJson()},", ""));
-        Assert.Empty(game.Errors);
+        game.AssertSettled(7, 1, 1, 0, 3, 3);
     }
 
     [Fact]

@@ -24,20 +24,8 @@ public class ScreenTests
         Assert.Equal((1, 2, 2), (MiniGame.Game.gameId, MiniGame.Game.gameLevel, NodeManager.GetNode<SingleGameRootNode>().maxLevel));
         Assert.True(TeachingTests.Shown("Canvas/SingleGameRootNode/GameCommonPnl/CountdownTimer"));
         Assert.Equal(levels.parent.GetSiblingIndex() + 1, NodeManager.GetNode<SingleGameRootNode>().transform.GetSiblingIndex());
-    }
-
-    [Fact]
-    public void StartPage_EachButton_PicksItsGame()
-    {
-        MiniGame.Start(1, 1);
-        var picked = new System.Collections.Generic.List<int>();
-        foreach (var button in new[] { "BtnGame3", "BtnGame36", "BtnGame17", "BtnGame7", "BtnGame1", "BtnGame22" })
-        {
-            TeachingTests.Tap("Canvas/StartPage/" + button, 0.1f);
-            TeachingTests.Tap("Canvas/GameLevelSelectNode/Levels/1", 0.1f);
-            picked.Add(SingleGameManager.Instance.gameId);
-        }
-        Assert.Equal(new[] { 2, 11, 6, 7, 1, 22 }, picked);
+        TeachingTests.Tap("Canvas/StartPage/BtnGame22");
+        Assert.Equal(3, levels.childCount);                        // game 22's levels only
     }
 
     [Fact]

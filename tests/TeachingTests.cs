@@ -27,14 +27,6 @@ public class TeachingTests
         Engine.RunSeconds(wait);
     }
 
-    static void AssertTutorialSettle(MiniGame game, int gameId)
-    {
-        var json = JsonMapper.ToObject(game.Settle);
-        Assert.Equal((gameId, 1, 0, 0, int.MaxValue, 3), ((int)json["gameId"], (int)json["gameLevel"], (int)json["rightcount"], (int)json["wrongcount"], (int)json["maxLevel"], (int)json["starcount"]));
-        Assert.Same(game.State, game.SettleState);
-        Assert.Empty(game.Errors);
-    }
-
     [Fact]
     public void Game2TutorialLevel_FromApp_NarrationSteps_LeftIsWrong_RightFliesTheItemAndSettles()
     {
@@ -50,7 +42,7 @@ public class TeachingTests
         Assert.Null(game.Settle);
         Tap(T + "Step3/BtnRight");
         Assert.Equal(Engine.FindPath(T + "Step3/RightGroup").transform.position, Engine.FindPath(T + "Step3/Item").transform.position);
-        AssertTutorialSettle(game, 2);
+        game.AssertSettled(2, 1, 0, 0, int.MaxValue, 3);
     }
 
     [Fact]
@@ -67,7 +59,7 @@ public class TeachingTests
         Tap(T + "Step4/Item", 0.5f);
         Assert.True(Shown(T + "Step4/Item/Sum"));
         Assert.False(Shown(T + "Step5"));
-        AssertTutorialSettle(game, 6);
+        game.AssertSettled(6, 1, 0, 0, int.MaxValue, 3);
     }
 
     [Fact]
@@ -95,7 +87,7 @@ public class TeachingTests
         Assert.False(Shown(T + "End"));
         Tap(T + "BtnSkip");
         Assert.Equal(11, SingleGameManager.Instance.gameId);
-        AssertTutorialSettle(game, 11);
+        game.AssertSettled(11, 1, 0, 0, int.MaxValue, 3);
     }
 
     [Fact]

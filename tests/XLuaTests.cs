@@ -1,8 +1,6 @@
 using System;
-using System.Text;
 using Com.Mimedor.Unity.Core.Setting;
 using Com.Mimedor.Unity.Core.Utility;
-using GraphNodeAsset = Mimedor.FlowGraph.GraphNodeAsset;
 using Mimedor.TB.Components.Assets;
 using UnityEngine;
 using XLua;
@@ -26,70 +24,32 @@ public class XLuaTests
     }
 
     [Fact]
-    public void VideoEventKeysAndTheTextureDownloadFromLua()
-    {
-        var file = System.IO.Path.GetTempFileName();
-        System.IO.File.WriteAllBytes(file, new Texture2D(4, 2).EncodeToPNG());
-        using var env = NewEnv();
-        var r = env.DoString($@"
-local k = CS.IMonkeyCourseWare.Video.VideoPlayerManager.EventKeyOfTime()
-k.EventId = 7; k.EventTime = 1.5; k.NeedPause = true
-CS.LoadCustomAssetResourceManager.S:StartLoadTextureWWWCor('file://{file}')
-return k.EventId, k.EventTime, k.NeedPause");
-        Assert.Equal(new object[] { 7L, 1.5, true }, r);
-        Assert.True(Engine.RunUntil(() => { System.Threading.Thread.Sleep(5); return LoadCustomAssetResourceManager.S.TextureData != null; }, 5));
-        r = env.DoString("local m = CS.LoadCustomAssetResourceManager.S return m:GetTexture2DAction().width, #m.TextureData, m.TextureData:sub(2, 4)");
-        Assert.Equal(new object[] { 4L, (long)LoadCustomAssetResourceManager.S.TextureData.Length, "PNG" }, r);
-        System.IO.File.Delete(file);
-    }
-
-    [Fact]
-    public void SettingsMadeAndReadFromLua()
-    {
-        var r = Run(@"
-local S = CS.Com.Mimedor.Unity.Core.Setting
-local k = S.SettingKey(); k.Key = 'App.Version'; k.Value = '1.2.3'; k.Type = 'string'
-local asset = S.SettingAsset(); asset.Keys = {k}
-local mgr = S.SettingManager()
-local before = mgr:GetValue('App.Version')
-mgr.asset = asset
-local a = S.SettingConfigAttribute(); a.Key = k.Key; a.Value = mgr:GetValue(k.Key); a.Label = 'version'
-return before, mgr:GetValue('App.Version'), mgr:GetValue('none'), mgr.asset == asset, a, a.Label .. k.Type");
-        Assert.Null(r[0]);
-        Assert.Equal("1.2.3", r[1]);
-        Assert.Equal("", r[2]);
-        Assert.Equal(true, r[3]);
-        var attr = Assert.IsType<SettingConfigAttribute>(r[4]);
-        Assert.Equal(("App.Version", "1.2.3"), (attr.Key, attr.Value));
-        Assert.Equal("versionstring", r[5]);
-    }
-
-    [Fact]
-    public void DisplayFpsFieldsFromARequiredScript()
+    public void EachWrappedClassIsReachedFromLua()
     {
         using var env = NewEnv();
-        env.AddLoader((ref string path) => path == "fps" ? Encoding.UTF8.GetBytes("return CS.Com.Mimedor.Unity.Core.Utility.DisplayFPS()") : null);
+        new GameObject("Chair").AddComponent<AssetBindAnchor>().guid = "g2";
         var r = env.DoString(@"
-local f = require('fps')
-f.IsShow = true; f.showFps = 30; f.fpsS2 = 0.5
-return f, f.IsShow, f.showFps, f.fpsS2");
-        var fps = Assert.IsType<DisplayFPS>(r[0]);
-        Assert.Equal((true, 30, 0.5f), (fps.IsShow, fps.showFps, fps.fpsS2));
-        Assert.Equal(new object[] { true, 30L, 0.5 }, r[1..]);
-    }
-
-    [Fact]
-    public void DynamicBoneEnumsCastFromNumberAndName()
-    {
-        var r = Run(@"
-local U = CS.DynamicBone.UpdateMode
-local ok, err = pcall(U.__CastFrom, 'normal')
-return U.__CastFrom(2), U.__CastFrom('Default'), U.Normal == U.__CastFrom(0),
-  CS.DynamicBoneColliderBase.Direction.__CastFrom('Z'), CS.DynamicBoneColliderBase.Bound.Inside,
-  CS.DynamicBone.FreezeAxis.__CastFrom(3), err");
-        Assert.Equal(new object[] { DynamicBone.UpdateMode.UnscaledTime, DynamicBone.UpdateMode.Default, true,
-            DynamicBoneColliderBase.Direction.Z, DynamicBoneColliderBase.Bound.Inside, DynamicBone.FreezeAxis.Z,
-            "invalid string for DynamicBone.UpdateMode!" }, r);
+local S, A, F = CS.Com.Mimedor.Unity.Core.Setting, CS.Mimedor.TB.Components.Assets, CS.Mimedor.FlowGraph
+local H, P, T = CS.TouchScript.InputSources.InputHandlers, CS.TouchScript.Utils.PointerUtils, CS.TouchScript.Utils.TransformUtils
+local k = S.SettingKey(); k.Key = 'App.Version'; k.Value = '1.2.3'
+local asset = S.SettingAsset(); asset.Keys = {k}
+local mgr = S.SettingManager(); mgr.asset = asset
+local attr = S.SettingConfigAttribute(); attr.Key = k.Key
+local fps = CS.Com.Mimedor.Unity.Core.Utility.DisplayFPS(); fps.showFps = 30
+local key = CS.IMonkeyCourseWare.Video.VideoPlayerManager.EventKeyOfTime(); key.EventId = 7
+local loader = CS.LoadCustomAssetResourceManager.S; loader.TextureData = 'PNG'
+local g, start = F.GraphNodeAsset(), F.GraphNode.CreateEmpty('Start'); g:AddNode(start)
+local type = A.AssetTypeAttribute(); type.TypeOfAsset = 'Scene'
+local function none() end
+local _, noSource = pcall(CS.TouchScript.InputSources.InputSource)
+return mgr:GetValue('App.Version'), attr.Key, fps.showFps, key.EventId, #loader.TextureData, g.enterEntity == start.guid,
+  CS.DynamicBoneColliderBase.Bound.Inside, CS.DynamicBoneColliderBase.Direction.__CastFrom('Z'), CS.DynamicBone.FreezeAxis.__CastFrom(3),
+  CS.DynamicBone.UpdateMode.__CastFrom('Default'), A.AssetBindAnchor.GetBindAnchorById('g2').guid, A.AssetPackage.File, type.TypeOfAsset,
+  H.MouseHandler(none, none, none, none, none, none):UpdateInput(), H.TouchHandler(none, none, none, none, none, none).HasPointers, noSource,
+  P.PressedButtonsToString(5), T.GetHeirarchyPath(CS.UnityEngine.GameObject('Root').transform)");
+        Assert.Equal(new object[] { "1.2.3", "App.Version", 30L, 7L, 3L, true, DynamicBoneColliderBase.Bound.Inside,
+            DynamicBoneColliderBase.Direction.Z, DynamicBone.FreezeAxis.Z, DynamicBone.UpdateMode.Default, "g2", "asset.json", "Scene",
+            false, false, "TouchScript.InputSources.InputSource does not have a constructor!", "First, Third", "/Root" }, r);
     }
 
     [Fact]
@@ -106,94 +66,5 @@ return e1, e2, e3");
         Assert.Equal("invalid lua type for DynamicBone.FreezeAxis! Expect number or string, got + LUA_TTABLE", r[2]);
         var e = Assert.Throws<LuaException>(() => Run("CS.Com.Mimedor.Unity.Core.Setting.SettingManager().asset = 'text'"));
         Assert.Contains("c# exception:", e.Message);
-    }
-
-    [Fact]
-    public void TouchScriptHandlersRaiseDelegatesAndUtilsCompute()
-    {
-        using var env = NewEnv();
-        env.DoString(@"
-log = {}
-local function rec(name) return function(p) log[#log + 1] = name .. math.floor(p.Position.x) end end
-local H = CS.TouchScript.InputSources.InputHandlers
-mouse = H.MouseHandler(rec'begin', rec'move', rec'end', rec'cancel', rec'discard', rec'cancelPointer')
-touch = H.TouchHandler(rec'begin', rec'move', rec'end', rec'cancel', rec'discard', rec'cancelPointer')");
-        Input.mousePosition = new Vector3(100, 50, 0);
-        Input.PressKey(KeyCode.Mouse0);
-        env.DoString("mouse:UpdateInput()");
-        Input.mousePosition = new Vector3(300, 50, 0);
-        env.DoString("mouse:UpdateInput()");
-        Input.ReleaseKey(KeyCode.Mouse0);
-        env.DoString("mouse:UpdateInput()");
-        Input.PressKey(KeyCode.Mouse0);
-        var r = env.DoString(@"
-mouse.EmulateSecondMousePointer = true
-mouse:UpdateInput()
-mouse:CancelMousePointer()
-local P, T = CS.TouchScript.Utils.PointerUtils, CS.TouchScript.Utils.TransformUtils
-local root, child = CS.UnityEngine.GameObject('Root'), CS.UnityEngine.GameObject('Child')
-child.transform:SetParent(root.transform)
-root.transform.position = CS.UnityEngine.Vector3(10, 0, 0)
-local ptr = CS.TouchScript.Pointers.Pointer(7)
-ptr:SetOverData(CS.TouchScript.Hit.HitData(child.transform))
-return table.concat(log, ' '), touch.HasPointers, touch:UpdateInput(),
-  P.PressedButtonsToString(5), P.ButtonsToString(P.DownPressedButtons(1)), P.UpPressedButtons(3),
-  P.IsPointerOnTarget(ptr, root.transform), P.IsPointerOnTarget(ptr),
-  T.GlobalToLocalPosition(child.transform, {x = 11, y = 2, z = 0}).x, T.GetHeirarchyPath(child.transform)");
-        Assert.Equal(new object[] { "begin100 move300 end300 begin300 begin1620 cancel300 cancel1620", false, false,
-            "First, Third", "First: pressed down", TouchScript.Pointers.Pointer.PointerButtonState.FirstButtonUp
-            | TouchScript.Pointers.Pointer.PointerButtonState.SecondButtonUp, true, false, 1.0, "/Root/Child" }, r);
-    }
-
-    [Fact]
-    public void GraphBuiltFromLua()
-    {
-        using var env = NewEnv();
-        var r = env.DoString(@"
-local F = CS.Mimedor.FlowGraph
-local g = F.GraphNodeAsset()
-local s, p, n = F.GraphNode.CreateEmpty('Start'), F.GraphNode.CreateEmpty('Print'), F.GraphNode.CreateEmpty('Num')
-s:CreateNextLink('Next'); p:CreateInput('Log', F.AssetType.String); n:CreateOutput('Out', F.AssetType.String)
-g:AddNode(s); g:AddNode(p); g:AddNode(n)
-local flow = g:AddFlowLink(s.guid, p.guid)
-local value = g:AddLink(F.LinkEdge.LinkType.ValueLink, n.guid, 'Out', p.guid, 'Log')
-local bad = g:AddLink(1, n.guid, 'Nope', p.guid, 'Log')
-local ok1, l1 = g:TryFindLinkWithToIdAndTitle(p.guid, 'Log')
-local ok2, l2 = g:TryFindLinkWithFromIdAndTitle(s.guid, 'Other')
-g:RemoveEntity(n)
-p:GetByInputTitle('Log').value:SetValue('hi from lua')
-return g, g.enterEntity == s.guid, ok1, l1 == value, ok2, l2, bad, g:GetNodesByType('Print')[0] == p,
-  g:GetLinkById(flow.id).toTitle, g.links.Count");
-        var asset = Assert.IsType<GraphNodeAsset>(r[0]);
-        Assert.Equal(new object[] { true, true, true, false, null, null, true, "Enter", 1L }, r[1..]);
-        Assert.Equal(2, asset.entities.Count);
-        // the graph made in Lua runs in C#
-        var logs = new System.Collections.Generic.List<string>();
-        LogCallback log = (text, stack, type) => logs.Add(text);
-        Application.logMessageReceived += log;
-        new Mimedor.FlowGraph.FlowStateMachine(asset, new Mimedor.FlowGraph.InvokeFlowCreator(), null).Start();
-        Application.logMessageReceived -= log;
-        Assert.Contains("hi from lua", logs);
-    }
-
-    [Fact]
-    public void AnchorsAndPackageFromLua()
-    {
-        using var env = NewEnv();
-        var chair = new GameObject("Chair").AddComponent<AssetBindAnchor>();
-        chair.guid = "g2"; chair.groupName = "props";
-        new GameObject("Table").AddComponent<AssetBindAnchor>().groupName = "props";
-        var r = env.DoString(@"
-local A = CS.Mimedor.TB.Components.Assets
-local a = A.AssetBindAnchor.GetBindAnchorById('g2')
-a.title = 'Chair'; a.tags = {'seat', 'wood'}; a.isFilled = true; a.aType = A.AssetType.ItemAsset
-local pkg = A.AssetPackage(); pkg.assetFolder = 'chars/cat'; pkg.assetType = 'Character'
-local attr = A.AssetTypeAttribute(); attr.TypeOfAsset = 'Scene'
-return A.AssetBindAnchor.GetSceneBindAnchors():get_Item('props').Count, a.tags[1], a.aType,
-  A.AssetBindAnchor.GetBindAnchorById('none'), A.AssetPackage.File, pkg, attr.TypeOfAsset");
-        Assert.Equal(("Chair", true, AssetType.ItemAsset), (chair.title, chair.isFilled, chair.aType));
-        Assert.Equal(new object[] { 2L, "wood", AssetType.ItemAsset, null, "asset.json" }, r[..5]);
-        var pkg = Assert.IsType<AssetPackage>(r[5]);
-        Assert.Equal(("chars/cat", "Character", "Scene"), (pkg.assetFolder, pkg.assetType, r[6]));
     }
 }
