@@ -74,8 +74,9 @@ public class Game22Node : SingleGameBase
         {
             AudioManager.Instance.PlayTempSound("GameWrong");
             map.CurrEndItem.setResultWrong(false);
-            // Runs only after the wrong animation ends; without failure mode a refreshing round is
-            // rebuilt in place instead of counting a wrong.
+            // Runs only after the wrong animation ends: in failure mode each bomb hit counts a wrong;
+            // then, while the round is still in play, a refreshing round is rebuilt and any other is
+            // shown again.
             WrongAnim.lastEndAction = () =>
               {
                   if (gameRoot.IsEnableFailure())
@@ -96,7 +97,9 @@ public class Game22Node : SingleGameBase
                           // Without failure mode and without refresh, only one wrong is counted
                           // however many bombs were hit.
                           if (!gameRoot.IsEnableFailure()) WrongAction(1);
-                          RemoveAfterTarget(); map.RoundStart(); // same board: bombs shown again, then play
+                          // The same board: its bombs are shown again, then play goes on.
+                          RemoveAfterTarget();
+                          map.RoundStart();
                       }
                   }
               };
