@@ -44,7 +44,7 @@ public class AudioManager
     }
 
     /// <summary>
-    /// 播放背景音乐 (looping).
+    /// Plays the background music, looping.
     /// </summary>
     public void PlayMusic(string audioName, string abPath)
     {

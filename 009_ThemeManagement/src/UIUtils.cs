@@ -20,7 +20,7 @@ public static class UIUtils
     }
 
     /// <summary>
-    /// 销毁所有子物体 (at the end of the frame, as Destroy does).
+    /// Destroys every child, at the end of the frame as Destroy does.
     /// </summary>
     public static void DestroyChildren(Transform parent)
     {
