@@ -23,12 +23,8 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal readonly AsyncOp Op;
         internal AsyncOperationHandle(AsyncOp op) { Op = op; }
 
-        /// <summary>False for a default handle, which holds no operation.</summary>
-        public bool IsValid() => Op != null;
         public bool IsDone => Op != null && Op.IsDone;
         public float PercentComplete => Op?.Percent ?? 0f;
-        public AsyncOperationStatus Status => Op?.Status ?? AsyncOperationStatus.None;
-        public object Result => Op?.Result;
 
         object IEnumerator.Current => null;
         bool IEnumerator.MoveNext() => !IsDone;
@@ -42,7 +38,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
 
         public bool IsValid() => Op != null;
         public bool IsDone => Op != null && Op.IsDone;
-        public float PercentComplete => Op?.Percent ?? 0f;
         public AsyncOperationStatus Status => Op?.Status ?? AsyncOperationStatus.None;
         public TObject Result => Op?.Result is TObject r ? r : default;
 

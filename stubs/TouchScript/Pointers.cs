@@ -8,8 +8,6 @@ namespace TouchScript.Hit
     public partial struct HitData
     {
         public Transform Target;
-
-        public HitData(Transform target) { Target = target; }
     }
 }
 
@@ -19,9 +17,6 @@ namespace TouchScript.Pointers
 
     public partial interface IPointer
     {
-        int Id { get; }
-        Pointer.PointerButtonState Buttons { get; }
-        Vector2 Position { get; }
         HitData GetOverData();
     }
 
@@ -53,12 +48,5 @@ namespace TouchScript.Pointers
 
         /// <summary>The hit under the pointer when its buttons went down.</summary>
         public HitData GetPressData() => press;
-
-        /// <summary>Set by whatever hit-tests the pointer's position; a press keeps it as the press data.</summary>
-        public void SetOverData(HitData hit)
-        {
-            over = hit;
-            if ((Buttons & PointerButtonState.AnyButtonDown) != 0) press = hit;
-        }
     }
 }

@@ -26,11 +26,9 @@ namespace UnityEngine
     public partial class TextAsset : Object
     {
         readonly byte[] _bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text); }
+        public TextAsset() : this(new byte[0]) { }
         internal TextAsset(byte[] bytes) { _bytes = bytes; }
         public string text => Encoding.UTF8.GetString(_bytes).TrimStart('\uFEFF');
-        public byte[] bytes => _bytes;
         public override string ToString() => text;
     }
 
@@ -49,15 +47,12 @@ namespace UnityEngine
     {
         public Texture2D texture { get; internal set; } = new Texture2D();
         public Rect rect => new Rect(0, 0, texture.width, texture.height);
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, name = texture ? texture.name : "" };
     }
     public partial class Font : Object { }
     public partial class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
     public partial class Material : Object
     {
         public Shader shader { get; set; }
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source?.shader; }
         public Material() { }
     }
 
@@ -68,7 +63,6 @@ namespace UnityEngine
         internal static string Root => Path.Combine(Engine.ProjectRoot, "Assets", "Resources");
 
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static Object Load(string path, Type type)
         {
             lock (_cache)
@@ -104,7 +98,6 @@ namespace UnityEngine
         }
 
         public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
-        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public Object LoadAsset(string name, Type type)
         {
             if (_assets.TryGetValue((name, type), out var o) && o) return o;

@@ -15,13 +15,9 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Write(LogType.Log, message);
-        public static void Log(object message, Object context) => Write(LogType.Log, message);
         public static void LogWarning(object message) => Write(LogType.Warning, message);
-        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
         public static void LogError(object message) => Write(LogType.Error, message);
-        public static void LogError(object message, Object context) => Write(LogType.Error, message);
         public static void LogException(Exception exception) => Write(LogType.Exception, exception, exception?.StackTrace ?? "");
-        public static void LogException(Exception exception, Object context) => LogException(exception);
 
         static void Write(LogType type, object message, string stack = "")
         {
@@ -46,11 +42,7 @@ namespace UnityEngine
 
         /// <summary>The desktop player's unless a test sets it.</summary>
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => platform == RuntimePlatform.LinuxEditor || platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor;
-        public static bool isPlaying => true;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string version { get; set; } = "1.0";
 
         public static string dataPath { get => _dataPath ?? Path.Combine(Engine.ProjectRoot, "Assets"); set => _dataPath = value; }
         public static string streamingAssetsPath { get => _streamingAssetsPath ?? Path.Combine(dataPath, "StreamingAssets"); set => _streamingAssetsPath = value; }
@@ -62,7 +54,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
@@ -115,35 +106,26 @@ namespace UnityEngine
         internal static readonly System.Collections.Generic.List<string> Labels = new System.Collections.Generic.List<string>();
         internal static void Clear() => Labels.Clear();
         public static void Label(Rect position, string text, GUIStyle style) => Labels.Add(text);
-        public static void Label(Rect position, string text) => Labels.Add(text);
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } public int order { get; set; } }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
 
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
     {
         public RuntimeInitializeLoadType loadType { get; }
-        public RuntimeInitializeOnLoadMethodAttribute() : this(RuntimeInitializeLoadType.AfterSceneLoad) { }
         public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { this.loadType = loadType; }
     }
 }

@@ -11,17 +11,12 @@ namespace UnityEngine
 
         public GameObject gameObject => _gameObject;
         public Transform transform => _gameObject?._transform;
-        public string tag { get => _gameObject.tag; set => _gameObject.tag = value; }
         public override string name { get => _gameObject?.name ?? base.name; set { if (_gameObject != null) _gameObject.name = value; else base.name = value; } }
-        public bool CompareTag(string t) => _gameObject.CompareTag(t);
 
         public T GetComponent<T>() => _gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => _gameObject.GetComponent(type);
         public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => transform.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
-        public void SendMessage(string methodName, object value = null) => _gameObject.SendMessage(methodName, value);
 
         internal override void DestroySelf()
         {
@@ -81,7 +76,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, routine);
-        public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, routine);
         public void StopAllCoroutines() => Coroutines.StopAll(this);
     }
 }

@@ -71,12 +71,9 @@ namespace UnityEngine
 
     public partial class AsyncOperation : YieldInstruction
     {
-        internal Func<float> Progress = () => 1f;
         internal Action Finish;
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : Progress();
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 
         internal void Complete()
@@ -114,11 +111,6 @@ namespace UnityEngine
             co.Done = true;
             owner._coroutines.Remove(co);
             _running.Remove(co);
-        }
-
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (var co in owner._coroutines.Where(c => c.Root == routine).ToList()) Stop(owner, co);
         }
 
         internal static void StopAll(MonoBehaviour owner)

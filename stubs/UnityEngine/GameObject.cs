@@ -35,9 +35,7 @@ namespace UnityEngine
         public Transform transform => _transform;
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
-        public bool CompareTag(string t) => tag == t;
         public bool activeSelf => _activeSelf;
-        public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
 
         public bool activeInHierarchy
         {
@@ -69,8 +67,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+                if (req.m_Type0 != null && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             if (type == typeof(Transform)) return _transform;
             if (type == typeof(RectTransform) && !(_transform is RectTransform)) return BecomeRect();
             var c = (Component)Activator.CreateInstance(type, true);
@@ -102,12 +99,9 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => _components.FirstOrDefault(c => c && type.IsInstanceOfType(c));
-        public Component GetComponent(string type) => _components.FirstOrDefault(c => c && c.GetType().Name == type);
         public T[] GetComponents<T>() => _components.Where(c => c && c is T).Cast<T>().ToArray();
-        public Component[] GetComponents(Type type) => _components.Where(c => c && type.IsInstanceOfType(c)).ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => _transform.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _transform.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => _transform.GetComponentInParent<T>();
 
         /// <summary>Finds an active scene object by name, or by a path such as "Canvas/Panel".</summary>
         public static GameObject Find(string name)

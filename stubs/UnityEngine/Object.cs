@@ -15,8 +15,6 @@ namespace UnityEngine
         public virtual string name { get => _name; set => _name = value ?? ""; }
         public int GetInstanceID() => _id;
 
-        internal bool IsAlive => !_destroyed;
-
         static bool IsNull(Object o) => o is null || o._destroyed;
 
         public static implicit operator bool(Object o) => !IsNull(o);
@@ -59,10 +57,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
             => (T)Cloner.Instantiate(original, parent, worldPositionStays, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-            => (T)Cloner.Instantiate(original, null, false, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-            => (T)Cloner.Instantiate(original, parent, false, position, rotation);
         public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false, null, null);
 
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();

@@ -116,8 +116,6 @@ namespace UnityEngine
             set => _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-
         public Vector3 lossyScale
         {
             get
@@ -133,7 +131,6 @@ namespace UnityEngine
         public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint3x4(p);
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4(p);
         public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
         public Vector3 InverseTransformVector(Vector3 v) => worldToLocalMatrix.MultiplyVector(v);
@@ -165,25 +162,11 @@ namespace UnityEngine
             list.AddRange(gameObject.GetComponents<T>());
             foreach (var child in _children) child.Collect(list, includeInactive);
         }
-
-        public new T GetComponentInParent<T>()
-        {
-            for (var t = this; t != null; t = t._parent)
-            {
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
-        }
-
-        /// <summary>The slash-separated names from the root down to this transform.</summary>
-        internal string Path => _parent == null ? name : _parent.Path + "/" + name;
     }
 
     public partial class RectTransform : Transform
     {
         public enum Axis { Horizontal, Vertical }
-        public enum Edge { Left, Right, Top, Bottom }
 
         Vector2 _anchorMin = new Vector2(0.5f, 0.5f), _anchorMax = new Vector2(0.5f, 0.5f);
         Vector2 _pivot = new Vector2(0.5f, 0.5f);

@@ -19,10 +19,6 @@ namespace UnityEngine.EventSystems
     {
         protected readonly EventSystem m_EventSystem;
         public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-
-        public bool used { get; private set; }
-        public void Use() => used = true;
-        public void Reset() => used = false;
     }
 
     /// <summary>What the raycast hit: the graphic's object, where, and its place in the draw order.</summary>
@@ -33,7 +29,6 @@ namespace UnityEngine.EventSystems
         public Vector3 worldPosition;
         public int sortingOrder;
         public int depth;
-        public void Clear() => this = default;
     }
 
     public partial class PointerEventData : BaseEventData

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.EventSystems.ExecuteEvents: sends an event to the handlers on an object or up its hierarchy.
+// Stand-in for UnityEngine.EventSystems.ExecuteEvents: sends an event to the handlers on an object, finds the handler up its hierarchy.
 using System;
 using System.Collections.Generic;
 
@@ -33,14 +33,6 @@ namespace UnityEngine.EventSystems
                 catch (Exception e) { Debug.LogException(e); }
             }
             return handlers.Count > 0;
-        }
-
-        /// <summary>Sends the event to the first object, from root up through its parents, that handles it.</summary>
-        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
-        {
-            for (var t = root ? root.transform : null; t != null; t = t.parent)
-                if (Execute(t.gameObject, eventData, callbackFunction)) return t.gameObject;
-            return null;
         }
 
         public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler => Handlers<T>(go).Count > 0;

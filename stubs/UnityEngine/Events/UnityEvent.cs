@@ -13,7 +13,6 @@ namespace UnityEngine.Events
         [NonSerialized] internal List<Delegate> _calls = new List<Delegate>();
 
         protected void Add(Delegate call) { if (call != null) _calls.Add(call); }
-        protected void Remove(Delegate call) => _calls.RemoveAll(c => c.Equals(call));
 
         /// <summary>The listeners as they were when the call began: ones added meanwhile wait for the next Invoke.</summary>
         protected Delegate[] Snapshot() => _calls.ToArray();
@@ -22,8 +21,6 @@ namespace UnityEngine.Events
     [Serializable]
     public partial class UnityEvent : UnityEventBase
     {
-        public void AddListener(UnityAction call) => Add(call);
-        public void RemoveListener(UnityAction call) => Remove(call);
         public void Invoke() { foreach (UnityAction c in Snapshot()) c(); }
     }
 
@@ -31,7 +28,6 @@ namespace UnityEngine.Events
     public partial class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in Snapshot()) c(arg0); }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float Cos(float f) => (float)Math.Cos(f);
 
         public static float Abs(float f) => Math.Abs(f);
-        public static int Abs(int v) => Math.Abs(v);
 
         public static float Min(float a, float b) => a < b ? a : b;
         public static int Min(int a, int b) => a < b ? a : b;

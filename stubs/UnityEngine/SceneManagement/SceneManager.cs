@@ -10,7 +10,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool IsValid() => name != null;
     }
 
     public static class SceneManager
@@ -27,7 +26,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => _active;
 
-        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
 
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
@@ -45,7 +43,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>The scene changes at the start of the next frame, then the operation is done.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
-            var op = new AsyncOperation { Progress = () => 0.9f };
+            var op = new AsyncOperation();
             op.Finish = () => LoadScene(sceneName, mode);
             SceneOps.Add(op);
             return op;

@@ -38,17 +38,6 @@ namespace UnityEngine
             }
         }
 
-        public Canvas rootCanvas
-        {
-            get
-            {
-                Canvas root = this;
-                for (var t = transform.parent; t != null; t = t.parent)
-                    if (t.GetComponent<Canvas>() is Canvas c && c.enabled) root = c;
-                return root;
-            }
-        }
-
         /// <summary>A root screen-space canvas spans the screen: size = screen / scaleFactor, scale = scaleFactor,
         /// centred on the screen, so its children's world positions are screen pixels.</summary>
         internal void UpdateRootRect()
@@ -81,12 +70,10 @@ namespace UnityEngine
 
     public partial class CanvasGroup : Behaviour
     {
-        float m_Alpha = 1f;
         bool m_Interactable = true;
         bool m_BlocksRaycasts = true;
         bool m_IgnoreParentGroups;
 
-        public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
         public bool interactable { get => m_Interactable; set => m_Interactable = value; }
         public bool blocksRaycasts { get => m_BlocksRaycasts; set => m_BlocksRaycasts = value; }
         public bool ignoreParentGroups { get => m_IgnoreParentGroups; set => m_IgnoreParentGroups = value; }

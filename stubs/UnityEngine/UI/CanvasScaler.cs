@@ -17,7 +17,6 @@ namespace UnityEngine.UI
         float m_MatchWidthOrHeight;
 
         public ScaleMode uiScaleMode { get => m_UiScaleMode; set => m_UiScaleMode = value; }
-        public float scaleFactor { get => m_ScaleFactor; set => m_ScaleFactor = Mathf.Max(0.01f, value); }
         public Vector2 referenceResolution { get => m_ReferenceResolution; set => m_ReferenceResolution = value; }
         public float matchWidthOrHeight { get => m_MatchWidthOrHeight; set => m_MatchWidthOrHeight = Mathf.Clamp01(value); }
 

@@ -66,9 +66,7 @@ namespace UnityEngine.UI
     public abstract partial class Graphic : UIBehaviour
     {
         static readonly List<Graphic> _all = new List<Graphic>();
-        static Material _defaultMaterial;
 
-        Material m_Material;
         Color m_Color = Color.white;
         bool m_RaycastTarget = true;
 
@@ -81,10 +79,6 @@ namespace UnityEngine.UI
 
         /// <summary>The graphics not destroyed (prefab assets included).</summary>
         internal static List<Graphic> Live() { _all.RemoveAll(g => g == null); return _all.ToList(); }
-
-        public static Material defaultGraphicMaterial => _defaultMaterial ? _defaultMaterial : _defaultMaterial = new Material { name = "Default UI Material" };
-        public virtual Material defaultMaterial => defaultGraphicMaterial;
-        public virtual Material material { get => m_Material ? m_Material : defaultMaterial; set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); } }
 
         public virtual Color color { get => m_Color; set { if (m_Color.Equals(value)) return; m_Color = value; SetVerticesDirty(); } }
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
@@ -102,7 +96,6 @@ namespace UnityEngine.UI
 
         public void RegisterDirtyVerticesCallback(UnityAction action) => _onDirtyVertices += action;
 
-        public virtual void SetNativeSize() { }
         public Rect GetPixelAdjustedRect() => rectTransform.rect;
 
         protected override void OnEnable() { base.OnEnable(); SetAllDirty(); }
@@ -153,7 +146,6 @@ namespace UnityEngine.UI
 
     public abstract partial class MaskableGraphic : Graphic
     {
-        bool m_Maskable = true;
     }
 
     /// <summary>The canvas update, run at the end of each frame: root canvases take the screen's size, dirty layouts

@@ -15,23 +15,11 @@ namespace UnityEngine.UI
         bool m_PreserveAspect;
         FillMethod m_FillMethod = FillMethod.Radial360;
         float m_FillAmount = 1f;
-        bool m_FillClockwise = true;
         int m_FillOrigin;
 
         public Sprite sprite { get => m_Sprite; set { if (m_Sprite == value) return; m_Sprite = value; SetAllDirty(); } }
         public Sprite overrideSprite { get => m_OverrideSprite ? m_OverrideSprite : sprite; set { if (m_OverrideSprite == value) return; m_OverrideSprite = value; SetAllDirty(); } }
-        public Type type { get => m_Type; set { m_Type = value; SetVerticesDirty(); } }
         public float fillAmount { get => m_FillAmount; set { var v = Mathf.Clamp01(value); if (v == m_FillAmount) return; m_FillAmount = v; SetVerticesDirty(); } }
-
-        /// <summary>Sizes the rect to the sprite's pixel size.</summary>
-        public override void SetNativeSize()
-        {
-            var s = overrideSprite;
-            if (!s) return;
-            rectTransform.anchorMax = rectTransform.anchorMin;
-            rectTransform.sizeDelta = s.rect.size;
-            SetAllDirty();
-        }
 
         /// <summary>The sprite over the rect (kept to the sprite's aspect if asked); a horizontal or vertical fill cuts it
         /// at fillAmount from its origin. Radial fills are drawn whole.</summary>
@@ -77,7 +65,6 @@ namespace UnityEngine.UI
             if (!s || m_Type == Type.Sliced || m_Type == Type.Tiled) return 0f;
             return axis == 0 ? s.rect.width : s.rect.height;
         }
-        float ILayoutSize.Flexible(int axis) => -1f;
 
         internal override string DumpInfo()
         {
@@ -95,16 +82,6 @@ namespace UnityEngine.UI
         Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
 
         public Texture texture { get => m_Texture; set { if (m_Texture == value) return; m_Texture = value; SetAllDirty(); } }
-
-        /// <summary>Sizes the rect to the part of the texture shown.</summary>
-        public override void SetNativeSize()
-        {
-            var t = texture;
-            if (!t) return;
-            rectTransform.anchorMax = rectTransform.anchorMin;
-            rectTransform.sizeDelta = new Vector2(t.width * m_UVRect.width, t.height * m_UVRect.height);
-            SetAllDirty();
-        }
 
         protected override void OnPopulateMesh(VertexHelper vh)
         {

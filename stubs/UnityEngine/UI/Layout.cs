@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI's auto layout: Grid/Horizontal/VerticalLayoutGroup, ContentSizeFitter, LayoutRebuilder.
+// Stand-in for UnityEngine.UI's auto layout: GridLayoutGroup, ContentSizeFitter, LayoutRebuilder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +11,6 @@ namespace UnityEngine.UI
     {
         float Min(int axis);
         float Preferred(int axis);
-        float Flexible(int axis);
     }
 
     /// <summary>A component that lays out (itself or its children) and is rebuilt when what it depends on changes.</summary>
@@ -38,7 +37,6 @@ namespace UnityEngine.UI
 
         internal static float Min(RectTransform rt, int axis) => Get(rt, c => c.Min(axis), 0f);
         internal static float Preferred(RectTransform rt, int axis) => Mathf.Max(Min(rt, axis), Get(rt, c => c.Preferred(axis), 0f));
-        internal static float Flexible(RectTransform rt, int axis) => Get(rt, c => c.Flexible(axis), 0f);
 
         internal static float Of(Vector2 v, int axis) => axis == 0 ? v.x : v.y;
         internal static Vector2 With(Vector2 v, int axis, float value) { if (axis == 0) v.x = value; else v.y = value; return v; }
@@ -86,7 +84,6 @@ namespace UnityEngine.UI
 
         float ILayoutSize.Min(int axis) { Sizes(axis, out var m, out _, out _); return m; }
         float ILayoutSize.Preferred(int axis) { Sizes(axis, out _, out var p, out _); return p; }
-        float ILayoutSize.Flexible(int axis) { Sizes(axis, out _, out _, out var f); return f; }
 
         int ILayoutNode.Built { get => _built; set => _built = value; }
 
@@ -239,93 +236,6 @@ namespace UnityEngine.UI
             }
         }
     }
-
-    public abstract partial class HorizontalOrVerticalLayoutGroup : LayoutGroup
-    {
-        protected float m_Spacing;
-        protected bool m_ChildForceExpandWidth = true;
-        protected bool m_ChildForceExpandHeight = true;
-        protected bool m_ChildControlWidth = true;
-        protected bool m_ChildControlHeight = true;
-
-        public float spacing { get => m_Spacing; set { m_Spacing = value; SetDirty(); } }
-
-        internal abstract bool IsVertical { get; }
-
-        protected override void AddSettings(ref HashCode h) { h.Add(m_Spacing); h.Add(m_ChildForceExpandWidth); h.Add(m_ChildForceExpandHeight); h.Add(m_ChildControlWidth); h.Add(m_ChildControlHeight); }
-
-        public override void SetLayoutHorizontal() => SetChildrenAlongAxis(0);
-        public override void SetLayoutVertical() => SetChildrenAlongAxis(1);
-
-        bool Control(int axis) => axis == 0 ? m_ChildControlWidth : m_ChildControlHeight;
-        bool Expand(int axis) => axis == 0 ? m_ChildForceExpandWidth : m_ChildForceExpandHeight;
-
-        /// <summary>A child's sizes: its own size when the group does not control it, else what its components ask for.</summary>
-        void ChildSizes(RectTransform child, int axis, out float min, out float preferred, out float flexible)
-        {
-            if (!Control(axis)) { min = preferred = Layouts.Of(child.sizeDelta, axis); flexible = 0; }
-            else { min = Layouts.Min(child, axis); preferred = Layouts.Preferred(child, axis); flexible = Layouts.Flexible(child, axis); }
-            if (Expand(axis)) flexible = Mathf.Max(flexible, 1);
-        }
-
-        /// <summary>Along the group's axis the children add up (with spacing); across it the largest counts.</summary>
-        internal override void Sizes(int axis, out float min, out float preferred, out float flexible)
-        {
-            float pad = axis == 0 ? m_Padding.horizontal : m_Padding.vertical;
-            bool across = IsVertical ^ (axis == 1);
-            var children = rectChildren;
-            min = preferred = pad; flexible = 0;
-            foreach (var c in children)
-            {
-                ChildSizes(c, axis, out var cm, out var cp, out var cf);
-                if (across) { min = Mathf.Max(cm + pad, min); preferred = Mathf.Max(cp + pad, preferred); flexible = Mathf.Max(cf, flexible); }
-                else { min += cm + m_Spacing; preferred += cp + m_Spacing; flexible += cf; }
-            }
-            if (!across && children.Count > 0) { min -= m_Spacing; preferred -= m_Spacing; }
-            preferred = Mathf.Max(min, preferred);
-        }
-
-        void SetChildrenAlongAxis(int axis)
-        {
-            float size = Layouts.Of(rectTransform.rect.size, axis);
-            bool control = Control(axis);
-            float alignment = GetAlignmentOnAxis(axis);
-            var children = rectChildren;
-            if (IsVertical ^ (axis == 1))
-            {
-                float inner = size - (axis == 0 ? m_Padding.horizontal : m_Padding.vertical);
-                foreach (var c in children)
-                {
-                    ChildSizes(c, axis, out var min, out var preferred, out var flexible);
-                    float required = Math.Clamp(inner, min, flexible > 0 ? size : preferred);
-                    float start = GetStartOffset(axis, required);
-                    if (control) SetChildAlongAxis(c, axis, start, required);
-                    else SetChildAlongAxis(c, axis, start + (required - Layouts.Of(c.sizeDelta, axis)) * alignment);
-                }
-                return;
-            }
-            Sizes(axis, out var totalMin, out var totalPreferred, out var totalFlexible);
-            float pos = axis == 0 ? m_Padding.left : m_Padding.top, perFlexible = 0f;
-            float surplus = size - totalPreferred;
-            if (surplus > 0)
-            {
-                if (totalFlexible == 0) pos = GetStartOffset(axis, totalPreferred - (axis == 0 ? m_Padding.horizontal : m_Padding.vertical));
-                else perFlexible = surplus / totalFlexible;
-            }
-            float lerp = totalMin == totalPreferred ? 0f : Mathf.Clamp01((size - totalMin) / (totalPreferred - totalMin));
-            foreach (var c in children)
-            {
-                ChildSizes(c, axis, out var min, out var preferred, out var flexible);
-                float childSize = min + (preferred - min) * lerp + flexible * perFlexible;
-                if (control) SetChildAlongAxis(c, axis, pos, childSize);
-                else SetChildAlongAxis(c, axis, pos + (childSize - Layouts.Of(c.sizeDelta, axis)) * alignment);
-                pos += childSize + m_Spacing;
-            }
-        }
-    }
-
-    public partial class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { internal override bool IsVertical => false; }
-    public partial class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { internal override bool IsVertical => true; }
 
     /// <summary>Sizes its own rect to the min or preferred size of its content (e.g. a layout group's or a text's).</summary>
     [DisallowMultipleComponent, RequireComponent(typeof(RectTransform))]

@@ -31,7 +31,6 @@ namespace UnityEngine.UI
         public bool inertia { get => m_Inertia; set => m_Inertia = value; }
         public RectTransform viewport { get => m_Viewport; set => m_Viewport = value; }
         public ScrollRectEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public Vector2 velocity { get => _velocity; set => _velocity = value; }
 
         protected RectTransform viewRect => m_Viewport ? m_Viewport : (RectTransform)transform;
 

@@ -29,7 +29,6 @@ namespace UnityEngine.UI
         [Serializable] public partial class ButtonClickedEvent : UnityEvent { }
 
         ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
 
         /// <summary>A left click on an active, interactable button raises onClick.</summary>
         public virtual void OnPointerClick(PointerEventData eventData)
@@ -49,7 +48,6 @@ namespace UnityEngine.UI
         ToggleGroup m_Group;
         ToggleEvent m_OnValueChanged = new ToggleEvent();
 
-        public ToggleEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public bool isOn { get => m_IsOn; set => Set(value, true); }
         public void SetIsOnWithoutNotify(bool value) => Set(value, false);
 

@@ -132,7 +132,6 @@ namespace UnityEngine.UI
 
         float ILayoutSize.Min(int axis) => 0f;
         float ILayoutSize.Preferred(int axis) => axis == 0 ? preferredWidth : preferredHeight;
-        float ILayoutSize.Flexible(int axis) => -1f;
 
         internal override string DumpInfo() => "\"" + m_Text.Replace("\n", "\\n") + "\"";
     }
