@@ -18,7 +18,6 @@ namespace TouchScript.InputSources
     /// <summary>Keeps a source's live pointers and raises its pointer delegates.</summary>
     public abstract partial class InputSource
     {
-        static int nextId;
         readonly PointerDelegate begin, move, end, cancel, discard, cancelPointer;
         protected readonly List<Pointer> pointers = new List<Pointer>();
         protected Rect screen = new Rect(0, 0, Screen.width, Screen.height);
@@ -57,7 +56,7 @@ namespace TouchScript.InputSources
 
         protected Pointer Begin(Vector2 position, State buttons)
         {
-            var p = new Pointer(++nextId) { Position = position, PreviousPosition = position, Buttons = buttons };
+            var p = new Pointer { Position = position, Buttons = buttons };
             pointers.Add(p);
             begin?.Invoke(p);
             return p;
@@ -66,7 +65,6 @@ namespace TouchScript.InputSources
         protected bool Move(Pointer p, Vector2 position)
         {
             if (p.Position == position) return false;
-            p.PreviousPosition = p.Position;
             p.Position = position;
             move?.Invoke(p);
             return true;

@@ -1,4 +1,4 @@
-// Stands in for TouchScript's pointers: a pointer's id, screen position, button state and what it is over.
+// Stands in for TouchScript's pointers: a pointer's screen position, button state and what it is over.
 using System;
 using UnityEngine;
 
@@ -37,12 +37,8 @@ namespace TouchScript.Pointers
 
         HitData over, press;
 
-        public Pointer(int id) { Id = id; }
-
-        public int Id { get; }
         public PointerButtonState Buttons { get; set; }
         public Vector2 Position { get; set; }
-        public Vector2 PreviousPosition { get; set; }
 
         public HitData GetOverData() => over;
 

@@ -28,11 +28,10 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
-    /// <summary>A particle effect: with no renderer here, playing only marks it as emitting.</summary>
+    /// <summary>A particle effect: with no renderer here, playing shows nothing.</summary>
     public partial class ParticleSystem : Component
     {
-        internal bool _playing;
-        public void Play() => _playing = true;
+        public void Play() { }
     }
 }
 

@@ -3,13 +3,10 @@ namespace UnityEngine
 {
     public partial class RenderTexture : Texture
     {
-        public int depth { get; set; }
-
         public RenderTexture(int width, int height, int depth)
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
         }
     }
 }

@@ -17,16 +17,13 @@ namespace UnityEngine.EventSystems
 
     public partial class BaseEventData
     {
-        protected readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
-    /// <summary>What the raycast hit: the graphic's object, where, and its place in the draw order.</summary>
+    /// <summary>What the raycast hit: the graphic's object and its place in the draw order.</summary>
     public partial struct RaycastResult
     {
         public GameObject gameObject;
-        public Vector2 screenPosition;
-        public Vector3 worldPosition;
         public int sortingOrder;
         public int depth;
     }
@@ -37,7 +34,6 @@ namespace UnityEngine.EventSystems
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-        public int pointerId { get; set; } = -1;
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
@@ -52,11 +48,9 @@ namespace UnityEngine.EventSystems
         GameObject _press;
         public GameObject pointerPress { get => _press; set { if (_press == value) return; lastPress = _press; _press = value; } }
         public GameObject lastPress { get; private set; }
-        public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
         public List<GameObject> hovered { get; } = new List<GameObject>();
         public RaycastResult pointerCurrentRaycast { get; set; }
-        public RaycastResult pointerPressRaycast { get; set; }
 
         /// <summary>Screen-space canvases here place the UI so that world = screen: no camera takes part.</summary>
         public Camera pressEventCamera => null;

@@ -49,8 +49,7 @@ namespace UnityEngine.EventSystems
                 if (!g.IsRaycastable() || within != null && !g.transform.IsChildOf(within) || !depth.TryGetValue(g.gameObject, out var d)) continue;
                 var rt = g.rectTransform;
                 if (mustContain && !RectTransformUtility.RectangleContainsScreenPoint(rt, point, null)) continue;
-                RectTransformUtility.ScreenPointToWorldPointInRectangle(rt, point, null, out var world);
-                hits.Add(new RaycastResult { gameObject = g.gameObject, screenPosition = point, worldPosition = world, sortingOrder = Canvas.SortingOrderOf(g.transform), depth = d });
+                hits.Add(new RaycastResult { gameObject = g.gameObject, sortingOrder = Canvas.SortingOrderOf(g.transform), depth = d });
             }
             return hits.OrderByDescending(h => h.sortingOrder).ThenByDescending(h => h.depth).ToList();
         }

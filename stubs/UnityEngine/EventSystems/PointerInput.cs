@@ -34,7 +34,6 @@ namespace UnityEngine.EventSystems
             d.dragging = false;
             d.useDragThreshold = true;
             d.pressPosition = d.position;
-            d.pointerPressRaycast = d.pointerCurrentRaycast;
 
             var press = Handler<IPointerDownHandler>(hit);
             if (press != null) ExecuteEvents.Execute(press, d, ExecuteEvents.pointerDownHandler);
@@ -43,7 +42,6 @@ namespace UnityEngine.EventSystems
             d.clickCount = press != null && press == d.lastPress && time - d.clickTime < 0.3f ? d.clickCount + 1 : 1;
             d.clickTime = time;
             d.pointerPress = press;
-            d.rawPointerPress = hit;
 
             d.pointerDrag = Handler<IDragHandler>(hit);
             if (d.pointerDrag != null) ExecuteEvents.Execute(d.pointerDrag, d, ExecuteEvents.initializePotentialDrag);
@@ -67,7 +65,6 @@ namespace UnityEngine.EventSystems
                 took = ExecuteEvents.Execute(drop, d, ExecuteEvents.dropHandler);
             d.eligibleForClick = false;
             d.pointerPress = null;
-            d.rawPointerPress = null;
             if (d.pointerDrag != null && d.dragging) ExecuteEvents.Execute(d.pointerDrag, d, ExecuteEvents.endDragHandler);
             d.dragging = false;
             d.pointerDrag = null;
@@ -111,7 +108,6 @@ namespace UnityEngine.EventSystems
                 if (d.pointerPress != null) ExecuteEvents.Execute(d.pointerPress, d, ExecuteEvents.pointerUpHandler);
                 d.eligibleForClick = false;
                 d.pointerPress = null;
-                d.rawPointerPress = null;
             }
             ExecuteEvents.Execute(d.pointerDrag, d, ExecuteEvents.dragHandler);
             return began;
@@ -120,7 +116,7 @@ namespace UnityEngine.EventSystems
         static PointerEventData Pointer()
         {
             var es = EventSystem.Ensure();
-            return es._mouse ??= new PointerEventData(es) { pointerId = -1, button = PointerEventData.InputButton.Left };
+            return es._mouse ??= new PointerEventData(es) { button = PointerEventData.InputButton.Left };
         }
 
         /// <summary>The point the pointer goes to on an object: its rect's centre (else its position), in screen pixels.</summary>
@@ -170,7 +166,7 @@ namespace UnityEngine.EventSystems
             d.delta = point - d.position;
             d.position = point;
             Input.mousePosition = point;
-            d.pointerCurrentRaycast = hit == null ? default : new RaycastResult { gameObject = hit, screenPosition = point, sortingOrder = Canvas.SortingOrderOf(hit.transform) };
+            d.pointerCurrentRaycast = hit == null ? default : new RaycastResult { gameObject = hit, sortingOrder = Canvas.SortingOrderOf(hit.transform) };
 
             if (hit == null || d.pointerEnter == null)
             {

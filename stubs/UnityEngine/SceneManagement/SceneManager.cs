@@ -9,7 +9,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
@@ -22,7 +21,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>Registers what a scene holds: the builder creates its objects when the scene loads.</summary>
         public static void Register(string name, Action builder) => _builders[name] = builder;
 
-        internal static void Reset() => _active = new Scene { name = "", buildIndex = 0 };
+        internal static void Reset() => _active = new Scene { name = "" };
 
         public static Scene GetActiveScene() => _active;
 
@@ -35,7 +34,7 @@ namespace UnityEngine.SceneManagement
                 return;
             }
             if (mode == LoadSceneMode.Single) Engine.UnloadScene();
-            _active = new Scene { name = sceneName, buildIndex = 0 };
+            _active = new Scene { name = sceneName };
             build();
             sceneLoaded?.Invoke(_active, mode);
         }

@@ -10,12 +10,10 @@ namespace UnityEngine
     public partial struct UIVertex
     {
         public Vector3 position;
-        public Vector3 normal;
-        public Vector4 tangent;
         public Color32 color;
         public Vector4 uv0;
 
-        public static UIVertex simpleVert => new UIVertex { normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1), color = new Color32(255, 255, 255, 255) };
+        public static UIVertex simpleVert => new UIVertex { color = new Color32(255, 255, 255, 255) };
     }
 }
 
