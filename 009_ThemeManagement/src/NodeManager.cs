@@ -14,7 +14,8 @@ namespace TornefenNode
         private static readonly Dictionary<Type, Node> nodes = new Dictionary<Type, Node>();
 
         /// <summary>
-        /// Opens a floating node (drawn above pages and other nodes), not cached; an open one is returned as it is, on top.
+        /// Opens a floating node (drawn above pages and other nodes), not cached; an open one is returned as
+        /// it is, on top.
         /// </summary>
         public static T OpenFloatNode<T>(string folder) where T : Node
         {
