@@ -28,7 +28,7 @@ public class AudioManager
     }
 
     /// <summary>
-    /// playTime above 0 stops the sound after that many seconds. Returns the playing
+    /// Plays a sound effect. playTime above 0 stops the sound after that many seconds. Returns the playing
     /// source.
     /// </summary>
     public AudioSource PlayTempSound(string audioName, string abPath = null, bool loop = false, float pitch = 1f, float playTime = 0f)

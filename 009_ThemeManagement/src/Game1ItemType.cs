@@ -1,5 +1,5 @@
 /// <summary>
-/// NonAnswer and Placeholder are the names the controller assigns; they are the same
+/// Tile types. NonAnswer and Placeholder are the names the controller assigns; they are the same
 /// values as IncorrectAnswer and Nothing, which the item's click switch handles.
 /// </summary>
 public enum Game1ItemType

@@ -1,5 +1,5 @@
 /// <summary>
-/// Round configs list these by number in FlipMode ("1,2"), counted from 1.
+/// How the map is flipped. Round configs list these by number in FlipMode ("1,2"), counted from 1.
 /// </summary>
 public enum Game7MapFlipType
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The value names the config tables (Game{id}_{(int)mode}Config), so free mode is 1.
+/// The game mode. The value names the config tables (Game{id}_{(int)mode}Config), so free mode is 1.
 /// </summary>
 public enum GameMode
 {

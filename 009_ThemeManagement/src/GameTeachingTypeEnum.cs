@@ -1,5 +1,5 @@
 /// <summary>
-/// Any type but Normal is put into the tutorial prefab name (Game{Type}{id}Teaching).
+/// The tutorial type. Any type but Normal is put into the tutorial prefab name (Game{Type}{id}Teaching).
 /// </summary>
 public enum GameTeachingTypeEnum
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 public static class GlobalVariableUtils
 {
     /// <summary>
-    /// Ending in a separator so file names can be appended.
+    /// The local config folder, ending in a separator so file names can be appended.
     /// </summary>
     public static string ConfigFolderPath => Path.Combine(Application.persistentDataPath, "Config") + Path.DirectorySeparatorChar;
 }

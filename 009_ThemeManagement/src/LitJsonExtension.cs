@@ -1,7 +1,7 @@
 using LitJson;
 
 /// <summary>
-/// Table values may be strings or numbers; a missing row (null) or field gives the
+/// Reads config table fields. Table values may be strings or numbers; a missing row (null) or field gives the
 /// default.
 /// </summary>
 public static class LitJsonExtension

@@ -1,5 +1,5 @@
 /// <summary>
-/// Input counts only while GamePlaying.
+/// A game's state: input counts only while GamePlaying.
 /// </summary>
 public enum SingleGameStatu
 {
