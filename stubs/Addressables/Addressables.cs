@@ -118,9 +118,10 @@ namespace UnityEngine
         /// <summary>Deletes every cached bundle; false when the cache could not be cleared.</summary>
         public static bool ClearCache()
         {
+            var folder = AddressableAssets.Addressables.CacheFolder;
             try
             {
-                if (Directory.Exists(AddressableAssets.Addressables.CacheFolder)) Directory.Delete(AddressableAssets.Addressables.CacheFolder, true);
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
                 return true;
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) { return false; }
