@@ -130,14 +130,20 @@ public class AppTests
     }
 
     [Fact]
-    public void AfterAMiniGameTheRendererIsSetOnTheUiCameraAndFreeAllEndsInNull()
+    public void AfterAMiniGameTheRendererIsSetOnTheUiCameraAndFreeAllEndsInNull_TheNextGameLoadsTheUnloadedBundlesAgain()
     {
         var game = MiniGame.Start(1, 1);
         game.App.SetCameraRenderer(3);
         Assert.Contains("UICamera [renderer 3]", Engine.DumpScreen());
+        LorviVioManager.Instance.UnLoadAssetBundle();
+        Assert.False(EternalGameObject.commonBgAb);
         game.App.LoadNull();
         Engine.RunSeconds(2);
         Assert.Equal("Null", SceneManager.GetActiveScene().name);
+        game.Load(2, 1);
+        Assert.True(Engine.RunUntil(() => game.Loads == 2, 5));
+        Assert.True(EternalGameObject.commonBgAb && EternalGameObject.imageColorChangeVAb);
+        Assert.Empty(game.Errors);
     }
 
     [Fact]

@@ -25,11 +25,7 @@ class MiniGame
         // EditorAdapter names the bundle root relative to the project folder, the working folder of the editor.
         Directory.SetCurrentDirectory(Engine.ProjectRoot);
         var game = new MiniGame { App = Host.StartApp() };
-        // The shared art bundles (backgrounds, icons, fonts, shaders) are not shipped here: their misses are not faults.
-        Application.logMessageReceived += (text, stack, type) =>
-        {
-            if (type == LogType.Exception || type == LogType.Error && !text.StartsWith("Unable to open archive file")) game.Errors.Add(text);
-        };
+        Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception || type == LogType.Error) game.Errors.Add(text); };
         game.Load(gameId, level);
         Assert.True(Engine.RunUntil(() => game.Loads == 1, 5));
         Engine.RunSeconds(0.5f);

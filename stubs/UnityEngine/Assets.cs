@@ -52,7 +52,7 @@ namespace UnityEngine
     public partial class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
     public partial class Material : Object
     {
-        public Shader shader { get; set; }
+        public Shader shader { get; set; } = new Shader();
         public Material() { }
     }
 
