@@ -81,6 +81,37 @@ public class BridgeTests
     }
 
     [Fact]
+    public void AFinishThatComesDuringAnEntrysDelayReleasesItsPause()
+    {
+        Engine.Start();
+        using var course = new CourseFolder(videoConfig: @"{""video"":{""event_1"":""100001"",""time_1"":""0.5"",""need_pause_1"":""1""}}");
+        var api = APIManager.S;
+        api.AddApiHandle("mk.onVideoEvent", "{}", (s, r) => _got.Add($"{Time.time:0.0} {JsonMapper.ToObject(r)["id"]}"), null);
+        api.SendRequest(null, "mk.initFinish", "{}");
+        Engine.RunSeconds(1.2f);
+        api.SendRequest(null, "mk.setVideoEventFinish", "{}");
+        Engine.RunSeconds(1);
+        Assert.Equal(new[] { "1.5 100001" }, _got);
+    }
+
+    [Fact]
+    public void ABroadcastReachesEveryHandlerThoughOneHasNoCallbackAndOneSendsTheApiAgain()
+    {
+        Engine.Start();
+        using var course = new CourseFolder();
+        var api = APIManager.S;
+        api.AddApiHandle("mk.hmkAiAudioStart", "{}", Record("start"), "s");
+        api.SendRequest(null, "mk.hmkAiAudioStart", "{}");
+        api.AddApiHandle("mk.getUserInfo", "{}", (s, r) => { _got.Add("pushed " + r); api.SendRequest("t", "mk.getUserInfo", "{}", Record("user")); }, null);
+        api.TryToResponse("mk.getUserInfo", "{\"a\":1}");
+        Engine.RunSeconds(1.1f);
+        // Registering mk.hmkAiAudioStart is itself answered with a broadcast.
+        var started = "start s {\"code\":\"0\",\"msg\":\"\"}";
+        Assert.Equal(new[] { started, started, "pushed {\"a\":1}" }, _got.GetRange(0, 3));
+        Assert.StartsWith("user t {\"userId\":12", _got[3]);
+    }
+
+    [Fact]
     public void KeysPushTheirVideoEventIds()
     {
         Engine.Start();

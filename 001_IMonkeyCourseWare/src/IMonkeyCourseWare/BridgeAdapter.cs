@@ -113,17 +113,15 @@ namespace IMonkeyCourseWare
                 if (result.Index == -1)
                 {
                     _temp.Clear();
-                    foreach (var item in temp)
+                    // A copy is walked, so a callback may send a new request for the same API.
+                    foreach (var item in new List<KeyValuePair<int, Handler>>(temp))
                     {
-                        // Call has no null check here, unlike the single-index path, so a handler
-                        // stored without a callback throws on broadcast.
-                        item.Value.Call.Invoke(item.Value.State, result.Result);
+                        item.Value.Call?.Invoke(item.Value.State, result.Result);
                         if (item.Value.AutoCompleted)
                             _temp.Enqueue(item.Key);
                     }
 
-                    // Removal is deferred because the dictionary cannot change while it is
-                    // enumerated.
+                    // The one-shot handlers are removed once every handler has run.
                     while (_temp.Count > 0)
                         temp.Remove(_temp.Dequeue());
                     return;

@@ -79,6 +79,11 @@ namespace IMonkeyCourseWare
                 JsonData data = result.TryGetKey( string.Format( "need_pause_{0}", i ) ).Item2;
                 JsonData jsonData1 = new JsonData();
                 jsonData1["id"] = Time.ToString();
+                // Paused is set for every entry, before its delay, so a mk.setVideoEventFinish
+                // that comes during the delay still counts. A "need_pause_N" value above 0 holds
+                // the replay until mk.setVideoEventFinish clears it. A missing, zero or
+                // non-numeric value lets it run straight through.
+                Paused = int.TryParse( data?.ToString(), out int pause ) && pause > 0;
                 // The delay is waited out before the id is checked, so a skipped entry still uses
                 // its time slot.
                 await new WaitForSeconds( timed );
@@ -87,10 +92,6 @@ namespace IMonkeyCourseWare
                 if ( !int.TryParse( Time.ToString(), out int id ) || id < 0 ) {
                     continue;
                 }
-                // Paused is set for every entry. A "need_pause_N" value above 0 holds the replay
-                // here until mk.setVideoEventFinish clears it. A missing, zero or non-numeric
-                // value lets it run straight through.
-                Paused = int.TryParse( data?.ToString(), out int pause ) && pause > 0;
                 await new WaitUntil( () => !Paused );
                 // Index -1 marks this as a pushed event rather than a reply to a request.
                 this.TryCallAPI( "mk.onVideoEvent", jsonData1.ToJson(), -1);
