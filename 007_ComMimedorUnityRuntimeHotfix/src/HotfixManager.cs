@@ -51,6 +51,7 @@ namespace Com.Mimedor.Unity.Runtime.Hotfix
             yield return getDownloadAsync;
 
             DownSize = getDownloadAsync.Result;
+            Addressables.Release(getDownloadAsync);
 
             // Zero or less means everything is already cached, so the download step is skipped and
             // only the final report and callback run.
@@ -69,6 +70,7 @@ namespace Com.Mimedor.Unity.Runtime.Hotfix
                     report?.Invoke(PercentCompleted);
                     yield return null;
                 }
+                Addressables.Release(downloadAsync);
             }
 
             // Always reports full completion, even when nothing was downloaded.

@@ -108,6 +108,11 @@ namespace UnityEngine.AddressableAssets
                 return left.Count == 0;
             }));
         }
+
+        /// <summary>Releases an operation: its handle is no longer valid.</summary>
+        public static void Release<TObject>(AsyncOperationHandle<TObject> handle) => handle.Op.Released = true;
+
+        public static void Release(AsyncOperationHandle handle) => handle.Op.Released = true;
     }
 }
 

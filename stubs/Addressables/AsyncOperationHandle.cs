@@ -16,6 +16,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal float Percent;
         internal AsyncOperationStatus Status;
         internal bool IsDone;
+        internal bool Released;
     }
 
     public struct AsyncOperationHandle : IEnumerator
@@ -36,7 +37,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal readonly AsyncOp Op;
         internal AsyncOperationHandle(AsyncOp op) { Op = op; }
 
-        public bool IsValid() => Op != null;
+        public bool IsValid() => Op != null && !Op.Released;
         public bool IsDone => Op != null && Op.IsDone;
         public AsyncOperationStatus Status => Op?.Status ?? AsyncOperationStatus.None;
         public TObject Result => Op?.Result is TObject r ? r : default;
