@@ -178,6 +178,54 @@ public class FlowGraphTests
     }
 
     [Fact]
+    public void RuntimeRegisteredNode_KeepsItsCreator_WhenAMachineIsBuilt()
+    {
+        Engine.Start();
+        var asset = ScriptableObject.CreateInstance<GraphNodeAsset>();
+        var start = Add(asset, "Start");
+        var hello = Custom(asset, "Hello", n => { });
+        asset.AddFlowLink(start.guid, hello.guid);
+        bool ran = false;
+        FlowTypeDefines.LoadForRuntime("Hello", Code(ex => ran = true));
+
+        var machine = new FlowStateMachine(asset, new InvokeFlowCreator(), null);
+        machine.Start();
+
+        Assert.True(ran);
+        Assert.True(machine.IsComplete);
+    }
+
+    [Fact]
+    public void ARunEndedByAnExceptionOrCancellation_LeavesTheMachineReadyToStartAgain()
+    {
+        Engine.Start();
+        var asset = ScriptableObject.CreateInstance<GraphNodeAsset>();
+        var start = Add(asset, "Start");
+        var node = Custom(asset, "Fails", n => { });
+        asset.AddFlowLink(start.guid, node.guid);
+        int runs = 0;
+        var creator = new InvokeFlowCreator();
+        creator.AddCreator("Fails", Code(ex => ++runs switch
+        {
+            1 => throw new InvalidOperationException("boom"),
+            2 => throw new OperationCanceledException(),
+            _ => true
+        }));
+        var machine = new FlowStateMachine(asset, creator, null);
+        using var logs = new CapturedLogs();
+
+        for (int i = 0; i < 3; i++)
+        {
+            machine.Start();
+            Assert.True(machine.IsComplete);
+            Engine.Frame();
+        }
+
+        Assert.Equal(3, runs);
+        Assert.Equal(new[] { "Exception: InvalidOperationException: boom", "Exception: OperationCanceledException: The operation was canceled." }, logs);
+    }
+
+    [Fact]
     public void Edits_LinksReplaceRemoveAndLookUp()
     {
         Engine.Start();

@@ -33,9 +33,9 @@ namespace Mimedor.FlowGraph
 
         public FlowStateMachine(GraphNodeAsset asset, IFlowCreator creator, object userState)
         {
-            // Resets the static registries and re-registers the built-in node types before
-            // executors are created.
-            FlowTypeDefines.Refresh();
+            // Registers the built-in node types unless they are in already, so node types
+            // registered after a Refresh keep their creators.
+            if (FlowTypeDefines._executor_creator?.ContainsKey("Start") != true) FlowTypeDefines.Refresh();
             _asset = asset;
             _executors = new Dictionary<string, FlowExecutor>();
             var ctx = new FlowContext()
@@ -181,9 +181,16 @@ namespace Mimedor.FlowGraph
             _status?.ActiveNode(runGuid);
             
             
-            await Run(runGuid,_token.Token);
-            // Reset after the run finishes so the machine can launch again.
-            _state = RunningState.Ready;
+            try
+            {
+                await Run(runGuid,_token.Token);
+            }
+            finally
+            {
+                // Reset after the run ends, also by an exception or cancellation, so the machine
+                // can launch again.
+                _state = RunningState.Ready;
+            }
         }
 
         public void Stop()

@@ -18,8 +18,8 @@ namespace Mimedor.FlowGraph
         public static Dictionary<string, NodeDefine> GetAllNodes => _nodes;
 
         /// <summary>
-        /// Clears both registries, so custom types registered earlier must be registered again
-        /// after each machine is constructed.
+        /// Clears both registries and registers the built-in node types again, so custom types
+        /// registered earlier must be registered again after it.
         /// </summary>
         public static void Refresh()
         {
@@ -65,8 +65,8 @@ namespace Mimedor.FlowGraph
                 node.CreateProperty(property.Title, property.Type, property.Repeated);
             }
 
-            // Registers with a null creator, so InvokeFlowCreator would call null for this type
-            // unless a creator replaces it.
+            // Registers with a null creator; LoadForRuntime can replace it, and until then
+            // InvokeFlowCreator uses its own creators for this type.
             AddNodeByType(flow.FlowType, node, null,group);
         }
 
@@ -75,8 +75,9 @@ namespace Mimedor.FlowGraph
         /// </summary>
         public static void LoadForRuntime(string type, Func<FlowContext,GraphNode,FlowExecutor> creator)
         {
-            // Throws when the registry is still null or the type is already registered.
-            _executor_creator.Add(type, creator);
+            // Throws when the registry is still null; replaces a creator registered earlier for
+            // the type, such as the null one of LoadForEditor.
+            _executor_creator[type] = creator;
         }
 
         public static void AddNodeByType(string title, GraphNode node, Func<FlowContext,GraphNode, FlowExecutor> creator, string groupName = "FlowControl")

@@ -24,7 +24,7 @@ namespace Mimedor.FlowGraph
             // With ignoreDefault set, only creators added through AddCreator are used.
             if (Ignore == false && FlowTypeDefines._executor_creator != null )
             {
-                if (FlowTypeDefines._executor_creator.TryGetValue(entity.nodeType, out var executor))
+                if (FlowTypeDefines._executor_creator.TryGetValue(entity.nodeType, out var executor) && executor != null)
                 {
                     return executor(context,entity);
                 }
