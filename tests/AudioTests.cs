@@ -26,8 +26,28 @@ public class AudioTests
 
         Assert.Equal(1, calls);
         Assert.False(source.isPlaying);
-        Assert.False(clip);
+        Assert.True(clip);
         Assert.Null(AudioManager.S.Bgm);
+    }
+
+    [Fact]
+    public void PlayBgm_OneShotReplayedBeforeItsEnd_KeepsTheReplay_AndTheClipPlaysAgainLater()
+    {
+        Engine.Start();
+        var clip = Clip("voice", 1f);
+        AudioManager.S.PlayBgm(clip, false);
+        Engine.RunSeconds(0.5f);
+        var source = AudioManager.S.PlayBgm(clip, false);
+
+        Engine.RunSeconds(0.7f);                   // past the first play's end
+        Assert.True(source.isPlaying);
+        Assert.Same(clip, AudioManager.S.Bgm);
+        Engine.RunSeconds(0.5f);
+        Assert.Null(AudioManager.S.Bgm);
+        AudioManager.S.PlayBgm(clip, false);
+        Engine.Frame();
+
+        Assert.True(source.isPlaying);
     }
 
     [Fact]
@@ -111,6 +131,22 @@ public class AudioTests
         Engine.Frame();
 
         Assert.False(hum);
+    }
+
+    [Fact]
+    public void Effects_AtHalfPitch_PlayTwiceTheClipsLength_BeforeTheyEndAndCallBack()
+    {
+        Engine.Start();
+        int calls = 0;
+        var shot = AudioManager.S.PlayClipOneShot(Clip("ding", 0.5f), 1f, 0.5f, () => calls++);
+
+        Engine.RunSeconds(0.8f);
+        Assert.True(shot.isPlaying);
+        Assert.Equal(0, calls);
+        Engine.RunSeconds(0.4f);
+
+        Assert.Equal(1, calls);
+        Assert.False(shot);
     }
 
     [Fact]

@@ -27,6 +27,7 @@ namespace Com.Mimedor.Unity.Audio
         }
 
         private AudioClip _bgm;
+        private Sequence _bgmSequence;
         public AudioClip Bgm => _bgm;
         
         public AudioSource PlayBgm(AudioClip clip, bool loop = true, float volume = 1f, float pitch = 1f, Action callback = null)
@@ -38,22 +39,24 @@ namespace Com.Mimedor.Unity.Audio
             Source.loop = loop;
 
             var sequence = DOTween.Sequence();
+            _bgmSequence = sequence;
             sequence.AppendCallback(() => { Source.Play(); });
-            // The wait is the clip's length in seconds, so the callback fires once after one pass
-            // even when the track loops.
-            sequence.AppendInterval(clip.length);
+            // The wait is one pass of the clip at this pitch (its length divided by the pitch), so
+            // the callback fires once after one pass even when the track loops.
+            sequence.AppendInterval(clip.length / Mathf.Abs(pitch));
             sequence.AppendCallback(() => { callback?.Invoke(); });
             sequence.AppendCallback(() =>
             {
-                if (loop || _bgm != clip)
+                _sequenceList.Remove(sequence);
+                // Only the latest PlayBgm's end drops the track; the clip is the caller's, not destroyed.
+                if (loop || _bgmSequence != sequence)
                 {
                     return;
                 }
-                Destroy(_bgm);
                 _bgm = null;
             });
             
-            // The sequence is kept so StopAllSound can kill it before its callbacks run.
+            // The sequence is kept until it ends so StopAllSound can kill it before its callbacks run.
             _sequenceList.Add(sequence);
             return Source;
         }
@@ -153,10 +156,11 @@ namespace Com.Mimedor.Unity.Audio
             source.loop = loop;
             
             sequence.AppendCallback(() => { source.Play(); });
-            sequence.AppendInterval(clip.length);
+            sequence.AppendInterval(clip.length / Mathf.Abs(pitch));
             sequence.AppendCallback(() => { callback?.Invoke(); });
             sequence.AppendCallback(() =>
             {
+                _sequenceList.Remove(sequence);
                 // Looping effects stay alive until StopAudioClip or StopAllSound removes them.
                 if (loop)
                 {
