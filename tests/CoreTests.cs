@@ -48,6 +48,20 @@ public class CoreTests
         Assert.Throws<NullReferenceException>(() => probe.Invoke(null));
     }
 
+    [Fact]
+    public void AnActionThatQueuesItselfAgainRunsOnceAFrame()
+    {
+        Engine.Start();
+        var probe = new GameObject("p").AddComponent<Probe>();
+        int runs = 0;
+        void Poll() { if (++runs < 5) probe.Invoke(Poll); }
+        probe.Invoke(Poll);
+        Engine.Frame();
+        Assert.Equal(1, runs);
+        Engine.RunFrames(5);
+        Assert.Equal(5, runs);
+    }
+
     class Waits : CustomYieldInstruction
     {
         public int Left = 2;
@@ -137,8 +151,8 @@ public class CoreTests
         Assert.Equal("1", asset.GetValue("a"));
         asset.Keys[0].Value = "";
         asset.TryCreate("a", "3", "int");
-        Assert.Equal(2, asset.Keys.Length);
-        Assert.Equal("", asset.GetValue("a"));
+        Assert.Single(asset.Keys);
+        Assert.Equal("3", asset.GetValue("a"));
     }
 
     class CountingGate : AppGate

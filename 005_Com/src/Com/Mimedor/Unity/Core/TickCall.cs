@@ -31,10 +31,10 @@ namespace Com.Mimedor.Unity.Core
 
         protected virtual void Update()
         {
-            // The loop also runs actions enqueued by an action running this frame, so an action
-            // that keeps re-enqueueing never lets Update return.
+            // Only the actions queued when Update starts run this frame; any enqueued meanwhile,
+            // also by those actions, run next frame.
             if (updateCall.Count == 0) return;
-            while (true)
+            for (var n = updateCall.Count; n > 0; n--)
             {
                 AsyncCall call;
                 if (!updateCall.TryDequeue(out call))

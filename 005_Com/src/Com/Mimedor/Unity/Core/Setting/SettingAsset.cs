@@ -42,10 +42,16 @@ namespace Com.Mimedor.Unity.Core.Setting
         public void TryCreate(string key,string value ,string type)
         {
             var ret = GetValue(key);
-            // A key whose value is empty counts as absent here. New entries are appended, so
-            // earlier entries still win in GetValue.
+            // A key whose value is empty counts as absent here: the entry GetValue reads takes the
+            // default, and only a missing key is appended.
             if (string.IsNullOrEmpty(ret))
             {
+                var had = Keys?.FirstOrDefault(item => item.Key == key);
+                if (had != null)
+                {
+                    had.Value = value;
+                    return;
+                }
                 List<SettingKey> keys = new List<SettingKey>();
                 if (Keys!=null)
                 {
