@@ -91,6 +91,20 @@ public class TeachingTests
     }
 
     [Fact]
+    public void Game11TutorialLevel_ADelayStartedForAStep_EndsWhenTheStepIsDone()
+    {
+        MiniGame.Start(11, TeachLevel(11));
+        const string T = "Canvas/SingleGameRootNode/gamePnl/Game11Teaching/";
+        Engine.RunSeconds(1);
+        bool fired = false;
+        Engine.FindPath(T.TrimEnd('/')).GetComponent<BaseTeaching>().Execute(2, () => fired = true);   // as a step's Execute
+        Tap(T + "Map/Item1");                                      // the step is done before the delay ends
+        Assert.False(Shown(T + "Step2"));
+        Engine.RunSeconds(2);
+        Assert.False(fired);
+    }
+
+    [Fact]
     public void TeachingNode_OpenStepThroughTheChain_LastStepCloses_OpenAgainStartsOver_SkipCloses()
     {
         MiniGame.Start(1, 1);

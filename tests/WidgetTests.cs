@@ -245,7 +245,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void ForceTeaching_MasksAllButTheTarget_AndATapOnItRunsTheCallbackOnce()
+    public void ForceTeaching_MasksAllButTheTarget_AndATapOnItRunsTheCallbackOnce_WhichMayShowTheNextStep()
     {
         StartScreen();
         var force = Ui("Force", null, 1920, 1080);
@@ -277,10 +277,16 @@ public class WidgetTests
         teaching.ShowOption(new Vector3(100, 100), new Vector3(-200, 0));
         Assert.True(PointerInput.Click(teaching.Option.gameObject));
         Assert.Equal((1, false), (calls, force.gameObject.activeSelf));
+
+        teaching.ShowOption(target.gameObject, () => teaching.ShowOption(new Vector3(100, 100), new Vector3(-200, 0), () => calls++));
+        Assert.True(PointerInput.Click(teaching.Option.gameObject));
+        Assert.Equal((1, true), (calls, force.gameObject.activeSelf));
+        Assert.True(PointerInput.Click(teaching.Option.gameObject));
+        Assert.Equal((2, false), (calls, force.gameObject.activeSelf));
     }
 
     [Fact]
-    public void TalkTeaching_ShowsTheBubbleWithOrWithoutMask_AndATapHidesItAndRunsTheCallbackOnce()
+    public void TalkTeaching_ShowsTheBubbleWithOrWithoutMask_AndATapHidesItAndRunsTheCallbackOnce_WhichMayShowTheNextTalk()
     {
         StartScreen();
         var talk = Ui("Talk", null, 1920, 1080, 0, 0);
@@ -299,6 +305,12 @@ public class WidgetTests
         Assert.Equal((true, false), (talk.gameObject.activeSelf, teaching.maskLayer.activeSelf));
         Assert.True(PointerInput.Click(teaching.talkNode));
         Assert.Equal((1, false), (calls, talk.gameObject.activeSelf));
+
+        teaching.ShowTalk("talk3", false, () => teaching.ShowTalk("talk4", false, () => calls++));
+        Assert.True(PointerInput.Click(teaching.talkNode));
+        Assert.Equal((1, true), (calls, talk.gameObject.activeSelf));
+        Assert.True(PointerInput.Click(teaching.talkNode));
+        Assert.Equal((2, false), (calls, talk.gameObject.activeSelf));
     }
 
     static CommonAnimation PressAnim(string name, Transform parent)

@@ -64,7 +64,7 @@ public class BaseTeachingStep : MonoBehaviour
     {
         gameObject.SetActive(false);
         // Stops the delay started through Execute, so it cannot fire after the step is hidden.
-        if(teaching.coroutine!=null) StopCoroutine(teaching.coroutine);
+        if(teaching.coroutine!=null) teaching.StopCoroutine(teaching.coroutine);
         for (int i = 0; i < soundSources.Count; i++)
         {
             if (soundSources[i] != null) soundSources[i].Stop();

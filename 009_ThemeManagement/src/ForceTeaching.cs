@@ -65,9 +65,11 @@ public class ForceTeaching : MonoBehaviour
         Close();
         if (callBack != null)
         {
-            callBack();
-            // Cleared so a later tap does not run it again.
+            UnityAction action = callBack;
+            // Cleared before the call so a later tap does not run it again, while a callback it sets
+            // (the next step's) stays.
             callBack = null;
+            action();
         }
     }
 }

@@ -55,9 +55,11 @@ public class TalkTeaching : MonoBehaviour
         IsShow(false);
         if (callBack != null)
         {
-            callBack();
-            // Cleared after the call so that a second skip does not run the callback again.
+            UnityAction action = callBack;
+            // Cleared before the call so that a second skip does not run the callback again, while a
+            // callback it sets (the next talk's) stays.
             callBack = null;
+            action();
         }
     }
 }
