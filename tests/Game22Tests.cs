@@ -57,7 +57,7 @@ public class Game22Tests
         Assert.True(Cell(0, 2).resulRight.activeSelf);
         Assert.True(Engine.RunUntil(() => lightScreen.activeSelf, 2));         // RuntimeTool.ShakeScreen: a white flash
         Assert.Equal(Color.white, lightScreen.GetComponent<UnityEngine.UI.Image>().color);
-        Assert.NotNull(PageManager.Instance.currentPage.GetComponent<CommonAnimation>());
+        Assert.Null(PageManager.Instance.currentPage.GetComponent<CommonAnimation>());          // a flash only: no shake
         Engine.RunSeconds(0.2f);
         Assert.False(lightScreen.activeSelf);
 

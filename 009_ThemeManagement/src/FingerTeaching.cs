@@ -187,8 +187,8 @@ public class FingerTeaching : MonoBehaviour
         curFingetType = FINGERTYPE.DRAG;
         playTime = _playTime;
         curPlayTime = 0;
-        // Unlike PlayClick, callBack is not cleared before the zero check, so the old callback
-        // stays set when zero plays are asked for.
+        // Cleared first so the callback of an earlier drag hint cannot run.
+        callBack = null;
         if (_playTime == 0)
         {
             _callback();

@@ -5,13 +5,13 @@ using UnityEngine.UI;
 public class RuntimeTool
 {
     /// <summary>
-    /// Adds a new CommonAnimation to the current page on each call.
+    /// Adds a new CommonAnimation to the current page on each shake, destroyed when the shake ends.
     /// </summary>
     public static void ShakeScreen(bool isLightScreen = true,bool isShake = true, bool isRed = true)
     {
-        CommonAnimation ca = PageManager.Instance.currentPage.gameObject.AddComponent<CommonAnimation>();
         if(isShake)
         {      
+            CommonAnimation ca = PageManager.Instance.currentPage.gameObject.AddComponent<CommonAnimation>();
             // Jolts ±4 on both axes, one step every 0.1 s, and ends at zero so the page returns to
             // rest.
             ca.point = true;
