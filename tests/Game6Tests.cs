@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using LitJson;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -95,5 +96,22 @@ public class Game6Tests
         Assert.All(cells, c => Assert.False(c));
         Solve();                                                         // target 1
         Assert.Equal((3, 1), ((int)JsonMapper.ToObject(game.Settle)["rightcount"], (int)JsonMapper.ToObject(game.Settle)["wrongcount"]));
+    }
+
+    [Fact]
+    public void Level3_SevenInThreeParts_AFirstPartThatLeavesNoSplit_DealsDistinctPartsAnyway()
+    {
+        // With seed 43 the first draw takes 3 of 7, and 4 is no sum of two distinct parts other than 3.
+        var run = Task.Run(() =>
+        {
+            var game = MiniGame.Start(6, 3, 43);
+            Deal();
+            var parts = Dealt.Take(3).Select(c => c.num).ToArray();
+            Assert.Equal((7, 7, 3), (Node.currentTargetNum, parts.Sum(), parts.Distinct().Count()));
+            Assert.All(parts, p => Assert.InRange(p, 1, 6));
+            Solve();
+            Assert.Equal(1, (int)JsonMapper.ToObject(game.Settle)["rightcount"]);
+        });
+        Assert.True(run.Wait(System.TimeSpan.FromSeconds(30)), "the deal froze");
     }
 }

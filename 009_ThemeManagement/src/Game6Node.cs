@@ -148,14 +148,17 @@ public class Game6Node : SingleGameBase
             }
             //计算平均值
             int targetNumBak = targetNum / formCount;
-            int compNum;
+            int compNum, tries = 0;
             do
             {
                 //计算自己的值
                compNum = Random.Range((int)(targetNumBak * 0.6f), targetNumBak + formCount);
-            } while (compNum == 0 || targetNum - compNum == 0 ||
+            } while ((compNum == 0 || targetNum - compNum <= 0 ||
                      formNumGroup.Contains(compNum) || formNumGroup.Contains(targetNum - compNum)
-                     || targetNum - compNum == compNum);
+                     || targetNum - compNum == compNum) && ++tries < 100);
+            // Near the smallest sum a part can leave a rest that no value in the range splits (7 in
+            // three parts: 3 leaves 4, and 1+3 and 2+2 are barred); the split then starts again.
+            if (tries == 100) { formNumGroup.Clear(); GetNumGroup(currentTargetNum, formCount); return; }
             formNumGroup.Add(compNum);
             targetNum -= compNum;
         }
