@@ -134,6 +134,9 @@ using UnityEngine.UI;
 
         private void OnEndDrag(GameObject go, PointerEventData eventData)
         {
+            // A drag that OnDragStart refused has no clone to hide and no cell to fill.
+            if (!IsCanMove)
+                return;
             ItemNode currentItem;
             if (IsClone)
             {
