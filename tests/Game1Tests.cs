@@ -146,6 +146,15 @@ public class Game1Tests
     }
 
     [Fact]
+    public void ASecondGameInit_OnTheNodeAlreadyUp_DealsTheNewLevelsBoard()
+    {
+        MiniGame.Start(1, 1);
+        MiniGame.Game.GameInit(1, 2);
+        Engine.Frame();
+        Assert.Equal(4, MiniGame.Tiles.Length);                   // level 2's round: 4 tiles in a 2x2 grid
+    }
+
+    [Fact]
     public void StarCounts_ByTimeAndErrors_OrByScoreWithFailureOn()
     {
         var game = MiniGame.Start(1, 1);

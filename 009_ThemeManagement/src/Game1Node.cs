@@ -23,8 +23,8 @@ using LorviVio;
         public override void InitGameModel(int gameID,int level)
         {
             Game1Model gamemodel=new Game1Model(new Game1RoundConfig(), this);
-            // The controller is built only on the first call. Later calls replace gameModel alone.
-            Controller ??= new Game1Controller {View = this, Model = gamemodel};
+            // Each call builds a new controller on the new model, so a later level or replay plays it.
+            Controller = new Game1Controller {View = this, Model = gamemodel};
             gameModel = gamemodel;
         }
         public override void InitGameDataAndPnl() => Controller.InitGameDataAndPanel();
