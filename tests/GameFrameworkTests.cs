@@ -87,6 +87,7 @@ public class GameFrameworkTests
     {
         MiniGame.Start(1, 1);
         var player = Com.Mimedor.Unity.Audio.AudioManager.S;
+        Assert.Equal("Game1Bgm", player.Bgm?.name);                                  // the game's audio table names it
         var loop = AudioManager.Instance.PlayTempSound("GameRight", null, true);
         Assert.Equal(("GameRight", true), (loop.clip.name, loop.loop));
         AudioManager.Instance.ClearAllTempAudio();
@@ -98,6 +99,26 @@ public class GameFrameworkTests
         Engine.Frame();
         Assert.True(player.IsBgmPlaying());
         Assert.Null(AudioManager.Instance.PlayTempSound("Game7_1", "Prefab/GameTeaching/Game7"));   // no such bundle
+    }
+
+    [Fact]
+    public void NumberTiles_ThatMayNotMove_DropNothing_WithOrWithoutAClone()
+    {
+        var game = MiniGame.Start(7, 1);
+        var node = (Game7Node)MiniGame.Game;
+        Assert.True(Engine.RunUntil(() => node.gamePnl.IsPlay && node.gamePnl.isStart, 3));
+        var cell = node.gamePnl.items.Find(c => !c.isInnate);
+        var tile = node.numsTf.GetChild(cell.answerNum - 1).GetComponent<ItemNode>();
+        tile.IsCanMove = false;
+        PointerInput.Drag(tile.gameObject, cell.FixedImg.gameObject);              // no clone made yet
+        Assert.Empty(game.Errors);
+        tile.IsCanMove = true;
+        PointerInput.Drag(tile.gameObject, cell.FixedImg.gameObject);
+        Assert.Equal(cell.answerNum, cell.inputNum);
+        PointerInput.Drag(cell.gameObject, node.numsTf.gameObject);                 // and out again
+        tile.IsCanMove = false;
+        PointerInput.Drag(tile.gameObject, cell.FixedImg.gameObject);              // the clone kept from that drag
+        Assert.Equal(0, cell.inputNum);
     }
 
     [Fact]
