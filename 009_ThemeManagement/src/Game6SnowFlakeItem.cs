@@ -42,9 +42,8 @@ public class Game6SnowFlakeItem : MonoBehaviour {
         CommonAnimationNew ca = child.GetComponent<CommonAnimationNew>();
         float size = Random.Range(0.3f, sizeMax);
         float random = Random.Range(angleMin, angleMax);
-        // Color channels run from 0 to 1, so 255 sits at full white; the alpha is an integer from
-        // 0 to 99, so it is 0 (see-through) or fully opaque.
-        child.GetComponent<Image>().color = new Color(255, 255, 255, Random.Range(0, 100));
+        // Color channels run from 0 to 1, so 255 sits at full white; the alpha is a random 0 to 0.99.
+        child.GetComponent<Image>().color = new Color(255, 255, 255, Random.Range(0, 100) / 100f);
         float num = Random.Range(poseMin, poseMax);
         child.transform.localScale = new Vector2(size, size);
      

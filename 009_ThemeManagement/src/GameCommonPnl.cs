@@ -196,7 +196,7 @@ public class GameCommonPnl : MonoBehaviour
             }
             if (imgProgressBar.fillAmount >= 0.75f)
             {
-                TophyLists[2].transform.GetChild(1).GetComponent<Image>().color = Colorlists[1];
+                TophyLists[2].transform.GetChild(1).GetComponent<Image>().color = Colorlists[2];
                 TophyLists[2].transform.GetChild(2).GetComponent<Image>().sprite = SmallTophy;
             }
             if (imgProgressBar.fillAmount >= 1f)

@@ -54,6 +54,7 @@ public class GameMap
             mm.cellShadowSizeHeight *= nowScale;
             mm.cellSpacingWidth *= nowScale;
             mm.cellSpacingHeight *= nowScale;
+            mm.repairSpace = (int)Mathf.Round(mm.repairSpace * nowScale);
             gameMapModels.Add(mm);
         }
     }
@@ -71,8 +72,7 @@ public class GameMap
     {
         gridGroup.cellSize = new Vector2(gmm.cellSizeWidth, gmm.cellSizeHeight);
         gridGroup.spacing = new Vector2(gmm.cellSpacingWidth, gmm.cellSpacingHeight);
-        // Padding uses the value from the table without scaling, while cell sizes and spacing are
-        // scaled.
+        // Padding, cell sizes and spacing are all scaled with the map.
         gridGroup.padding = new RectOffset(gmm.repairSpace, gmm.repairSpace, gmm.repairSpace, gmm.repairSpace);
         gridGroup.constraintCount = gmm.mapColumn;
     }

@@ -568,10 +568,10 @@ namespace LorviVio
             //是否循环
             bool isLoopBool = isLoop != "0";
             // Any isLoop value other than "0" makes the sound loop. float.Parse throws on text
-            // that is not a number and uses the current culture's decimal separator.
-            float pitchFloat = float.Parse(pitch);
+            // that is not a number; the tables write a dot, whatever the device's culture.
+            float pitchFloat = float.Parse(pitch, System.Globalization.CultureInfo.InvariantCulture);
             //音效的播放时间
-            float playTimeFloat = float.Parse(playTime);
+            float playTimeFloat = float.Parse(playTime, System.Globalization.CultureInfo.InvariantCulture);
             //播放音乐
             return AudioManager.Instance.PlayTempSound(audioName, audioAb, isLoopBool, pitchFloat, playTimeFloat);
         }
