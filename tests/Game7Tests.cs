@@ -77,7 +77,12 @@ public class Game7Tests
         Assert.Equal(empty.answerNum, empty.inputNum);
         Assert.False(empty.WrongImg.gameObject.activeSelf);
         PointerInput.Drag(empty.gameObject, Node.numsTf.gameObject);  // dragged out
-        Assert.Equal((0, 12), (empty.inputNum, Node.inputCount));
+        Assert.Equal((0, 12, 0), (empty.inputNum, Node.inputCount, Node.RightCount));
+        Put(empty, empty.answerNum);
+        Assert.Equal(1, Node.RightCount);
+        PointerInput.Click(empty.HeadImg.gameObject);                 // a tap on a filled cell shows its delete mark
+        PointerInput.Click(empty.WrongImg.gameObject);
+        Assert.Equal((0, 12, 0), (empty.inputNum, Node.inputCount, Node.RightCount));
 
         var other = Cells.Last(c => !c.isInnate);
         Put(other, other.answerNum % 4 + 1);                          // wrong, but no clash shows until one does
@@ -90,7 +95,7 @@ public class Game7Tests
     [Fact]
     public void Level2_RowRegionsThenRandomRegions_BothRoundsEnd_StarsByTime()
     {
-        var game = MiniGame.Start(7, 2);
+        var game = MiniGame.Start(7, 2, 2);
         WaitForBoard();
         Assert.Equal(3, N);
         AssertSudoku();
@@ -104,6 +109,7 @@ public class Game7Tests
         Assert.Contains(Cells, c => c.row / 2 * 2 + c.column / 2 != c.groupIndex);
         Assert.Equal(13, Cells.Count(c => c.isInnate));
         Solve();
+        Assert.Equal(3, Node.RightCount);                               // cells solved in round 1 count again
         var json = JsonMapper.ToObject(game.Settle);
         Assert.Equal(2, (int)json["rightcount"]);
         Assert.InRange((double)json["timer"], 1, 60);
@@ -121,5 +127,23 @@ public class Game7Tests
         Assert.Equal(18, Cells.Count(c => c.isInnate));                 // this seed showed 20 when the 6x6 pairing was off
         Solve();
         Assert.Equal(3, (int)JsonMapper.ToObject(game.Settle)["starcount"]);  // solved at once
+    }
+
+    [Fact]
+    public void SixBySixThenFourByFour_TheLeftoverCellsStayOut_TheRoundEnds()
+    {
+        var game = MiniGame.Start(7, 3, 5);
+        var config = MiniGame.Model.gameConfig;                         // the level's rounds: 4 (6x6), then a 4x4
+        config.allTypeRoundConfigs[GameMode.GAME_MODE_FREE].Add(JsonMapper.ToObject("{\"RoundId\": \"5\", \"PalaceCount\": \"4\", \"KnownCount\": \"6\", \"IsGroup\": \"0\"}"));
+        config.commonConfig.allRoundByLevel.Add("5");
+        config.commonConfig.allRoundNum = 2;
+        WaitForBoard();
+        Solve();
+        Assert.True(Engine.RunUntil(() => MiniGame.Model.currentRoundIndex == 1, 2));
+        WaitForBoard();
+        Assert.Equal((4, 36), (N, Node.gamePnl.items.Count));
+        Assert.Equal(Cells.Count(c => c.isInnate), Node.inputCount);     // only the board's cells were hidden
+        Solve();
+        Assert.Equal(2, (int)JsonMapper.ToObject(game.Settle)["rightcount"]);
     }
 }

@@ -103,7 +103,6 @@ public class Game7GamePnl : MonoBehaviour
                 row = -1;
                 if (resetArrayCount < this.MAX_RESET_ARRAY_TIMES)
                 {
-                    resetArrayCount++;
                     // The grid is zeroed and the region copies refreshed together. Otherwise
                     // region checks would still see values from the discarded rows and reject
                     // valid numbers.
@@ -177,7 +176,7 @@ public class Game7GamePnl : MonoBehaviour
 
             if (palaceNum == 4)
             {
-                for (int i = 0; i < items.Count; i++)
+                for (int i = 0; i < allCount; i++)
                 {
                     var isSoleRowItem = false;
                     var soleItem = items[i];

@@ -141,6 +141,11 @@ public class Game7Item : MonoBehaviour
         {
             AudioManager.Instance.PlayTempSound("GameDelete");
             WrongImg.gameObject.SetActive(false);
+            if (inputNum == answerNum)
+            {
+                page.RightCount--;
+                IsRight = false;
+            }
             // With no argument this empties the cell and decrements inputCount; clashes are then
             // recomputed for the whole board.
             InputNumWithRefresh();
@@ -211,6 +216,7 @@ public class Game7Item : MonoBehaviour
         this.column = column;
         this.groupIndex = groupIndex;
         inputNum = 0;
+        IsRight = false;
         isInnate = true;
         itemLvel = ItemLevel.ItemTwo;
         image.color = Colors[groupIndex];

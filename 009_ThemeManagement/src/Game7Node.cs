@@ -106,7 +106,7 @@ public class Game7Node : LorviVio.SingleGameBase
     bool GetItemsResult(Dictionary<int,List<Game7Item>> itemLists)
     {
         var result = true;
-        for (int i = 0; i < itemLists.Count; i++)
+        for (int i = 0; i < game7DataModel.currentConfig.palaceNum; i++)
         {
             var groupItems = itemLists[i];
             for (int j = 1; j <= groupItems.Count; j++)
