@@ -54,9 +54,9 @@ namespace Com.Mimedor.Unity.Core
             {
                 throw new NullReferenceException();
             }
-            var call_ = new AsyncCall(call);
-            updateCall.Enqueue(call_);
-            return call_;
+            var asyncCall = new AsyncCall(call);
+            updateCall.Enqueue(asyncCall);
+            return asyncCall;
         }
     }
 }
