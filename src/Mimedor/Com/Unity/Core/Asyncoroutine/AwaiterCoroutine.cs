@@ -28,7 +28,7 @@ namespace Mimedor.Com.Unity.Core.Asyncoroutine
         public Coroutine Coroutine { get; private set; }
 
         /// <summary>
-        /// ich may not be exactly when the Coroutine finished.
+        /// True once the coroutine has run past the instruction, which may not be exactly when the Coroutine finished.
         /// </summary>
         public bool IsCompleted
         {
@@ -197,9 +197,9 @@ namespace Mimedor.Com.Unity.Core.Asyncoroutine
             return new AwaiterCoroutine<AsyncOperation>(asyncOperation);
         }
 
-        public static AwaiterCoroutine<Coroutine> GetAwaiter(this Coroutine asyncOperation)
+        public static AwaiterCoroutine<Coroutine> GetAwaiter(this Coroutine coroutine)
         {
-            return new AwaiterCoroutine<Coroutine>(asyncOperation);
+            return new AwaiterCoroutine<Coroutine>(coroutine);
         }
 
         public static AwaiterCoroutine<CustomYieldInstruction> GetAwaiter(this CustomYieldInstruction customYieldInstruction)
