@@ -10,7 +10,7 @@ namespace Mimedor.FlowGraph.Executor
         {
         }
 
-        static FlowExecutor CreateIf(FlowContext context, GraphNode node)
+        static FlowExecutor CreatePrint(FlowContext context, GraphNode node)
         {
             return new PrintFlow(context, node);
         }
@@ -20,7 +20,7 @@ namespace Mimedor.FlowGraph.Executor
             node.CreateInput("Log", AssetType.String);
             node.CreateNextLink("Next");
             // The "Next" title registered here must match the one Execute follows after logging.
-            FlowTypeDefines.AddNodeByType("Print", node, CreateIf, "FlowControl");
+            FlowTypeDefines.AddNodeByType("Print", node, CreatePrint, "FlowControl");
         }
 
         public override async Task Execute(CancellationToken? token = null, FlowExecutor executor = null)
