@@ -4,9 +4,9 @@ namespace Mimedor.FlowGraph.Executor
 {
 	public class ForExecutor : FlowExecutor
 	{
-		static FlowExecutor CreateFor(FlowContext context, GraphNode nod)
+		static FlowExecutor CreateFor(FlowContext context, GraphNode node)
 		{
-			return new ForExecutor(context, nod);
+			return new ForExecutor(context, node);
 		}
 
 		static public void Create()
