@@ -12,21 +12,21 @@ namespace Mimedor.FlowGraph
     {
         private Dictionary<string, Func<FlowContext,GraphNode, FlowExecutor>> _creators;
 
-        private bool Ignore { get; set; }
+        private bool IgnoreDefault { get; set; }
         
         public InvokeFlowCreator(bool ignoreDefault= false)
         {
-            this.Ignore = ignoreDefault;
+            this.IgnoreDefault = ignoreDefault;
         }
 
         public FlowExecutor Create(GraphNode entity, FlowContext context)
         {
             // With ignoreDefault set, only creators added through AddCreator are used.
-            if (Ignore == false && FlowTypeDefines._executor_creator != null )
+            if (IgnoreDefault == false && FlowTypeDefines._executor_creator != null )
             {
-                if (FlowTypeDefines._executor_creator.TryGetValue(entity.nodeType, out var executor) && executor != null)
+                if (FlowTypeDefines._executor_creator.TryGetValue(entity.nodeType, out var defaultCreator) && defaultCreator != null)
                 {
-                    return executor(context,entity);
+                    return defaultCreator(context,entity);
                 }
             }
             
