@@ -19,11 +19,11 @@ namespace Mimedor.FlowGraph
         private RunningState _state = RunningState.Ready  ;
 
         /// <summary>
-        /// Never assigned in the shown code, so the _status?. calls do nothing unless it is set.
+        /// Never assigned, so it stays null and the _status?. calls do nothing.
         /// </summary>
         private readonly FlowRunningStatus _status;
         
-        CancellationTokenSource _token;
+        CancellationTokenSource _tokenSource;
         GraphNodeAsset IFlowGraphRunner.FlowAsset => _asset;
 
         FlowRunningStatus IFlowGraphRunner.Status => _status;
@@ -47,7 +47,7 @@ namespace Mimedor.FlowGraph
             {
                 var flow = creator.Create(entity,ctx);
                 // Nodes whose type has no creator get no executor; running one later logs an error
-                // in GetExecuteState.
+                // in GetExecutor.
                 if (flow != null)
                 {
                     flow.Initialize();
@@ -76,7 +76,7 @@ namespace Mimedor.FlowGraph
             Active();
         }
 
-        private FlowExecutor GetExecuteState(string uuid)
+        private FlowExecutor GetExecutor(string uuid)
         {
             if (_executors.TryGetValue(uuid, out var executor))
             {
@@ -89,9 +89,9 @@ namespace Mimedor.FlowGraph
 
         private  async Task Run(string guid, CancellationToken? token = null)
         {
-           // Throws NullReferenceException when the guid has no executor, because GetExecuteState
+           // Throws NullReferenceException when the guid has no executor, because GetExecutor
            // returns null.
-           await GetExecuteState(guid).Execute(token);
+           await GetExecutor(guid).Execute(token);
         }
 
         public FlowExecutor GetLinkExecutor(LinkEdge link)
@@ -176,14 +176,14 @@ namespace Mimedor.FlowGraph
                 throw new Exception("Is running" );
             }
 
-            _token = new CancellationTokenSource();
+            _tokenSource = new CancellationTokenSource();
             _state = RunningState.Running;
             _status?.ActiveNode(runGuid);
             
             
             try
             {
-                await Run(runGuid,_token.Token);
+                await Run(runGuid,_tokenSource.Token);
             }
             finally
             {
@@ -199,7 +199,7 @@ namespace Mimedor.FlowGraph
             {
                 item.Value.Stop();
             }
-            _token?.Cancel();
+            _tokenSource?.Cancel();
             _state = RunningState.Ready;
         }
 
