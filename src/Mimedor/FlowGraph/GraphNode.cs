@@ -101,29 +101,29 @@ namespace Mimedor.FlowGraph
 
         public void CreateInput(string title, AssetType type)
         {
-            var ass = new ValueAsset();
-            ass.assetType = type;
+            var asset = new ValueAsset();
+            asset.assetType = type;
 
-            var imp = new Input()
+            var input = new Input()
             {
                 value = new PropertyValue()
                 {
                     assetType = type,
-                    value = ass
+                    value = asset
                 },
                 title = title
             };
 
-            inputs.Add(imp);
+            inputs.Add(input);
         }
 
         public void CreateOutput(string title, AssetType type)
         {
-            var ass = new ValueAsset();
-            ass.assetType = type;
+            var asset = new ValueAsset();
+            asset.assetType = type;
             var value = new PropertyValue
             {
-                value = ass,
+                value = asset,
                 assetType = type
             };
             outputs.Add(new Output()
@@ -136,11 +136,11 @@ namespace Mimedor.FlowGraph
 
         public Property CreateProperty(string title, AssetType type, bool repeated)
         {
-            var ass = new ValueAsset();
-            ass.assetType = type;
+            var asset = new ValueAsset();
+            asset.assetType = type;
             var value = new PropertyValue
             {
-                value = ass,
+                value = asset,
                 isArray = repeated,
                 assetType = type
             };

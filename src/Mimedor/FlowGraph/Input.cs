@@ -16,10 +16,10 @@ namespace  Mimedor.FlowGraph
             return value?.value;
         }
 
-        public void Set(ValueAsset ass)
+        public void Set(ValueAsset asset)
         {
             // Throws if value is null, unlike Get, which tolerates it.
-            value.value = ass;
+            value.value = asset;
         }
     }
 }

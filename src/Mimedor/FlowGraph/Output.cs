@@ -13,11 +13,11 @@ namespace Mimedor.FlowGraph
             return value?.value;
         }
 
-        public void Set(ValueAsset ass)
+        public void Set(ValueAsset asset)
         {
             // Goes through the typed setter, so the incoming object must match the existing
             // asset's type, unlike Input.Set, which swaps the whole asset.
-            value?.SetValue(ass.Value);
+            value?.SetValue(asset.Value);
         }
     }
 }
