@@ -228,7 +228,6 @@ namespace Mimedor.FlowGraph
         public LinkEdge AddFlowLink(string guid, string toId,string title = null)
         {
             var fromNode = GetNodeById(guid);
-            var toNode = GetNodeById(toId);
             if (string.IsNullOrEmpty(title))
             {
                 title = fromNode.nextFlows.FirstOrDefault();
@@ -253,10 +252,10 @@ namespace Mimedor.FlowGraph
         
         public LinkEdge GetLinkById(string id)
         {
-            foreach (var node in links)
+            foreach (var link in links)
             {
-                if(node.id == id)
-                    return node;
+                if(link.id == id)
+                    return link;
             }
 
             return null;
