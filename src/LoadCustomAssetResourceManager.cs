@@ -7,8 +7,8 @@ using Com.Mimedor.Unity.Core;
 public class LoadCustomAssetResourceManager : XSingleton<LoadCustomAssetResourceManager>
 {
     private string url = "https://static.example/images/sample.jpeg";
-    private Texture2D tagetiImg;
-    private bool isDownloadSucced;
+    private Texture2D targetImg;
+    private bool isDownloadSucceeded;
     public byte[] TextureData;
     /// <summary>
     /// The result arrives later; poll GetTexture2DAction or TextureData after the coroutine
@@ -20,7 +20,7 @@ public class LoadCustomAssetResourceManager : XSingleton<LoadCustomAssetResource
     }
     public Texture2D GetTexture2DAction()
     {
-        return tagetiImg;
+        return targetImg;
     }
     private IEnumerator LoadTextureWWWCor(string url)
     {
@@ -32,16 +32,16 @@ public class LoadCustomAssetResourceManager : XSingleton<LoadCustomAssetResource
         // Loading completed with no error
         if (www.isDone && www.error == null)
         {
-            // On error or a null texture, tagetiImg and TextureData keep their earlier values.
-            tagetiImg = www.texture;
-            Texture2D texture2D = tagetiImg;
+            // On error or a null texture, targetImg and TextureData keep their earlier values.
+            targetImg = www.texture;
+            Texture2D texture2D = targetImg;
             if (texture2D != null)
             {
                 // Re-encodes as PNG, so TextureData holds PNG bytes whatever the downloaded format
                 // was.
                 byte[] tempbytex = texture2D.EncodeToPNG();
                 TextureData = tempbytex;
-                isDownloadSucced = true;
+                isDownloadSucceeded = true;
             }
         }
 
