@@ -34,13 +34,11 @@ public class LoadCustomAssetResourceManager : XSingleton<LoadCustomAssetResource
         {
             // On error or a null texture, targetImg and TextureData keep their earlier values.
             targetImg = www.texture;
-            Texture2D texture2D = targetImg;
-            if (texture2D != null)
+            if (targetImg != null)
             {
                 // Re-encodes as PNG, so TextureData holds PNG bytes whatever the downloaded format
                 // was.
-                byte[] tempbytex = texture2D.EncodeToPNG();
-                TextureData = tempbytex;
+                TextureData = targetImg.EncodeToPNG();
                 isDownloadSucceeded = true;
             }
         }
