@@ -32,7 +32,8 @@ public class LoadCustomAssetResourceManager : XSingleton<LoadCustomAssetResource
         // Loading completed with no error
         if (www.isDone && www.error == null)
         {
-            // On error or a null texture, targetImg and TextureData keep their earlier values.
+            // On error, targetImg and TextureData keep their earlier values; a null texture leaves
+            // TextureData as it was.
             targetImg = www.texture;
             if (targetImg != null)
             {
