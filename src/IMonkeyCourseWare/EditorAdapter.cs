@@ -37,12 +37,12 @@ namespace IMonkeyCourseWare
                 return GetLocalRoot() +"/tornefen_ab";
             }
             // Every platform other than Android, the editor included, uses the iOS bundle folder.
-            string A = "Android";
+            string platformFolder = "Android";
             if (UnityEngine.Application.platform != UnityEngine.RuntimePlatform.Android)
             {
-                A = "iOS";
+                platformFolder = "iOS";
             }
-            return Path.GetFullPath("Packages/com.rensavel.lorvivio/StreamingAssets/AssetBundle/" + A);
+            return Path.GetFullPath("Packages/com.rensavel.lorvivio/StreamingAssets/AssetBundle/" + platformFolder);
         }
 
         /// <summary>
@@ -57,8 +57,8 @@ namespace IMonkeyCourseWare
             JsonData jsonData = JsonMapper.ToObject( text );
             // A config whose root cannot be read is logged and dropped, so no video events are
             // sent at all.
-            var ( Success, result ) = jsonData.TryGetKey();
-            if ( !Success ) {
+            var ( found, entries ) = jsonData.TryGetKey();
+            if ( !found ) {
                 Debug.LogError( $"Load ERROR: {jsonData.ToJson()}" );
                 return;
             }
@@ -69,32 +69,32 @@ namespace IMonkeyCourseWare
             // Entries are numbered from 1 and read in order; the first missing "event_N" key ends
             // the replay, so a gap in numbering silently drops every later entry.
             for ( int i = 1 ; ; i++ ) {
-                var ( Success1, Time ) = result.TryGetKey( string.Format( "event_{0}", i ) );
-                if ( !Success1 ) {
+                var ( hasEvent, eventId ) = entries.TryGetKey( string.Format( "event_{0}", i ) );
+                if ( !hasEvent ) {
                     break;
                 }
                 // "time_N" is a delay counted from the previous entry, not from video start. If it
                 // is missing or not a number, the parse fails and the delay is 0.
-                float.TryParse( result.TryGetKey( string.Format( "time_{0}", i ) ).Item2?.ToString(), out float timed );
-                JsonData data = result.TryGetKey( string.Format( "need_pause_{0}", i ) ).Item2;
-                JsonData jsonData1 = new JsonData();
-                jsonData1["id"] = Time.ToString();
+                float.TryParse( entries.TryGetKey( string.Format( "time_{0}", i ) ).Item2?.ToString(), out float delay );
+                JsonData needPause = entries.TryGetKey( string.Format( "need_pause_{0}", i ) ).Item2;
+                JsonData eventJson = new JsonData();
+                eventJson["id"] = eventId.ToString();
                 // Paused is set for every entry, before its delay, so a mk.setVideoEventFinish
                 // that comes during the delay still counts. A "need_pause_N" value above 0 holds
                 // the replay until mk.setVideoEventFinish clears it. A missing, zero or
                 // non-numeric value lets it run straight through.
-                Paused = int.TryParse( data?.ToString(), out int pause ) && pause > 0;
+                Paused = int.TryParse( needPause?.ToString(), out int pause ) && pause > 0;
                 // The delay is waited out before the id is checked, so a skipped entry still uses
                 // its time slot.
-                await new WaitForSeconds( timed );
+                await new WaitForSeconds( delay );
                 // Ids that are not integers or are negative are skipped without sending anything.
                 // They can serve as timed gaps.
-                if ( !int.TryParse( Time.ToString(), out int id ) || id < 0 ) {
+                if ( !int.TryParse( eventId.ToString(), out int id ) || id < 0 ) {
                     continue;
                 }
                 await new WaitUntil( () => !Paused );
                 // Index -1 marks this as a pushed event rather than a reply to a request.
-                this.TryCallAPI( "mk.onVideoEvent", jsonData1.ToJson(), -1);
+                this.TryCallAPI( "mk.onVideoEvent", eventJson.ToJson(), -1);
             }
         }
 
