@@ -100,10 +100,10 @@ namespace IMonkeyCourseWare
 
         protected override void UnityCallNative(string request)
         {
-            Request re = JsonUtility.FromJson<Request>(request);
+            Request req = JsonUtility.FromJson<Request>(request);
             // Requests with an index expect a reply carrying that same index. Index -1 requests
             // are handled below with a smaller set of APIs.
-            if (re.Index != -1)
+            if (req.Index != -1)
             {
                 string rootPath = "";
                 if (UnityEngine.Application.platform == RuntimePlatform.IPhonePlayer || UnityEngine.Application.platform == RuntimePlatform.Android)
@@ -122,7 +122,7 @@ namespace IMonkeyCourseWare
                     // The file's contents, trimmed of a trailing newline or spaces, name the folder.
                     rootPath = Path.Combine(realPath, text.Trim());
                 }
-                switch (re.API)
+                switch (req.API)
                 {
                     // No reply is sent for this API, unlike the default case.
                     case "mk.getSystemInfoSync":
@@ -130,7 +130,7 @@ namespace IMonkeyCourseWare
                     case "mk.getSystemInfo":
                         JsonData jsonData = new JsonData();
                         jsonData["section_path"] = rootPath;
-                        this.TryCallAPI(re.API, JsonMapper.ToJson(jsonData), re.Index);
+                        this.TryCallAPI(req.API, JsonMapper.ToJson(jsonData), req.Index);
                         break;
                     case "mk.setVideoEventFinish":
                         this.Paused = false;
@@ -142,91 +142,91 @@ namespace IMonkeyCourseWare
                         Debug.LogWarning("准备就绪。。。");
                         break;
                     case "mk.getUserInfo":
-                        TestGetUserInfo(re);
+                        TestGetUserInfo(req);
                         break;
                     case "mk.addGold":
-                        TestAddGold(re);
+                        TestAddGold(req);
                         break;
                     case "mk.request":
-                        TryCallAPI(re.API, "{}", re.Index);
+                        TryCallAPI(req.API, "{}", req.Index);
                         break;
                     case "mk.voiceMerge":
-                        TestMergeAudios(re);
+                        TestMergeAudios(req);
                         break;
                     case "mk.gameBackClick":
-                        TestGameBackClick(re);
+                        TestGameBackClick(req);
                         break;
                     case "mk.hmkAiAudioMicControl":
-                        TryCallAPI(re.API, "{\"code\":\"0\",\"msg\":\"\"}");
+                        TryCallAPI(req.API, "{\"code\":\"0\",\"msg\":\"\"}");
                         break;
                     case "mk.hmkAiAudioCancel":
-                        TryCallAPI(re.API, "{\"code\":\"0\",\"msg\":\"\"}");
+                        TryCallAPI(req.API, "{\"code\":\"0\",\"msg\":\"\"}");
                         break;
                     case "mk.onHmkAiAudioProcessNotify":
-                        TestOnMIMEDORAudioProcessNotify(re);
+                        TestOnMIMEDORAudioProcessNotify(req);
                         break;
                     case "mk.onHmkAiAudioResultNotify":
-                        TestOnMIMEDORAudioResultNotify(re);
+                        TestOnMIMEDORAudioResultNotify(req);
                         break;
                     case "mk.hmkAiAudioStart":
-                        TryCallAPI(re.API, "{\"code\":\"0\",\"msg\":\"\"}");
+                        TryCallAPI(req.API, "{\"code\":\"0\",\"msg\":\"\"}");
                         break;
                     case "mk.onHmkAiMicStartClickNotify":
-                        TryCallAPI(re.API, "{}");
+                        TryCallAPI(req.API, "{}");
                         break;
                     case "mk.onHmkAiMicEndClickNotify":
-                        TryCallAPI(re.API, "{\"file_name\":\"my_file/my_file_name\",\"audio_duration\":\"10\"}");
+                        TryCallAPI(req.API, "{\"file_name\":\"my_file/my_file_name\",\"audio_duration\":\"10\"}");
                         break;
                     case "mk.offHmkAiAudioProcessNotify":
-                        TryCallAPI(re.API, "{}");
+                        TryCallAPI(req.API, "{}");
                         break;
                     case "mk.offHmkAiAudioResultNotify":
-                        TryCallAPI(re.API, "{}");
+                        TryCallAPI(req.API, "{}");
                         break;
                     case "mk.playVideo":
-                        TestPlayVideo(re);
+                        TestPlayVideo(req);
                         break;
 
                     // Any API not listed gets an empty-object reply with its index, so callers
                     // waiting on it are not left hanging.
                     default:
-                        TryCallAPI(re.API, "{}", re.Index);
+                        TryCallAPI(req.API, "{}", req.Index);
                         break;
                 }
             }
             else
             {
-                switch (re.API)
+                switch (req.API)
                 {
                     case "mk.startCourse":
                         TestPlayCourse();
                         break;
                     case "mk.hmkAiAudioMicControl":
-                        TryCallAPI(re.API, "{\"code\":\"0\",\"msg\":\"\"}");
+                        TryCallAPI(req.API, "{\"code\":\"0\",\"msg\":\"\"}");
                         break;
                     case "mk.hmkAiAudioCancel":
-                        TryCallAPI(re.API, "{\"code\":\"0\",\"msg\":\"\"}");
+                        TryCallAPI(req.API, "{\"code\":\"0\",\"msg\":\"\"}");
                         break;
                     case "mk.onHmkAiAudioProcessNotify":
-                        TestOnMIMEDORAudioProcessNotify(re);
+                        TestOnMIMEDORAudioProcessNotify(req);
                         break;
                     case "mk.onHmkAiAudioResultNotify":
-                        TestOnMIMEDORAudioResultNotify(re);
+                        TestOnMIMEDORAudioResultNotify(req);
                         break;
                     case "mk.hmkAiAudioStart":
-                        TryCallAPI(re.API, "{\"code\":\"0\",\"msg\":\"\"}");
+                        TryCallAPI(req.API, "{\"code\":\"0\",\"msg\":\"\"}");
                         break;
                     case "mk.onHmkAiMicStartClickNotify":
-                        TryCallAPI(re.API, "{}");
+                        TryCallAPI(req.API, "{}");
                         break;
                     case "mk.onHmkAiMicEndClickNotify":
-                        TryCallAPI(re.API, "{\"file_name\":\"my_file/my_file_name\",\"audio_duration\":\"10\"}");
+                        TryCallAPI(req.API, "{\"file_name\":\"my_file/my_file_name\",\"audio_duration\":\"10\"}");
                         break;
                     case "mk.offHmkAiAudioProcessNotify":
-                        TryCallAPI(re.API, "{}");
+                        TryCallAPI(req.API, "{}");
                         break;
                     case "mk.offHmkAiAudioResultNotify":
-                        TryCallAPI(re.API, "{}");
+                        TryCallAPI(req.API, "{}");
                         break;
 
                     // Index -1 APIs not listed are ignored with no reply.
