@@ -65,7 +65,7 @@ namespace IMonkeyCourseWare
             // This one-second wait comes before mk.onVideoBegin, so the lesson finishes its init
             // call before any video event arrives.
             await new WaitForSeconds( 1f );
-            this.TryCallAPI( "mk.onVideoBegin", "{}" );
+            TryCallAPI( "mk.onVideoBegin", "{}" );
             // Entries are numbered from 1 and read in order; the first missing "event_N" key ends
             // the replay, so a gap in numbering silently drops every later entry.
             for ( int i = 1 ; ; i++ ) {
@@ -94,7 +94,7 @@ namespace IMonkeyCourseWare
                 }
                 await new WaitUntil( () => !Paused );
                 // Index -1 marks this as a pushed event rather than a reply to a request.
-                this.TryCallAPI( "mk.onVideoEvent", eventJson.ToJson(), -1);
+                TryCallAPI( "mk.onVideoEvent", eventJson.ToJson(), -1);
             }
         }
 
@@ -130,10 +130,10 @@ namespace IMonkeyCourseWare
                     case "mk.getSystemInfo":
                         JsonData jsonData = new JsonData();
                         jsonData["section_path"] = rootPath;
-                        this.TryCallAPI(req.API, JsonMapper.ToJson(jsonData), req.Index);
+                        TryCallAPI(req.API, JsonMapper.ToJson(jsonData), req.Index);
                         break;
                     case "mk.setVideoEventFinish":
-                        this.Paused = false;
+                        Paused = false;
                         break;
                     case "mk.initFinish":
                         RunVideo(Path.Combine(rootPath, "config", "StaticVideoConfig.json"));
