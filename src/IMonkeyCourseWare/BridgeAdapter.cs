@@ -10,11 +10,11 @@ namespace IMonkeyCourseWare
         /// API name to (index to handler). Index -1 holds the persistent registration, indices of 0
         /// and above hold one-shot requests.
         /// </summary>
-        private readonly Dictionary<string, Dictionary<int, Handler>> _request = new Dictionary<string, Dictionary<int, Handler>>();
+        private readonly Dictionary<string, Dictionary<int, Handler>> _handlers = new Dictionary<string, Dictionary<int, Handler>>();
 
         private int _index;
 
-        private readonly Queue<int> _temp = new Queue<int>();
+        private readonly Queue<int> _oneShotIndices = new Queue<int>();
         public abstract string GetLocalRoot();
 
         public abstract string GetTORNEFENRoot();
@@ -50,20 +50,20 @@ namespace IMonkeyCourseWare
 
         private bool AddHandler(Handler handler)
         {
-            if (!_request.TryGetValue(handler.API, out var temp))
+            if (!_handlers.TryGetValue(handler.API, out var handlers))
             {
-                temp = new Dictionary<int, Handler>();
-                _request.Add(handler.API, temp);
+                handlers = new Dictionary<int, Handler>();
+                _handlers.Add(handler.API, handlers);
             }
 
             // Duplicates are rejected, not replaced, so the first handler wins.
-            if (temp.TryGetValue(handler.Request.Index, out var old))
+            if (handlers.TryGetValue(handler.Request.Index, out var old))
             {
                 Debug.LogError($"Existed of {old} ");
                 return false;
             }
 
-            temp.Add(handler.Request.Index, handler);
+            handlers.Add(handler.Request.Index, handler);
 
             return true;
         }
@@ -100,39 +100,39 @@ namespace IMonkeyCourseWare
         }
         public void RemoveRequest(string api)
         {
-            if (!_request.TryGetValue(api, out var handler)) return;
+            if (!_handlers.TryGetValue(api, out var handler)) return;
 
-            _request.Remove(api);
+            _handlers.Remove(api);
         }
         public void CompletedHandle(Response result)
         {
-            if(_request.TryGetValue(result.API, out var temp))
+            if(_handlers.TryGetValue(result.API, out var handlers))
             {
                 // A broadcast with index -1 invokes every handler of the API, one-shot ones too,
                 // and then removes the one-shot ones.
                 if (result.Index == -1)
                 {
-                    _temp.Clear();
+                    _oneShotIndices.Clear();
                     // A copy is walked, so a callback may send a new request for the same API.
-                    foreach (var item in new List<KeyValuePair<int, Handler>>(temp))
+                    foreach (var item in new List<KeyValuePair<int, Handler>>(handlers))
                     {
                         item.Value.Call?.Invoke(item.Value.State, result.Result);
                         if (item.Value.AutoCompleted)
-                            _temp.Enqueue(item.Key);
+                            _oneShotIndices.Enqueue(item.Key);
                     }
 
                     // The one-shot handlers are removed once every handler has run.
-                    while (_temp.Count > 0)
-                        temp.Remove(_temp.Dequeue());
+                    while (_oneShotIndices.Count > 0)
+                        handlers.Remove(_oneShotIndices.Dequeue());
                     return;
                 }
 
-                if (temp.TryGetValue(result.Index, out var handler))
+                if (handlers.TryGetValue(result.Index, out var handler))
                 {
                     // Removed before the callback, so a callback that sends a new request with the
                     // same key does not collide.
                     if (handler.AutoCompleted)
-                        temp.Remove(result.Index);
+                        handlers.Remove(result.Index);
 
                     // A null Result is passed on as "{}" so callbacks always get parseable JSON.
                     handler.Call?.Invoke(handler.State, result.Result ?? "{}");
@@ -150,19 +150,19 @@ namespace IMonkeyCourseWare
 
         public void ClearAllRequest()
         {
-            foreach (var item in _request)
+            foreach (var item in _handlers)
             {
-                Queue<int> defQ = new Queue<int>();
+                Queue<int> pendingIndices = new Queue<int>();
                 foreach (var key in item.Value.Keys)
                 {
                     // Keeps index -1 handlers so registered APIs survive; only pending one-shot
                     // requests are dropped.
                     if (key >= 0)
-                        defQ.Enqueue(key);
+                        pendingIndices.Enqueue(key);
                 }
 
-                while (defQ.Count > 0)
-                    item.Value.Remove(defQ.Dequeue());
+                while (pendingIndices.Count > 0)
+                    item.Value.Remove(pendingIndices.Dequeue());
             }
         }
     }
