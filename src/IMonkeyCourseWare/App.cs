@@ -157,7 +157,7 @@ namespace IMonkeyCourseWare
 
             //wait for endofframe;
             //强制GC
-            async void Test(AppGate g)
+            async void RunGate(AppGate g)
             {
                 await AppGate.Run(g, g.TokenSource.Token);
             }
@@ -167,7 +167,7 @@ namespace IMonkeyCourseWare
             UnloadResources();
             _gate = gate;
             await AppGate.Enter(_gate, _gate.TokenSource.Token);
-            Test(_gate);
+            RunGate(_gate);
         }
 
         private AppGate _gate;
