@@ -300,10 +300,10 @@ namespace IMonkeyCourseWare
         public void SetCameraPostProcessing(bool active)
         {
             // Looks up the object named "Camera" by name; if none exists, nothing changes.
-            GameObject CameraObj = GameObject.Find("Camera");
-            if (CameraObj != null)
+            GameObject cameraObj = GameObject.Find("Camera");
+            if (cameraObj != null)
             {
-                var renderer = CameraObj.GetComponent<Camera>().GetUniversalAdditionalCameraData();
+                var renderer = cameraObj.GetComponent<Camera>().GetUniversalAdditionalCameraData();
                 renderer.renderPostProcessing = active;
             }
         }
