@@ -49,10 +49,10 @@ namespace IMonkeyCourseWare.Utility
         public void BindStopped(PlayableDirector director, DirectorStopped directorStopped, object state)
         {
             // Removing the handler first keeps a director from being subscribed twice.
-            director.stopped -= StopedFunction;
+            director.stopped -= OnDirectorStopped;
             this.mDirectorStopped = directorStopped;
             this.mState = state;
-            director.stopped += StopedFunction;
+            director.stopped += OnDirectorStopped;
             // Directors are keyed by name, so a second director with the same name is not tracked
             // and ClearBind will not unsubscribe it.
             if (!playableDic.ContainsKey(director.name))
@@ -61,7 +61,7 @@ namespace IMonkeyCourseWare.Utility
             }
         }
 
-        void StopedFunction(PlayableDirector director)
+        void OnDirectorStopped(PlayableDirector director)
         {
             mDirectorStopped(mState, director);
         }
@@ -72,7 +72,7 @@ namespace IMonkeyCourseWare.Utility
             // re-adds nothing for names already stored.
             foreach (KeyValuePair<string, PlayableDirector> item in playableDic)
             {
-                item.Value.stopped -= StopedFunction;
+                item.Value.stopped -= OnDirectorStopped;
             }
         }
         void OnDestroy()
