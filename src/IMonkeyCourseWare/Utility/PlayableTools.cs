@@ -26,15 +26,15 @@ namespace IMonkeyCourseWare.Utility
             }
 
             // The outputs are counted once and then walked again to fill an array of that size.
-            PlayableBinding[] PlayableBindingArray = new PlayableBinding[pa.outputs.Count()];
+            PlayableBinding[] bindings = new PlayableBinding[pa.outputs.Count()];
             int i = 0;
             foreach (PlayableBinding pb in pa.outputs)
             {
-                PlayableBindingArray[i] = pb;
+                bindings[i] = pb;
                 i++;
             }
 
-            return PlayableBindingArray;
+            return bindings;
         }
 
 
