@@ -88,11 +88,11 @@ namespace IMonkeyCourseWare.Video
                 return;
             }
 
-            var thi=_events.Dequeue();
-            FireEvent(thi);
+            var dueEvent=_events.Dequeue();
+            FireEvent(dueEvent);
             // After a pausing event, Update returns early until Resume is called, so later events
             // wait.
-            if (thi.NeedPause)
+            if (dueEvent.NeedPause)
             {
                 _videoPlayer.Pause();
             }
