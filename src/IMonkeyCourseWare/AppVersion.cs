@@ -10,13 +10,13 @@ namespace IMonkeyCourseWare
             // "1.2" or "1.2.x", throws.
             var sp = version.Split('.');
             if (sp.Length != 3 || !int.TryParse(sp[0], out var major) ||
-                !int.TryParse(sp[1], out var developer) || !int.TryParse(sp[2], out var patch))
+                !int.TryParse(sp[1], out var develop) || !int.TryParse(sp[2], out var patch))
             {
                 throw new Exception(version + " not a version string");
             }
 
             Major = major;
-            Develop = developer;
+            Develop = develop;
             Patch = patch;
         }
 
