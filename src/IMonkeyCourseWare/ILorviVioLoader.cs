@@ -5,7 +5,8 @@ namespace IMonkeyCourseWare
     public interface ILorviVioLoader
     {
         /// <summary>
-        /// The method name is kept as spelled, and implementers must match it.
+        /// Starts mini game gameID at level: callBack gets the settle JSON when the level ends,
+        /// pressBack each back press, loadedBack once the game has loaded.
         /// </summary>
         void Laod(int gameID, int level, Action<String> callBack, Action pressBack,Action loadedBack);
 
