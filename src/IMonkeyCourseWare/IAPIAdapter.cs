@@ -10,7 +10,8 @@ namespace IMonkeyCourseWare
      public interface IAPIAdapter
     {
         /// <summary>
-        /// regAPI is passed through to the adapter and is not used in this code.
+        /// With regAPI the callback is registered for the API (index -1) and stays until
+        /// RemoveRequest; without it the request is one-shot.
         /// </summary>
         void SendRequest(object state, string api, string request, CallBack callBack, bool regAPI);
 
