@@ -36,8 +36,8 @@ namespace Mimedor.TCreatorConvert {
             return tags.Contains(flag);
         }
 
-        public void SetCustomValue(string vale) {
-            this.customValue = vale;
+        public void SetCustomValue(string value) {
+            this.customValue = value;
         }
 
         public void ResetCustomValue() {
