@@ -9,7 +9,7 @@ namespace Mimedor.TCreatorConvert {
 
         public string customValue;
 
-        string _customValue;
+        string _initialCustomValue;
 
         public object UserData;
 
@@ -25,7 +25,7 @@ namespace Mimedor.TCreatorConvert {
         void Awake() {
             // Captures the inspector-set value at Awake so ResetCustomValue can restore it after
             // SetCustomValue changes.
-            _customValue = customValue;
+            _initialCustomValue = customValue;
         }
 
         public bool HaveTag(string flag) {
@@ -41,7 +41,7 @@ namespace Mimedor.TCreatorConvert {
         }
 
         public void ResetCustomValue() {
-            this.customValue = _customValue;
+            this.customValue = _initialCustomValue;
         }
     }
 
