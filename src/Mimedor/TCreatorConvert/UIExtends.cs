@@ -6,11 +6,11 @@ using UnityEngine;
 namespace Mimedor.TCreatorConvert {
     public static class UIExtends {
         public static Transform[] FindAllTag(this Transform trans, string tag) {
-            var _out = new List<UITag>();
-            trans.FindAllInChild(tag, ref _out, (t) => t.HaveTag(tag));
+            var tagged = new List<UITag>();
+            trans.FindAllInChild(tag, ref tagged, (t) => t.HaveTag(tag));
             // Returns an empty array when nothing matches; the starting transform itself is
             // included if it carries the label.
-            return _out.Select((t) => t.transform).ToArray();
+            return tagged.Select((t) => t.transform).ToArray();
         }
 
         /// <summary>
@@ -18,10 +18,10 @@ namespace Mimedor.TCreatorConvert {
         /// results follow hierarchy order. A null filter accepts every component found.
         /// </summary>
         static void FindAllInChild<T>(this Transform trans, string tag, ref List<T> outList, Func<T, bool> filter = null) where T : Component {
-            var com = trans.GetComponent<T>();
-            if (com != null) {
-                if (filter?.Invoke(com) ?? true) {
-                    outList.Add(com);
+            var component = trans.GetComponent<T>();
+            if (component != null) {
+                if (filter?.Invoke(component) ?? true) {
+                    outList.Add(component);
                 }
             }
             for (int i = 0; i < trans.childCount; i++) {
