@@ -116,16 +116,14 @@ public class Game1Controller
 		var spacing = Vector2.one * 10;
 		// The cell size is the container size minus 9 px of spacing per gap, divided by count and
 		// floored to whole pixels.
-		var cellSize = (Vector2) Vector2Int.FloorToInt(((Vector2) View.itemsContainer.GetComponent<RectTransform>().rect.size - spacing * (count - 1)) / count);
+		var cellSize = (Vector2) Vector2Int.FloorToInt((View.itemsContainer.GetComponent<RectTransform>().rect.size - spacing * (count - 1)) / count);
 		View.itemsContainer.spacing = spacing;
 		View.itemsContainer.cellSize = cellSize;
 		View.itemsContainer.constraintCount = count;
 		var itemModels = GetSubRoundItemModels();
-		var itemAmount = itemModels.Aggregate(0, (sum, itemModel) => sum + itemModel.Count);
 		foreach (var itemModel in itemModels)
 		{
-			var count2 = itemModel.Count;
-			for (var j = 0; j < count2; j++)
+			for (var j = 0; j < itemModel.Count; j++)
 			{
 				var obj = UnityEngine.Object.Instantiate(View.itemPrefab, View.itemsContainer.transform);
 				var item = obj.GetComponent<Game1Item>();
@@ -283,12 +281,11 @@ public class Game1Controller
 				case 2:
 				{
 					// 颜色和材质相同 旋转方向不同
-					var answerCopy = answer;
-					answerCopy.RotateType = Game1ItemRotateType.Clockwise;
-					answerCopy.HasRotatedSiblings = true;
+					answer.RotateType = Game1ItemRotateType.Clockwise;
+					answer.HasRotatedSiblings = true;
 					// Adds an unrotated twin of the answer, so its colour and texture repeat and
 					// only its rotation is unique.
-					var textureForOne = (Game1ItemModel) answerCopy.Clone();
+					var textureForOne = (Game1ItemModel) answer.Clone();
 					textureForOne.RotateType = Game1ItemRotateType.None;
 					textureForOne.Count = 0;
 					textureForOne.IsAnswer = false;
@@ -310,10 +307,9 @@ public class Game1Controller
 				}
 				case 3:
 				{
-					var textureCopy = answer;
-					textureCopy.RotateType = Game1ItemRotateType.Counterclockwise;
-					textureCopy.HasRotatedSiblings = true;
-					var rotateForOne = (Game1ItemModel) textureCopy.Clone();
+					answer.RotateType = Game1ItemRotateType.Counterclockwise;
+					answer.HasRotatedSiblings = true;
+					var rotateForOne = (Game1ItemModel) answer.Clone();
 					rotateForOne.RotateType = Game1ItemRotateType.None;
 					rotateForOne.Count = 0;
 					rotateForOne.IsAnswer = false;
