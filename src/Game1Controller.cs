@@ -151,14 +151,14 @@ public class Game1Controller
 		// placeholders.
 		while (_instantiatedItems.Count < count * count)
 		{
-			var obj2 = UnityEngine.Object.Instantiate(View.itemPrefab, View.itemsContainer.transform);
-			obj2.name = "item (占位)";
-			var item2 = obj2.GetComponent<Game1Item>();
-			item2.Controller = this;
-			item2.ItemType = Game1ItemType.Placeholder;
-			_instantiatedItems.Add(item2);
-			_placeholderItems.Add(item2);
-			item2.icon.gameObject.SetActive(false);
+			var placeholderObj = UnityEngine.Object.Instantiate(View.itemPrefab, View.itemsContainer.transform);
+			placeholderObj.name = "item (占位)";
+			var placeholder = placeholderObj.GetComponent<Game1Item>();
+			placeholder.Controller = this;
+			placeholder.ItemType = Game1ItemType.Placeholder;
+			_instantiatedItems.Add(placeholder);
+			_placeholderItems.Add(placeholder);
+			placeholder.icon.gameObject.SetActive(false);
 		}
 
 		// Shuffles the display order by giving each tile a random sibling index.
@@ -254,26 +254,26 @@ public class Game1Controller
 				case 0:
 				case 1:
 				{
-					var colorDifferent = itemModels.Random(e => e != answer); //干扰颜色除答案外随机
-					var rotateDifferent = itemModels.Random(e => e != answer); //新加旋转按到空位，其它颜色不变
+					var clockwiseSource = itemModels.Random(e => e != answer); //干扰颜色除答案外随机
+					var counterclockwiseSource = itemModels.Random(e => e != answer); //新加旋转按到空位，其它颜色不变
 					if (clockwiseItemCount != 0)
 					{
-						colorDifferent.HasRotatedSiblings = true;
-						var colorRotatedSibling = (Game1ItemModel) colorDifferent.Clone();
-						colorRotatedSibling.RotateType = Game1ItemRotateType.Clockwise;
-						colorRotatedSibling.Count = clockwiseItemCount;
-						colorRotatedSibling.HasRotatedSiblings = true;
-						itemModels.Add(colorRotatedSibling);
+						clockwiseSource.HasRotatedSiblings = true;
+						var clockwiseSibling = (Game1ItemModel) clockwiseSource.Clone();
+						clockwiseSibling.RotateType = Game1ItemRotateType.Clockwise;
+						clockwiseSibling.Count = clockwiseItemCount;
+						clockwiseSibling.HasRotatedSiblings = true;
+						itemModels.Add(clockwiseSibling);
 					}
 
 					if (counterclockwiseItemCount != 0)
 					{
-						rotateDifferent.HasRotatedSiblings = true;
-						var textureRotatedSibling = (Game1ItemModel) rotateDifferent.Clone();
-						textureRotatedSibling.RotateType = Game1ItemRotateType.Counterclockwise;
-						textureRotatedSibling.Count = counterclockwiseItemCount;
-						textureRotatedSibling.HasRotatedSiblings = true;
-						itemModels.Add(textureRotatedSibling);
+						counterclockwiseSource.HasRotatedSiblings = true;
+						var counterclockwiseSibling = (Game1ItemModel) counterclockwiseSource.Clone();
+						counterclockwiseSibling.RotateType = Game1ItemRotateType.Counterclockwise;
+						counterclockwiseSibling.Count = counterclockwiseItemCount;
+						counterclockwiseSibling.HasRotatedSiblings = true;
+						itemModels.Add(counterclockwiseSibling);
 					}
 
 					break;
@@ -285,18 +285,18 @@ public class Game1Controller
 					answer.HasRotatedSiblings = true;
 					// Adds an unrotated twin of the answer, so its colour and texture repeat and
 					// only its rotation is unique.
-					var textureForOne = (Game1ItemModel) answer.Clone();
-					textureForOne.RotateType = Game1ItemRotateType.None;
-					textureForOne.Count = 0;
-					textureForOne.IsAnswer = false;
-					textureForOne.HasRotatedSiblings = true;
-					itemModels.Add(textureForOne);
+					var unrotatedTwin = (Game1ItemModel) answer.Clone();
+					unrotatedTwin.RotateType = Game1ItemRotateType.None;
+					unrotatedTwin.Count = 0;
+					unrotatedTwin.IsAnswer = false;
+					unrotatedTwin.HasRotatedSiblings = true;
+					itemModels.Add(unrotatedTwin);
 					if (counterclockwiseItemCount != 0)
 					{
 						// 旋转方块只有一个答案，种类项目固定为一， （2,3，1）这种情况不存在
-						var textureRotatedSibling = itemModels.Random(e => !e.HasRotatedSiblings);
-						textureRotatedSibling.HasRotatedSiblings = true;
-						var rotatedSibling = (Game1ItemModel) textureRotatedSibling.Clone();
+						var siblingSource = itemModels.Random(e => !e.HasRotatedSiblings);
+						siblingSource.HasRotatedSiblings = true;
+						var rotatedSibling = (Game1ItemModel) siblingSource.Clone();
 						rotatedSibling.RotateType = Game1ItemRotateType.Counterclockwise;
 						rotatedSibling.Count = counterclockwiseItemCount;
 						rotatedSibling.HasRotatedSiblings = true;
@@ -309,17 +309,17 @@ public class Game1Controller
 				{
 					answer.RotateType = Game1ItemRotateType.Counterclockwise;
 					answer.HasRotatedSiblings = true;
-					var rotateForOne = (Game1ItemModel) answer.Clone();
-					rotateForOne.RotateType = Game1ItemRotateType.None;
-					rotateForOne.Count = 0;
-					rotateForOne.IsAnswer = false;
-					rotateForOne.HasRotatedSiblings = true;
-					itemModels.Add(rotateForOne);
+					var unrotatedTwin = (Game1ItemModel) answer.Clone();
+					unrotatedTwin.RotateType = Game1ItemRotateType.None;
+					unrotatedTwin.Count = 0;
+					unrotatedTwin.IsAnswer = false;
+					unrotatedTwin.HasRotatedSiblings = true;
+					itemModels.Add(unrotatedTwin);
 					if (clockwiseItemCount != 0)
 					{
-						var colorRotatedSibling = itemModels.Random(e => !e.HasRotatedSiblings);
-						colorRotatedSibling.HasRotatedSiblings = true;
-						var rotatedSibling = (Game1ItemModel) colorRotatedSibling.Clone();
+						var siblingSource = itemModels.Random(e => !e.HasRotatedSiblings);
+						siblingSource.HasRotatedSiblings = true;
+						var rotatedSibling = (Game1ItemModel) siblingSource.Clone();
 						rotatedSibling.RotateType = Game1ItemRotateType.Clockwise;
 						rotatedSibling.Count = clockwiseItemCount;
 						rotatedSibling.HasRotatedSiblings = true;
