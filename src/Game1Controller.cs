@@ -114,7 +114,7 @@ public class Game1Controller
 		}
 
 		var spacing = Vector2.one * 10;
-		// The cell size is the container size minus 9 px of spacing per gap, divided by count and
+		// The cell size is the container size minus 10 px of spacing per gap, divided by count and
 		// floored to whole pixels.
 		var cellSize = (Vector2) Vector2Int.FloorToInt((View.itemsContainer.GetComponent<RectTransform>().rect.size - spacing * (count - 1)) / count);
 		View.itemsContainer.spacing = spacing;
