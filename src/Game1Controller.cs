@@ -130,7 +130,7 @@ public class Game1Controller
 				_instantiatedItems.Add(item);
 				_displayedItems.Add(item);
 				item.Controller = this;
-				item.Color = itemModel.ColorIndex;
+				item.ColorIndex = itemModel.ColorIndex;
 				item.TextureIndex = itemModel.TextureIndex;
 				item.RotateType = itemModel.RotateType;
 				// The model with Count 1 becomes the single answer tile. Every other model has

@@ -17,7 +17,7 @@ public class Game1Item : MonoBehaviour
 
     public CommonAnimationNew ThisIsCorrectCA { get; private set; }
     public CommonAnimationNew ThisIsIncorrectCA{ get; private set; }
-    public int Color
+    public int ColorIndex
     {
         // Write-only. The value indexes the view's colour table, so it must lie within
         // allPossibleColors.
