@@ -16,14 +16,14 @@ public class Game2Model : GameModelBase
     public System.Collections.Generic.List<Game2ItemModel> GetCurrentRoundAllItem()
     {
         Game2Node game2Node = (Game2Node)currentGame;
-        System.Collections.Generic.List<UnityEngine.Texture> list = new System.Collections.Generic.List<UnityEngine.Texture>();
-        list.AddRange(game2Node.sprites);
-        int removeShapeCount = list.Count - currentConfig.elementShapeCount;
+        System.Collections.Generic.List<UnityEngine.Texture> shapes = new System.Collections.Generic.List<UnityEngine.Texture>();
+        shapes.AddRange(game2Node.sprites);
+        int removeShapeCount = shapes.Count - currentConfig.elementShapeCount;
         for (int i = 0; i < removeShapeCount; i++)
         {
             // The integer Random.Range excludes its upper bound, so the index always stays inside
             // the shrinking list.
-            list.RemoveAt(UnityEngine.Random.Range(0, list.Count));
+            shapes.RemoveAt(UnityEngine.Random.Range(0, shapes.Count));
         }
         // Kept as a field, so the chosen colours remain readable after this returns.
         allColors = new System.Collections.Generic.List<UnityEngine.Color>();
@@ -34,26 +34,26 @@ public class Game2Model : GameModelBase
             allColors.RemoveAt(UnityEngine.Random.Range(0, allColors.Count));
         }
 
-        System.Collections.Generic.List<Game2ItemModel> list2 = new System.Collections.Generic.List<Game2ItemModel>();
+        System.Collections.Generic.List<Game2ItemModel> itemModels = new System.Collections.Generic.List<Game2ItemModel>();
         // Colours form the outer loop, so items are grouped by colour.
         for (int k = 0; k < allColors.Count; k++)
         {
-            for (int l = 0; l < list.Count; l++)
+            for (int l = 0; l < shapes.Count; l++)
             {
                 Game2ItemModel game2ItemModel = new Game2ItemModel();
-                game2ItemModel.sprite = list[l];
+                game2ItemModel.sprite = shapes[l];
                 game2ItemModel.color = allColors[k];
-                list2.Add(game2ItemModel);
+                itemModels.Add(game2ItemModel);
             }
         }
         // Colours times shapes gives the pool size, e.g. 3 colours × 4 shapes = 12 items; an
         // elementCount of 8 removes 4 at random. If elementCount is at least the pool size,
         // nothing is removed.
-        int num = list2.Count - currentConfig.elementCount;
-        for (int m = 0; m < num; m++)
+        int removeItemCount = itemModels.Count - currentConfig.elementCount;
+        for (int m = 0; m < removeItemCount; m++)
         {
-            list2.RemoveAt(UnityEngine.Random.Range(0, list2.Count));
+            itemModels.RemoveAt(UnityEngine.Random.Range(0, itemModels.Count));
         }
-        return list2;
+        return itemModels;
     }
 }
