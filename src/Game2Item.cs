@@ -62,7 +62,7 @@ public class Game2Item : MonoBehaviour
         model = gim;
 
         //根据传入数据初始化图片
-        icon.texture = gim.sprite;
+        icon.texture = gim.texture;
         icon.color = gim.color;
         //获取类型
         this.itemType = type;

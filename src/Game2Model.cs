@@ -41,7 +41,7 @@ public class Game2Model : GameModelBase
             for (int l = 0; l < shapes.Count; l++)
             {
                 Game2ItemModel game2ItemModel = new Game2ItemModel();
-                game2ItemModel.sprite = shapes[l];
+                game2ItemModel.texture = shapes[l];
                 game2ItemModel.color = allColors[k];
                 itemModels.Add(game2ItemModel);
             }

@@ -59,7 +59,7 @@ public class Game2Tests
         var game = MiniGame.Start(2, 2, 3);
         Assert.Equal((2, 2), (Side(true).Length, Side(false).Length));  // round 2: 2 shapes x 2 colours
         var center = Center.model;
-        var other = Side(!LeftHolds).Single(t => t.model.sprite == center.sprite);
+        var other = Side(!LeftHolds).Single(t => t.model.texture == center.texture);
         Assert.NotEqual(center.color, other.model.color);
         Press(!LeftHolds);                                              // the same shape in another colour
         Assert.Equal(1, MiniGame.Model.allWrongCount);
