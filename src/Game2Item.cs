@@ -151,21 +151,21 @@ public class Game2Item : MonoBehaviour
             return;
         // The world position is taken before reparenting so the animation can start from where the
         // tile was.
-        var tempV = transform.position;
+        var startPosition = transform.position;
         this.transform.SetParent(parent);
-        StartCoroutine(PlayExchangeAnimation(tempV));
+        StartCoroutine(PlayExchangeAnimation(startPosition));
     }
 
-    IEnumerator PlayExchangeAnimation(Vector3 currentPostion)
+    IEnumerator PlayExchangeAnimation(Vector3 startPosition)
     {
         // The layout is forced now so the tile's slot in the new group is known before the
         // one-frame wait.
         transform.parent.GetComponent<GridLayoutGroup>().SetLayoutHorizontal();
         transform.parent.GetComponent<GridLayoutGroup>().SetLayoutVertical();
-        exchangeCA.transform.position = currentPostion;
+        exchangeCA.transform.position = startPosition;
         yield return WaitForUtils.WaitFrame;
         exchangeCA.pointList.Clear();
-        exchangeCA.pointList.Add(currentPostion);
+        exchangeCA.pointList.Add(startPosition);
         exchangeCA.pointList.Add(transform.position);
         exchangeCA.Play();
     }
@@ -184,8 +184,8 @@ public class Game2Item : MonoBehaviour
         return model.Equals(((Game2Item)other).model);
     }
 
-    public void SetMask(bool _res)
+    public void SetMask(bool masked)
     {
-        gameObject.SetActive(!_res);
+        gameObject.SetActive(!masked);
     }
 }
