@@ -121,28 +121,28 @@ public class Game2Node : SingleGameBase
     private bool Check(bool isLeftGroup)
     {
         Debug.Log("新的日志：  类：Game2Node   方法：Check   参数：isLeftGroup:" + isLeftGroup);
-        Game2Item game3Item = null;
+        Game2Item matchedItem = null;
         if (isLeftGroup)
         {
-            game3Item = CheckIsInTargetGroupItems(leftGroup.GetComponentsInChildren<Game2Item>());
+            matchedItem = CheckIsInTargetGroupItems(leftGroup.GetComponentsInChildren<Game2Item>());
         }
         else
         {
-            game3Item = CheckIsInTargetGroupItems(rightGroup.GetComponentsInChildren<Game2Item>());
+            matchedItem = CheckIsInTargetGroupItems(rightGroup.GetComponentsInChildren<Game2Item>());
         }
-        RightOrWrongAction(game3Item);
+        RightOrWrongAction(matchedItem);
 
         // Implicit Unity bool conversion: true when a matching tile was found.
-        return game3Item;
+        return matchedItem;
     }
 
     //答案检测
     private Game2Item CheckIsInTargetGroupItems(Game2Item[] targetGroupItems)
     {
         // The last child of the center group is the visible shape; the others are masked.
-        Game2Item game3Item = centerItemGroup.GetChild(centerItemGroup.childCount - 1).GetComponent<Game2Item>();
+        Game2Item centerItem = centerItemGroup.GetChild(centerItemGroup.childCount - 1).GetComponent<Game2Item>();
         for (int i = 0; i < targetGroupItems.Length; i++)
-            if (targetGroupItems[i].model.Equals(game3Item.model))
+            if (targetGroupItems[i].model.Equals(centerItem.model))
                 return targetGroupItems[i];
 
         return null;
@@ -155,21 +155,21 @@ public class Game2Node : SingleGameBase
             Debug.Log("新的日志：  类：Game2Node   方法：RightOrWrongAction   参数：targetTf:" + targetTf.name);
         else
             Debug.Log("新的日志：  类：Game2Node   方法：RightOrWrongAction   参数：targetTf为空时的打印");
-        Game2Item game3Item = centerItemGroup.GetChild(centerItemGroup.childCount - 1).GetComponent<Game2Item>();
+        Game2Item centerItem = centerItemGroup.GetChild(centerItemGroup.childCount - 1).GetComponent<Game2Item>();
         Debug.Log("新新的日志： 进入答案校验");
         if (targetTf)
         {
             // Moved out of the center group first so CreateNewItem's mask pass treats the next
             // item as the last one.
-            game3Item.transform.SetParent(actorPool.transform);
-            game3Item.Right(targetTf, () =>
+            centerItem.transform.SetParent(actorPool.transform);
+            centerItem.Right(targetTf, () =>
            {
                CreateNewItem();
            });
         }
         else
         {
-            game3Item.Wrong();
+            centerItem.Wrong();
         }
     }
 
@@ -226,23 +226,23 @@ public class Game2Node : SingleGameBase
         else
             Debug.Log("新的日志：  类：Game2Node   方法：CreateNewItem   参数：targetTf（防止为空的打印）");
 
-        Game2Item game3Item;
+        Game2Item newItem;
         if (itemPool.Count > 0)
         {
 
             // Pool items are reused first to avoid instantiating a new one per answer.
-            game3Item = itemPool[0];
-            game3Item.transform.SetParent(centerItemGroup);
-            game3Item.Init(items[Random.Range(0, items.Count)], Game2ItemType.CenterElement);
+            newItem = itemPool[0];
+            newItem.transform.SetParent(centerItemGroup);
+            newItem.Init(items[Random.Range(0, items.Count)], Game2ItemType.CenterElement);
             itemPool.RemoveAt(0);
         }
         else
         {
-            game3Item = Instantiate(game3ItemPf, centerItemGroup);
-            game3Item.Init(items[Random.Range(0, items.Count)], Game2ItemType.CenterElement);
+            newItem = Instantiate(game3ItemPf, centerItemGroup);
+            newItem.Init(items[Random.Range(0, items.Count)], Game2ItemType.CenterElement);
         }
         // New shapes enter at the front of the queue; the loop then shows only the last child.
-        game3Item.transform.SetAsFirstSibling();
+        newItem.transform.SetAsFirstSibling();
         for (int i = 0; i < centerItemGroup.childCount; i++)
         {
             Game2Item itemGm = centerItemGroup.GetChild(i).GetComponent<Game2Item>();
