@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 
 public class Game2Timer : MonoBehaviour
 {
@@ -15,7 +14,7 @@ public class Game2Timer : MonoBehaviour
 		gameObject.SetActive(true);
 		timer.allLength = timeLength;
 		this.reductionTime = reductionTime;
-		timer.endAction = new UnityAction(() =>
+		timer.endAction = () =>
 		  {
               //强制改变
               if (page.isPlaying)
@@ -28,7 +27,7 @@ public class Game2Timer : MonoBehaviour
                   // playing.
                   timer.ResetTimer(true, 0);
               }
-		  });
+		  };
 		timer.ResetTimer(true,0);
 	}
 }
