@@ -39,11 +39,11 @@ public class Game6MapManager : MonoBehaviour
         // Cell count is rows times columns; the number of parts plus decoys must not exceed it.
         for (int i = 0; i < gmm.mapRow * gmm.mapColumn; i++)
         {
-            Game6Item g17i = Instantiate(game17ItemPf, gridGroup.transform);
+            Game6Item item = Instantiate(game17ItemPf, gridGroup.transform);
             // A random duration for the second scale step makes the cells pop in out of step.
-            g17i.GetComponent<CommonAnimationNew>().scaleAnimationList[1].playTime = Random.Range(0.3f, 0.6f);
-            g17i.SetShadowSize(gmm.cellShadowSizeWidth, gmm.cellShadowSizeHeight);
-            allItems.Add(g17i);
+            item.GetComponent<CommonAnimationNew>().scaleAnimationList[1].playTime = Random.Range(0.3f, 0.6f);
+            item.SetShadowSize(gmm.cellShadowSizeWidth, gmm.cellShadowSizeHeight);
+            allItems.Add(item);
         }
 
         return allItems;
