@@ -121,14 +121,14 @@ public class Game6Node : SingleGameBase
         // Each item is taken out of allSurplusItems, so no cell gets two numbers; if the grid has
         // fewer cells than parts plus decoys, the extra numbers are dropped.
         int index = Random.Range(0, allSurplusItems.Count);
-        Game6Item temp = allSurplusItems[index];
+        Game6Item item = allSurplusItems[index];
         //随机生成颜色
         int colorIndex = Random.Range(0, colors.Count);
-        temp.Init(num, colors[colorIndex],colorIndex);
+        item.Init(num, colors[colorIndex],colorIndex);
         //缓存一份
-        currentTargetItems.Add(temp);
+        currentTargetItems.Add(item);
         //删除剩余的
-        allSurplusItems.Remove(temp);
+        allSurplusItems.Remove(item);
     }
     /// <summary>
     /// 分解组
@@ -147,12 +147,12 @@ public class Game6Node : SingleGameBase
                 return;
             }
             //计算平均值
-            int targetNumBak = targetNum / formCount;
+            int averagePart = targetNum / formCount;
             int compNum, tries = 0;
             do
             {
                 //计算自己的值
-               compNum = Random.Range((int)(targetNumBak * 0.6f), targetNumBak + formCount);
+               compNum = Random.Range((int)(averagePart * 0.6f), averagePart + formCount);
             } while ((compNum == 0 || targetNum - compNum <= 0 ||
                      formNumGroup.Contains(compNum) || formNumGroup.Contains(targetNum - compNum)
                      || targetNum - compNum == compNum) && ++tries < 100);
@@ -318,8 +318,8 @@ public class Game6Node : SingleGameBase
             StopCoroutine(currcoroutine);
         if (isPlaying)
         {
-            var clip=AudioManager.Instance.PlayTempSound("Game6Help");
-            currcoroutine = StartCoroutine(PlaySoundOrStop(clip.clip.length, callBack));
+            var source=AudioManager.Instance.PlayTempSound("Game6Help");
+            currcoroutine = StartCoroutine(PlaySoundOrStop(source.clip.length, callBack));
         }
     }
     IEnumerator PlaySoundOrStop(float time, UnityAction callBack)
