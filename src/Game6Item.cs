@@ -59,7 +59,6 @@ public class Game6Item : MonoBehaviour
         this.index = index;
         this.SpriteColor = SpriteColor;
         numTxt.color = Color.white;
-        numTxt.color = Color.white;
         // Small numbers get a smaller item; numbers above 20 keep the prefab's scale.
         if (num <= 5)
         {
