@@ -27,15 +27,15 @@ public class Game6SnowFlake : MonoBehaviour
         // so each call uses one.
         if (GameQueue.Count <= 0)
         {
-            GameObject Obj = Instantiate(SnowGame, SnowParent);
-            var num = Random.Range(0.3f, 1f);
-            Obj.transform.localScale = new Vector3(num, num, 1);
-            GameQueue.Enqueue(Obj);
+            GameObject flake = Instantiate(SnowGame, SnowParent);
+            var scale = Random.Range(0.3f, 1f);
+            flake.transform.localScale = new Vector3(scale, scale, 1);
+            GameQueue.Enqueue(flake);
       
         }
         //用对象池找到雪的物体的图 然后到你的随机点生成
-        GameObject Snow = GameQueue.Dequeue();
-        Snow.SetActive(true);
-          Snow.transform.position = new Vector3(50,Random.Range(1500f, 1900f),0);
+        GameObject snow = GameQueue.Dequeue();
+        snow.SetActive(true);
+          snow.transform.position = new Vector3(50,Random.Range(1500f, 1900f),0);
     }
 }
