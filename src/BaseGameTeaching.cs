@@ -16,7 +16,7 @@ public class BaseGameTeaching : MonoBehaviour {
         UGUIEventListener.Get(btn_Skip).onClick = OnClickSkip;
         teachingNode = TornefenNode.NodeManager.GetNode<GameTeachingNode>();
         GetSteps();
-        SetTittle();
+        SetTitle();
     }
 
     void GetSteps()
@@ -35,7 +35,7 @@ public class BaseGameTeaching : MonoBehaviour {
         GameTeachingNode.CloseGameTeaching();
     }
 
-    void SetTittle()
+    void SetTitle()
     {
         if (txt_Tittle != null)
         {

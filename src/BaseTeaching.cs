@@ -55,14 +55,14 @@ public class BaseTeaching : MonoBehaviour
                 GameTeachingNode.CloseGameTeaching();
             };
         }
-        SetTittle();
+        SetTitle();
     }
     void BackPrefass(GameObject go)
     {
         LorviVioManager.Instance.GameBackPress();
     }
 
-    void SetTittle()
+    void SetTitle()
     {
         if (txt_Tittle != null)
         {
