@@ -28,7 +28,7 @@ public class BaseTeaching : MonoBehaviour
     {
         // The timer feeds the time sent to settlement by BaseTeachingStep.GameSettleInfo.
         Timer.StartTime(-1);
-        UGUIEventListener.Get(BtnMenu).onClick = BackPrefass;
+        UGUIEventListener.Get(BtnMenu).onClick = BackPress;
         teachingNode = TornefenNode.NodeManager.GetNode<GameTeachingNode>();
         if (btn_Skip)
         {
@@ -57,7 +57,7 @@ public class BaseTeaching : MonoBehaviour
         }
         SetTitle();
     }
-    void BackPrefass(GameObject go)
+    void BackPress(GameObject go)
     {
         LorviVioManager.Instance.GameBackPress();
     }
