@@ -32,11 +32,11 @@ public class BaseTeachingStep : MonoBehaviour
         {
             // Clicks are wired only when a trigger exists and _isNeed is true; otherwise the step
             // has to end itself.
-            UGUIEventListener.Get(trigger).onClick = OnClieckEnd;
+            UGUIEventListener.Get(trigger).onClick = OnClickEnd;
         }
         
     }
-    private void OnClieckEnd(GameObject go)
+    private void OnClickEnd(GameObject go)
     {
         if (!IsCan) return;
         // Cleared before the callback so a second click cannot finish the step twice.
