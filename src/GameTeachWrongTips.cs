@@ -46,14 +46,14 @@ public class GameTeachWrongTips : MonoBehaviour
     /// <param name="_id"></param>
     public void SetContentID(string _id)
     {
-        RefushRectSize();
+        RefreshRectSize();
     }
     /// <summary>
     /// Frame width is capped at 17 × fontSize. Example: fontSize 20 gives a cap of 340. A preferred
     /// width of 700 gives ceil(700/340) = 3 rows, so height = 20 × 3 + font.lineHeight. Shorter
     /// text keeps its own width and a single-row height.
     /// </summary>
-    public void RefushRectSize()
+    public void RefreshRectSize()
     {
         float _preX = txt_content.preferredWidth;
         float _preY = txt_content.preferredHeight;
@@ -89,7 +89,7 @@ public class GameTeachWrongTips : MonoBehaviour
         if (_text != null)
         {
             txt_content.text = _text;
-            RefushRectSize();
+            RefreshRectSize();
         }
         // Start at zero scale so the animation grows the frame from nothing.
         farme.transform.localScale = Vector3.zero;
