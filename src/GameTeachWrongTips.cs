@@ -55,20 +55,20 @@ public class GameTeachWrongTips : MonoBehaviour
     /// </summary>
     public void RefreshRectSize()
     {
-        float _preX = txt_content.preferredWidth;
-        float _preY = txt_content.preferredHeight;
-        float _orginX = txt_content.fontSize * 17;
-        float _orginY = txt_content.fontSize;
-        if (_preX >= _orginX)
+        float _preferredWidth = txt_content.preferredWidth;
+        float _preferredHeight = txt_content.preferredHeight;
+        float _frameWidth = txt_content.fontSize * 17;
+        float _frameHeight = txt_content.fontSize;
+        if (_preferredWidth >= _frameWidth)
         {
-            int _temp = Mathf.CeilToInt(_preX / _orginX);
-            _orginY = _orginY * _temp + txt_content.font.lineHeight;
+            int _rows = Mathf.CeilToInt(_preferredWidth / _frameWidth);
+            _frameHeight = _frameHeight * _rows + txt_content.font.lineHeight;
         }
         else
         {
-            _orginX = _preX;
+            _frameWidth = _preferredWidth;
         }
-        farme.GetComponent<RectTransform>().sizeDelta = new Vector2(_orginX, _orginY);
+        farme.GetComponent<RectTransform>().sizeDelta = new Vector2(_frameWidth, _frameHeight);
     }
 
     /// <summary>
