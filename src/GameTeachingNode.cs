@@ -40,7 +40,7 @@ public class GameTeachingNode : Node
         gameTeachingNode.gameTeachingType = teachingType;
         gameTeachingNode.LoadGameTeaching(_gameID);
     }
-    public static void CloseGameTeaching(bool isFinishTraching = true)
+    public static void CloseGameTeaching(bool isFinishTeaching = true)
     {
         if (!gameTeachingNode)
         {
