@@ -74,16 +74,16 @@ public class GameTeachingNode : Node
         teachName = gameID.ToString();
         // The type name is put inside the prefab name for non-Normal types: game 7 as Normal gives
         // "Game7Teaching", otherwise "Game" + type + "7Teaching".
-        string teachingPate= gameTeachingType == GameTeachingTypeEnum.Normal?string.Empty: gameTeachingType.ToString();
-        string TeachTitle = string.Format("Game{0}{1}Teaching",teachingPate,gameID);
+        string typePart= gameTeachingType == GameTeachingTypeEnum.Normal?string.Empty: gameTeachingType.ToString();
+        string prefabName = string.Format("Game{0}{1}Teaching",typePart,gameID);
         // A prefab of that name already under the holder is not loaded a second time.
-        if (GameTeachNode.transform.Find(TeachTitle))
+        if (GameTeachNode.transform.Find(prefabName))
         {
             return;
         }
         else
         {
-            GameObject teachingObj=BundleManager.Instance.GetGameObject(TeachTitle, "GameTeaching");
+            GameObject teachingObj=BundleManager.Instance.GetGameObject(prefabName, "GameTeaching");
             if(teachingObj)
             {
                 teachingObj.transform.SetParent(GameTeachNode.transform,false);
@@ -99,14 +99,14 @@ public class GameTeachingNode : Node
     /// </summary>
     public void LoadGameTeaching(string gameID,bool IsAgain=false)
     {
-        string TeachTitle = "Game" + gameID + "Teaching";
-        if (GameTeachNode.transform.Find(TeachTitle)&&!IsAgain)
+        string prefabName = "Game" + gameID + "Teaching";
+        if (GameTeachNode.transform.Find(prefabName)&&!IsAgain)
         {
             return;
         }
         else
         {
-            GameObject teachingObj = BundleManager.Instance.GetGameObject(TeachTitle,"GameTeaching");
+            GameObject teachingObj = BundleManager.Instance.GetGameObject(prefabName,"GameTeaching");
             if (teachingObj)
             {
                 teachingObj.transform.SetParent(GameTeachNode.transform, false);
