@@ -136,12 +136,12 @@ public class FingerTeaching : MonoBehaviour
         PlayUp(_callback);
     }
 
-    public void PlayMove(Vector3 _form, Vector3 _to, float _time, UnityEngine.Events.UnityAction _callback)
+    public void PlayMove(Vector3 _from, Vector3 _to, float _time, UnityEngine.Events.UnityAction _callback)
     {
-        transform.position = _form;
+        transform.position = _from;
         // Any earlier path is cleared so the finger moves straight between the two points.
         fingerMoveAnim.pointList.Clear();
-        fingerMoveAnim.pointList.Add(_form);
+        fingerMoveAnim.pointList.Add(_from);
         fingerMoveAnim.pointList.Add(_to);
         fingerMoveAnim.pointEndAction = _callback;
         fingerMoveAnim.pointTime = _time;
@@ -182,7 +182,7 @@ public class FingerTeaching : MonoBehaviour
         PlayClick(_playTime, _callback);
     }
 
-    public void PlayDrag(Vector3 _form, Vector3 _to, int _playTime, UnityEngine.Events.UnityAction _callback)
+    public void PlayDrag(Vector3 _from, Vector3 _to, int _playTime, UnityEngine.Events.UnityAction _callback)
     {
         curFingetType = FINGERTYPE.DRAG;
         playTime = _playTime;
@@ -196,9 +196,9 @@ public class FingerTeaching : MonoBehaviour
         else
         {
             callBack = _callback;
-            transform.position = _form;
+            transform.position = _from;
             fingerMoveAnim.pointList.Clear();
-            fingerMoveAnim.pointList.Add(_form);
+            fingerMoveAnim.pointList.Add(_from);
             fingerMoveAnim.pointList.Add(_to);
             fingerMoveAnim.pointEndAction = delegate()
             {
