@@ -13,8 +13,8 @@ public class FingerTeaching : MonoBehaviour
 
     CommonAnimation fingerDownAnim;
     CommonAnimation fingerUpAnim;
-    int playTime = 0;
-    int curPlayTime = 0;
+    int playCount = 0;
+    int curPlayCount = 0;
     UnityEngine.Events.UnityAction callBack = null;
 
     public FINGERTYPE curFingetType = FINGERTYPE.NONE;//当前引导类型
@@ -54,19 +54,19 @@ public class FingerTeaching : MonoBehaviour
     /// </summary>
     void SinglePlayEnd()
     {
-        // Counted before checking, so playTime 2 ends after the second press.
-        curPlayTime++;
+        // Counted before checking, so playCount 2 ends after the second press.
+        curPlayCount++;
         switch (curFingetType)
         {
             case FINGERTYPE.CLICK:
-                // playTime -1 loops without end and the callback never runs.
-                if (playTime == -1)
+                // playCount -1 loops without end and the callback never runs.
+                if (playCount == -1)
                 {
                     fingerDownAnim.Play();
                 }
                 else
                 {
-                    if (curPlayTime >= playTime)
+                    if (curPlayCount >= playCount)
                     {
                         if (callBack != null)
                         {
@@ -80,13 +80,13 @@ public class FingerTeaching : MonoBehaviour
                 }
                 break;
             case FINGERTYPE.DRAG:
-                if (playTime == -1)
+                if (playCount == -1)
                 {
                     fingerDownAnim.Play();
                 }
                 else
                 {
-                    if (curPlayTime >= playTime)
+                    if (curPlayCount >= playCount)
                     {
                         if (callBack != null)
                         {
@@ -149,15 +149,15 @@ public class FingerTeaching : MonoBehaviour
         fingerMoveAnim.Play();
     }
 
-    public void PlayClick(int _playTime, UnityEngine.Events.UnityAction _callback)
+    public void PlayClick(int _playCount, UnityEngine.Events.UnityAction _callback)
     {
         curFingetType = FINGERTYPE.CLICK;
-        playTime = _playTime;
-        curPlayTime = 0;
+        playCount = _playCount;
+        curPlayCount = 0;
         // Cleared first so the callback of an earlier click hint cannot run.
         callBack = null;
         // Zero plays runs the callback at once without showing the finger.
-        if (_playTime == 0)
+        if (_playCount == 0)
         {
             _callback();
         }
@@ -176,20 +176,20 @@ public class FingerTeaching : MonoBehaviour
         }
     }
 
-    public void PlayClick(Vector3 _pos, int _playTime, UnityEngine.Events.UnityAction _callback)
+    public void PlayClick(Vector3 _pos, int _playCount, UnityEngine.Events.UnityAction _callback)
     {
         transform.position = _pos;
-        PlayClick(_playTime, _callback);
+        PlayClick(_playCount, _callback);
     }
 
-    public void PlayDrag(Vector3 _from, Vector3 _to, int _playTime, UnityEngine.Events.UnityAction _callback)
+    public void PlayDrag(Vector3 _from, Vector3 _to, int _playCount, UnityEngine.Events.UnityAction _callback)
     {
         curFingetType = FINGERTYPE.DRAG;
-        playTime = _playTime;
-        curPlayTime = 0;
+        playCount = _playCount;
+        curPlayCount = 0;
         // Cleared first so the callback of an earlier drag hint cannot run.
         callBack = null;
-        if (_playTime == 0)
+        if (_playCount == 0)
         {
             _callback();
         }
