@@ -18,13 +18,13 @@ public class CombinedPanelScrollRect : PanelScrollRectCenter
     public override void OnBeginDrag(PointerEventData eventData)
     {
         // The direction comes from the delta of touch 0, not from eventData.
-        Vector2 currentPos = InputUtils.GetTouchDeltaPosition(0);
+        Vector2 touchDelta = InputUtils.GetTouchDeltaPosition(0);
         // True when vertical motion dominates. A tie counts as horizontal.
-        bool isParent = (Mathf.Abs(currentPos.x) < Mathf.Abs(currentPos.y)) ? true : false;
+        bool isVerticalDrag = (Mathf.Abs(touchDelta.x) < Mathf.Abs(touchDelta.y)) ? true : false;
 
         // Drags along an axis this view scrolls go to PanelScrollRectCenter. Other drags go to
         // parentScroll.
-        if ((vertical && isParent) || (horizontal && !isParent))
+        if ((vertical && isVerticalDrag) || (horizontal && !isVerticalDrag))
         {
             isScrollSelf = true;
 
