@@ -21,7 +21,7 @@ public class CombinedChildScrollRect : ScrollRect
         // The direction comes from the delta of touch 0, not from eventData.
         Vector2 touchDelta = InputUtils.GetTouchDeltaPosition(0);
         // True when vertical motion dominates. A tie counts as horizontal.
-        bool isVerticalDrag = (Mathf.Abs(touchDelta.x) < Mathf.Abs(touchDelta.y)) ? true : false;
+        bool isVerticalDrag = Mathf.Abs(touchDelta.x) < Mathf.Abs(touchDelta.y);
 
         // This view keeps drags along an axis it scrolls. Other drags are passed to parentScroll.
         if ((vertical && isVerticalDrag) || (horizontal && !isVerticalDrag))

@@ -20,7 +20,7 @@ public class CombinedPanelScrollRect : PanelScrollRectCenter
         // The direction comes from the delta of touch 0, not from eventData.
         Vector2 touchDelta = InputUtils.GetTouchDeltaPosition(0);
         // True when vertical motion dominates. A tie counts as horizontal.
-        bool isVerticalDrag = (Mathf.Abs(touchDelta.x) < Mathf.Abs(touchDelta.y)) ? true : false;
+        bool isVerticalDrag = Mathf.Abs(touchDelta.x) < Mathf.Abs(touchDelta.y);
 
         // Drags along an axis this view scrolls go to PanelScrollRectCenter. Other drags go to
         // parentScroll.
