@@ -21,7 +21,7 @@ public class CircleImage : Image
 
         // Example: 40 segments at 0.5 gives 20 rim vertices starting at angle 0, joined by 19
         // triangles.
-        int points = (int)((float)segements*fillPercent);
+        int points = (int)(segements*fillPercent);
         // Radius is half the shorter side, so the circle fits a non-square rect.
         float radius = 0.5f * Mathf.Min(size_x, size_y);
         Vector4 _outerUV = overrideSprite != null ? DataUtility.GetOuterUV(overrideSprite) : Vector4.zero;
@@ -56,7 +56,7 @@ public class CircleImage : Image
             vh.AddVert(vertex);
         }
         
-        int num2 = (int)( points * 3);
+        int num2 = points * 3;
         for (int j = 0, k=1; j < num2-3; j =j + 3,k++)
         {
             // Each slice joins a rim vertex, the centre, and the next rim vertex.
