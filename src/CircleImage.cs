@@ -35,14 +35,14 @@ public class CircleImage : Image
         float angle = 0f;
 
         Vector2 v = Vector2.zero;
-        int num = points + 1;
+        int vertexCount = points + 1;
         
         UIVertex vertex = new UIVertex();
         vertex.color = this.color;
         vertex.position = v;
         vertex.uv0 = new Vector2(v.x * texWidth + uv_x, v.y * texHeight + uv_y);
         vh.AddVert(vertex);
-        for (int i = 1;i< num; i++)
+        for (int i = 1;i< vertexCount; i++)
         {
             var cos = Mathf.Cos(angle);
             var sin = Mathf.Sin(angle);
@@ -56,8 +56,8 @@ public class CircleImage : Image
             vh.AddVert(vertex);
         }
         
-        int num2 = points * 3;
-        for (int j = 0, k=1; j < num2-3; j =j + 3,k++)
+        int indexCount = points * 3;
+        for (int j = 0, k=1; j < indexCount-3; j =j + 3,k++)
         {
             // Each slice joins a rim vertex, the centre, and the next rim vertex.
             vh.AddTriangle(k, 0, k + 1);
@@ -65,7 +65,7 @@ public class CircleImage : Image
         // Only an exact 1 closes the circle, joining the last rim vertex back to the first.
         if (fillPercent == 1f)
         {
-            vh.AddTriangle(num - 1, 0, 1);
+            vh.AddTriangle(vertexCount - 1, 0, 1);
         }
     }
 }
