@@ -24,7 +24,7 @@ public class RoundRectangleImage : Image
         float rad = Mathf.PI * 2 / (segements * 4);
         // Arc vertices included in the fan; segements 10 with fillPercent 0.5 gives
         // (int)(11*4*0.5) = 22.
-        int segementCount = (int)((segements + 1) * 4 * fillPercent);
+        int segmentCount = (int)((segements + 1) * 4 * fillPercent);
 
         Vector2 centerPos = rectTransform.rect.size / 2;
         Vector4 v = overrideSprite != null ? DataUtility.GetOuterUV(overrideSprite) : Vector4.zero;
@@ -39,7 +39,7 @@ public class RoundRectangleImage : Image
         //设置圆心顶点
         Vector2 curVertexPos = new Vector2(0, 0);
 
-        int centerVertex = segementCount + 1;
+        int fanVertexCount = segmentCount + 1;
 
         vertex = default(UIVertex);
         vertex.color = color;
@@ -87,10 +87,10 @@ public class RoundRectangleImage : Image
             }
         }
 
-        int index = segementCount * 3;
+        int indexCount = segmentCount * 3;
 
         //创建三角形
-        for (int i = 0, vIdx = 1; i < index - 3; i += 3, vIdx++)
+        for (int i = 0, vIdx = 1; i < indexCount - 3; i += 3, vIdx++)
         {
             vh.AddTriangle(vIdx, 0, vIdx + 1);
         }
@@ -98,7 +98,7 @@ public class RoundRectangleImage : Image
         //当画布百分比为1时，创建最后一个三角面
         if (fillPercent == 1)
         {
-            vh.AddTriangle(centerVertex - 1, 0, 1);
+            vh.AddTriangle(fanVertexCount - 1, 0, 1);
         }
     }
 }
