@@ -22,7 +22,7 @@ public class BrokenLineImage : Image
         vh.Clear();
         float wt = rectTransform.rect.width;
         float ht = rectTransform.rect.height;
-        Vector2 originTemp = rectTransform.rect.size / 2;
+        Vector2 halfSize = rectTransform.rect.size / 2;
         Vector4 uv = (overrideSprite != null) ? UnityEngine.Sprites.DataUtility.GetOuterUV(overrideSprite) : Vector4.zero;
         float texWidth = (uv.z - uv.x) / wt;
         float texHeight = (uv.w - uv.y) / ht;
@@ -36,7 +36,7 @@ public class BrokenLineImage : Image
             Vector2 keyPoint = new Vector2(allPoints[i].x * wt/width, allPoints[i].y * ht/height);
             v = new UIVertex();
             v.color = this.color;
-            v.position = keyPoint - originTemp;
+            v.position = keyPoint - halfSize;
             v.uv0 = new Vector2(keyPoint.x * texWidth + uv.x, keyPoint.y * texHeight + uv.y);
             vh.AddVert(v);
         }
@@ -48,7 +48,7 @@ public class BrokenLineImage : Image
             Vector2 keyPoint = Vector2.right * allPoints[i].x * wt / width;
             v = new UIVertex();
             v.color = this.color;
-            v.position = keyPoint - originTemp;
+            v.position = keyPoint - halfSize;
             v.uv0 = new Vector2(keyPoint.x * texWidth + uv.x, keyPoint.y * texHeight + uv.y);
             vh.AddVert(v);
         }
