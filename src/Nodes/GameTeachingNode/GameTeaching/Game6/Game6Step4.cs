@@ -16,8 +16,7 @@ namespace Nodes.GameTeachingNode.GameTeaching.Game6
             var au = AudioManager.Instance.PlayTempSound("Game6_4", "Prefab/GameTeaching/Game6");
             StartCoroutine(PlayMusicStop(au.clip.length, () =>
             {
-                // commonCa is already a GameObject, so .gameObject returns the same object.
-                commonCa.gameObject.SetActive(true);
+                commonCa.SetActive(true);
                 UGUIEventListener.Get(Item).onClick = ClickItem;
                 // This step ends by calling GameSettleInfo instead of Next, and only after
                 // ScaleCommon's animation finishes following a click.
