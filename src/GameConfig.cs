@@ -37,7 +37,7 @@ public class GameConfig
             GameMode configType = SingleGameManager.Instance.gameMode;
             RefreshAllJsonData(gameId, configType);
             // 初始化 基本关卡 通用数据
-            commonConfig = DecodeCommonConfig(allTypeGameConfigs[configType].MathJsonByIndex(gameLevel.ToString(), "Level"));
+            commonConfig = DecodeCommonConfig(allTypeGameConfigs[configType].MatchJsonByIndex(gameLevel.ToString(), "Level"));
             // maxLevel is the row count of the level table.
             commonConfig.maxLevel = allTypeGameConfigs[configType].Count;
             commonConfig.gameId = gameId;
@@ -45,7 +45,7 @@ public class GameConfig
             gameDataToStarConfig = new GameDataToStarConfig(gameId, gameLevel);
             //初始化每关数据
             int roundId = int.Parse(commonConfig.allRoundByLevel[0]);
-            JsonData json = allTypeRoundConfigs[configType].MathJsonByIndex(roundId.ToString(),0);
+            JsonData json = allTypeRoundConfigs[configType].MatchJsonByIndex(roundId.ToString(),0);
             roundConfig = gameRoundConfig;
             roundConfig.DecodeJsonData(json, roundId);
         }

@@ -39,7 +39,7 @@ public class GameDataToStarConfig
     {
         JsonData json = SingleGameManager.Instance.GetGameJsonDataByGameId(string.Format("Game{0}ScoreToStar", gameId),gameId);
         // The row is picked by matching the Level column to the level number.
-        JsonData gameStarDataJson = json.MathJsonByIndex(level.ToString(), "Level");
+        JsonData gameStarDataJson = json.MatchJsonByIndex(level.ToString(), "Level");
         scoreToStar1 = gameStarDataJson.TryGetInt("Star1Score",0);
         scoreToStar2 = gameStarDataJson.TryGetInt("Star2Score", 0);
         scoreToStar3 = gameStarDataJson.TryGetInt("Star3Score", 0);

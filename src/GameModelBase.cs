@@ -56,7 +56,7 @@ public abstract class GameModelBase
 			// and each call advances one level entry. Running past the list throws and is caught
 			// below, returning null.
 			gameConfig.roundConfig.roundId = int.Parse(gameConfig.commonConfig.allRoundByLevel[++currentRoundIndex]);
-			JsonData jsonRoundConfig = MiscUtils.MathJsonByIndex(allRoundConfig, gameConfig.roundConfig.roundId.ToString(), 0);
+			JsonData jsonRoundConfig = MiscUtils.MatchJsonByIndex(allRoundConfig, gameConfig.roundConfig.roundId.ToString(), 0);
 			if (jsonRoundConfig != null)
 			{
 				gameConfig.roundConfig.DecodeJsonData(jsonRoundConfig, gameConfig.roundConfig.roundId);

@@ -5,7 +5,7 @@ public static class MiscUtils
     /// <summary>
     /// The first row whose column columnName reads as value, or null.
     /// </summary>
-    public static JsonData MathJsonByIndex(this JsonData rows, string value, string columnName, bool logIfMissing = true)
+    public static JsonData MatchJsonByIndex(this JsonData rows, string value, string columnName, bool logIfMissing = true)
     {
         if (rows != null && rows.IsArray)
             for (int i = 0; i < rows.Count; i++)
@@ -19,7 +19,7 @@ public static class MiscUtils
     /// <summary>
     /// 查找表中第columnIndex列等于value的行
     /// </summary>
-    public static JsonData MathJsonByIndex(this JsonData rows, string value, int columnIndex, bool logIfMissing = true)
+    public static JsonData MatchJsonByIndex(this JsonData rows, string value, int columnIndex, bool logIfMissing = true)
     {
         if (rows != null && rows.IsArray)
             for (int i = 0; i < rows.Count; i++)

@@ -130,7 +130,7 @@ public class SingleGameManager : MonoBehaviour
         JsonData gameLevelData = GetGameJsonDataByGameId($"Game{gameId}_1Config", gameId);
         // Finds the entry whose "Level" field matches. A missing "Teach" value means not a
         // tutorial.
-        JsonData jd = MiscUtils.MathJsonByIndex(gameLevelData, level.ToString(), "Level", false);
+        JsonData jd = MiscUtils.MatchJsonByIndex(gameLevelData, level.ToString(), "Level", false);
         return jd.TryGetBoolBy_1_0("Teach", false);
     }
 

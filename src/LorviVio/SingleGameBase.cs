@@ -588,7 +588,7 @@ namespace LorviVio
             {
                 // Finds the entry whose AudioTag equals configTag. While _audioConfig is null,
                 // every lookup returns null and no music or sound plays.
-                audioConfig = _audioConfig.MathJsonByIndex(configTag,"AudioTag",false);
+                audioConfig = _audioConfig.MatchJsonByIndex(configTag,"AudioTag",false);
             }
             return audioConfig;
         }
