@@ -136,10 +136,10 @@ public class SingleGameRootNode : Node
     /// </summary>
     private SingleGameBase LoadSingleGamePrefab(int gameId)
     {
-        SingleGameBase tempCurrentGame = gamePnl.GetComponentInChildren<SingleGameBase>(true);
-        if (tempCurrentGame && tempCurrentGame.gameModel.gameConfig.commonConfig.gameId == gameId)
+        SingleGameBase existingGame = gamePnl.GetComponentInChildren<SingleGameBase>(true);
+        if (existingGame && existingGame.gameModel.gameConfig.commonConfig.gameId == gameId)
         {
-            return tempCurrentGame;
+            return existingGame;
         }
 
         string path = $"Game/SingleGame/SingleGame{gameId}";
@@ -148,16 +148,16 @@ public class SingleGameRootNode : Node
         if (obj)
         {
             obj.AttachAndReset(gamePnl);
-            SingleGameBase sboj = obj.GetComponent<SingleGameBase>();
-            if (sboj)
+            SingleGameBase singleGame = obj.GetComponent<SingleGameBase>();
+            if (singleGame)
             {
-                sboj.gameRoot = this;
-                sboj.transform.SetParent(gamePnl);
-                return sboj;
+                singleGame.gameRoot = this;
+                singleGame.transform.SetParent(gamePnl);
+                return singleGame;
             }
             else
             {
-                LogUtils.Log("找不到预制体上包含的SingleGameBase组件: " + sboj);
+                LogUtils.Log("找不到预制体上包含的SingleGameBase组件: " + singleGame);
             }
         }
         return null;
@@ -263,7 +263,7 @@ public class SingleGameRootNode : Node
         {
             // The score is finalised and the timer stopped before the exit animation, so the time
             // sent at settlement leaves out that animation.
-            CaculateGameFinalScore();
+            CalculateGameFinalScore();
             gameCommonPnl.StopTimer();
             PlaySceneAnimation(false, isRoundSuccess, () =>
                 {
@@ -366,7 +366,7 @@ public class SingleGameRootNode : Node
     }
 
 
-    private void CaculateGameFinalScore()
+    private void CalculateGameFinalScore()
     {
         // Leftover time and error bonuses are added only when the fail switch is on.
         if (IsEnableFailure())              // 开启失败机制
