@@ -85,7 +85,7 @@ public class GameCommonPnl : MonoBehaviour
         //通用声音按钮
         UGUIEventListener.Get(btnSoundOpen).onClick=OpenSound;
         //通用回退按钮
-        UGUIEventListener.Get(btnMenu).onClick=BackPrecess;
+        UGUIEventListener.Get(btnMenu).onClick=BackProcess;
     }
 
 
@@ -95,7 +95,7 @@ public class GameCommonPnl : MonoBehaviour
             imgCountdownTimerBar.fillAmount = countdownTimer.currentTime / gameRootNode.currentGame.gameModel.gameConfig.commonConfig.gameTime;
     }
 
-    private void BackPrecess(GameObject go)
+    private void BackProcess(GameObject go)
     {
         LorviVioManager.Instance.GameBackPress();
     }
@@ -133,7 +133,7 @@ public class GameCommonPnl : MonoBehaviour
         countdownTimer.endAction = () => {
             gameRootNode.NextRoundOrSettle(false, true);
         };
-        RefreshPregress();
+        RefreshProgress();
         RefreshTopData();
 
     }
@@ -142,7 +142,7 @@ public class GameCommonPnl : MonoBehaviour
     /// <summary>
     /// 刷新进度条
     /// </summary>
-    private void RefreshPregress()
+    private void RefreshProgress()
     {
         // All three small trophies and the big one return to grey; RefreshTopData then lights them
         // again by progress.
@@ -209,12 +209,12 @@ public class GameCommonPnl : MonoBehaviour
     /// <summary>
     ///  播放通用声音帮助
     /// </summary>
-    /// <param name="Gamelevel"></param>
-    public void PlayHelpMusic(int Gamelevel)
+    /// <param name="gameLevel"></param>
+    public void PlayHelpMusic(int gameLevel)
     {
         // Help audio plays automatically only for levels 1 to 3; higher levels show the open
         // button at once.
-        if (Gamelevel <= 3)
+        if (gameLevel <= 3)
         {
             gameRootNode.currentGame.PlaySound(() =>
             {
@@ -239,9 +239,9 @@ public class GameCommonPnl : MonoBehaviour
     }
     public void ChangeScore(int diffScore)
     {
-        int targetScore = gameRootNode.currentGame.gameModel.currentScore + diffScore;
+        int newScore = gameRootNode.currentGame.gameModel.currentScore + diffScore;
         // Score never drops below zero, e.g. 3 with a change of -5 gives 0.
-        gameRootNode.currentGame.gameModel.currentScore = Mathf.Max(targetScore, 0);
+        gameRootNode.currentGame.gameModel.currentScore = Mathf.Max(newScore, 0);
     }
 
     public Timer GetCurrentTimer()
