@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using Linq;
-using TipMamager;
+using TipManagement;
 using LorviVio;
 
 public class Game1Controller

@@ -147,7 +147,7 @@ public class Game22MapManager : MonoBehaviour
         // unmarked.
         if (d == null)
         {
-            TipMamager.TipManager.Instance.OpenTip(TipType.AlertTip, "MapData Error!!", 0, () => { });
+            TipManagement.TipManager.Instance.OpenTip(TipType.AlertTip, "MapData Error!!", 0, () => { });
             return nowItems;
         }
         // Codes: 0 is empty, 1 a bomb, 2 the start, 3 the goal. Other values are skipped. mapData

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using LitJson;
-using TipMamager;
+using TipManagement;
 using TornefenTimer;
 /// <summary>
 /// Drives the shared top bar; which widgets show is set per game, mode and fail switch by the

@@ -1,6 +1,6 @@
 using LitJson;
 using System.Collections.Generic;
-using TipMamager;
+using TipManagement;
 using UnityEngine;
 using TornefenTimer;
 

@@ -1,5 +1,5 @@
 using StarkSDKSpace;
-using TipMamager;
+using TipManagement;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using TornefenNode;

@@ -1,6 +1,6 @@
 using DG.Tweening;
 using LitJson;
-using TipMamager;
+using TipManagement;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using TipMamager;
+using TipManagement;
 using TornefenNode;
 using TornefenTimer;
 using UnityEngine;

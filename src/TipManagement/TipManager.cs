@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace TipMamager
+namespace TipManagement
 {
     /// <summary>
     /// Shows a message above everything on the page canvas. A tip with a time closes after
