@@ -42,7 +42,7 @@ public class ConstantUtils
             $"{GlobalVariableUtils.ConfigFolderPath}Set.json";
     public static string LoginConfigPath =
             $"{GlobalVariableUtils.ConfigFolderPath}Login.json";
-     public static string TonkenConfigPath =
+     public static string TokenConfigPath =
         $"{GlobalVariableUtils.ConfigFolderPath}Token.json";
 
 
@@ -110,7 +110,7 @@ public class ConstantUtils
     /// spelling.
     /// </summary>
     public  const string BundleInfoConfigName = "Bundle.txt";
-    public const string DefultIconBundleName = "GameIcon";
+    public const string DefaultIconBundleName = "GameIcon";
     public const string GameDisPlayBundleName = "GameDisPlay";
     public const string SignUpDisPlayBundleName = "SignUpDisPlay";
     public const string BattleLevelBundleName = "DanGrading";
