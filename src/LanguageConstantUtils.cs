@@ -518,7 +518,7 @@ public class LanguageConstantUtils{
     /// <summary>
     /// 支付失败
     /// </summary>
-    public const string PAY_RESULT_FAILE = "150300015";
+    public const string PAY_RESULT_FAILURE = "150300015";
     /// <summary>
     /// 支付成功
     /// </summary>
@@ -534,7 +534,7 @@ public class LanguageConstantUtils{
     /// <summary>
     /// 下载客户端失败，请稍候重试
     /// </summary>
-    public const string PACKAGE_DONELOAD_FAILURE = "100100032";
+    public const string PACKAGE_DOWNLOAD_FAILURE = "100100032";
     /// <summary>
     /// 检查客户端更新
     /// </summary>
@@ -555,7 +555,7 @@ public class LanguageConstantUtils{
     /// <summary>
     /// 请求失败,请退出重试
     /// </summary>
-    public const string REQUESTFALIURE = "100100023";
+    public const string REQUESTFAILURE = "100100023";
     /// <summary>
     /// 正在尝试登陆
     /// </summary>
@@ -595,7 +595,7 @@ public class LanguageConstantUtils{
     /// <summary>
     /// 详情
     /// </summary>
-    public const string TITLE_DETIAL = "450500005";
+    public const string TITLE_DETAIL = "450500005";
     /// <summary>
     /// 通关正式游戏最新难度解锁
     /// </summary>
@@ -603,7 +603,7 @@ public class LanguageConstantUtils{
     /// <summary>
     /// 未透露
     /// </summary>
-    public const string UNKONW = "350100023";
+    public const string UNKNOWN = "350100023";
     /// <summary>
     /// 请选择
     /// </summary>
@@ -611,7 +611,7 @@ public class LanguageConstantUtils{
     /// <summary>
     /// 该星座不存在
     /// </summary>
-    public const string NONE_SIGH = "450100057";
+    public const string NONE_SIGN = "450100057";
     /// <summary>
     /// 隐私政策
     /// </summary>
