@@ -87,9 +87,9 @@ public class GameConfig
         // An empty PassRound leaves every field at its default, including a null round list.
         if (!string.IsNullOrEmpty(passRound))
         {
-            string[] strSizes = passRound.Split(',');
-            config.allRoundNum = strSizes.Length;
-            config.allRoundByLevel = new List<string>(strSizes);
+            string[] roundIds = passRound.Split(',');
+            config.allRoundNum = roundIds.Length;
+            config.allRoundByLevel = new List<string>(roundIds);
             config.gameTime = json.TryGetInt("GameTime", 0);
 
             config.maxWrongCount = json.TryGetInt("ErrorTimes", 0);
@@ -105,11 +105,11 @@ public class GameConfig
             // key -1. An empty string makes int.Parse throw.
             if (clickRightScore.Contains(":"))
             {
-                string[] scripes = clickRightScore.Split('|');
-                for (int i = 0; i < scripes.Length; i++)
+                string[] pairs = clickRightScore.Split('|');
+                for (int i = 0; i < pairs.Length; i++)
                 {
-                    string[] scripeStr = scripes[i].Split(':');
-                    config.clickRightScoreDic.Add(int.Parse(scripeStr[0]), int.Parse(scripeStr[1]));
+                    string[] pair = pairs[i].Split(':');
+                    config.clickRightScoreDic.Add(int.Parse(pair[0]), int.Parse(pair[1]));
                 }
             }
             else
@@ -121,11 +121,11 @@ public class GameConfig
             string clickWrongScore = json.TryGetString("ClickWrongScore", "") ;
             if (clickWrongScore.Contains(":"))
             {
-                string[] scripes = clickWrongScore.Split('|');
-                for (int i = 0; i < scripes.Length; i++)
+                string[] pairs = clickWrongScore.Split('|');
+                for (int i = 0; i < pairs.Length; i++)
                 {
-                    string[] scripeStr = scripes[i].Split(':');
-                    config.clickWrongScoreDic.Add(int.Parse(scripeStr[0]), int.Parse(scripeStr[1]));
+                    string[] pair = pairs[i].Split(':');
+                    config.clickWrongScoreDic.Add(int.Parse(pair[0]), int.Parse(pair[1]));
                 }
             }
             else
