@@ -22,10 +22,10 @@ public class LorviVioManager : MonoBehaviour
 			// placement in a scene.
 			if (instance == null)
 			{
-				GameObject eternalGameObject = new GameObject();
-				instance = eternalGameObject.AddComponent<LorviVioManager>();
-				eternalGameObject.name = instance.GetType().ToString();
-				DontDestroyOnLoad(eternalGameObject);
+				GameObject managerObject = new GameObject();
+				instance = managerObject.AddComponent<LorviVioManager>();
+				managerObject.name = instance.GetType().ToString();
+				DontDestroyOnLoad(managerObject);
 
 				instance.LoadAssetBundle();
 			}
@@ -60,11 +60,11 @@ public class LorviVioManager : MonoBehaviour
 	}
 
 	//设置游戏结果信息
-	public void GameSettle(string _gameSettleInfo)
+	public void GameSettle(string gameSettleInfo)
 	{
 		Debug.Log("GameSettle");
 		if(GameSettleInfoCallBack != null)
-			GameSettleInfoCallBack(_gameSettleInfo);
+			GameSettleInfoCallBack(gameSettleInfo);
 	}
 
     //android返回键监听
