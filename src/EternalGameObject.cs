@@ -192,11 +192,11 @@ public class EternalGameObject : MonoBehaviour
             assetBundle = BundleManager.Instance.GetBundle("Shader/" + shaderName);
             if (assetBundle)
             {
-                Material tempMat = assetBundle.LoadAsset<Material>(shaderName);
+                Material material = assetBundle.LoadAsset<Material>(shaderName);
                 // Reassigns the material's shader with the one found by the same name in the
                 // running player, so the material uses the loaded shader instead of the copy
                 // stored in the bundle.
-                tempMat.shader = Shader.Find(tempMat.shader.name);
+                material.shader = Shader.Find(material.shader.name);
             }
             return assetBundle;
         }
@@ -251,9 +251,9 @@ public class EternalGameObject : MonoBehaviour
         canvasHeight = rootCanvas.rect.height;
         screenWidthScale = rootCanvas.localScale.x;
         screenHeightScale = rootCanvas.localScale.y;
-        Vector2 vec2 = rootCanvas.GetComponent<CanvasScaler>().referenceResolution;
-        pixelWidth = (int)vec2.x;
-        pixelHeight = (int)vec2.y;
+        Vector2 referenceResolution = rootCanvas.GetComponent<CanvasScaler>().referenceResolution;
+        pixelWidth = (int)referenceResolution.x;
+        pixelHeight = (int)referenceResolution.y;
         // Ratio of the real canvas to the design resolution, e.g. canvas 1080 wide with reference
         // 720 gives 1.5.
         canvasWidthScale = canvasWidth / pixelWidth;
