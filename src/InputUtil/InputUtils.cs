@@ -35,8 +35,7 @@ namespace InputUtil
         /// </summary>
         public static Vector2 GetTouchDeltaPosition(int index)
         {
-            Vector2 delta = Input.mousePosition - lastPointerPosition;
-            return delta;
+            return Input.mousePosition - lastPointerPosition;
         }
     }
 }

@@ -407,9 +407,7 @@ namespace LorviVio
         {
             // Sprites come only from the bundle set through SetSpriteAB. Before that call,
             // SpriteAB is null.
-            Sprite result = BundleManager.Instance.GetSprite(spriteName, SpriteAB);
-
-            return result;
+            return BundleManager.Instance.GetSprite(spriteName, SpriteAB);
         }
 
         /// <summary>
@@ -420,9 +418,7 @@ namespace LorviVio
         {
             // Common JSON is looked up under a path built from this GameObject's name, so renaming
             // the object changes which data is found.
-            JsonData result = BundleManager.Instance.GetCommonJsonData(jsonName, "Game/SingleGame/"+name);
-
-            return result;
+            return BundleManager.Instance.GetCommonJsonData(jsonName, "Game/SingleGame/"+name);
         }
         
         /// <summary>
