@@ -86,8 +86,8 @@ namespace LorviVio
         /// <summary>
         /// 按顺序播放音效，音效播完后执行回调
         /// </summary>
-        /// <param name="CallBack">播放音效列表后的回调</param>
-        public abstract void PlaySound(UnityAction CallBack);
+        /// <param name="callBack">播放音效列表后的回调</param>
+        public abstract void PlaySound(UnityAction callBack);
 
         /// <summary>
         /// 适配不同分辨率（适配：刘海屏，长宽比大于一定阈值等情况调整ui位置）
