@@ -131,7 +131,7 @@ namespace LorviVio
         {
             // This reads gameModel.gameConfig, so it has to run after InitGameModel has set up
             // gameModel.
-            _languageConfig = SingleGameManager.Instance.GetGameJsonData($"Game{gameModel.gameConfig.commonConfig.gameId}{"LanguageConfig"}");
+            _languageConfig = SingleGameManager.Instance.GetGameJsonData($"Game{gameModel.gameConfig.commonConfig.gameId}{ConfigConstantUtils.LanguageConfig}");
             _audioConfig = SingleGameManager.Instance.GetGameJsonData($"Game{gameModel.gameConfig.commonConfig.gameId}{ConfigConstantUtils.AudioConfig}");
         }
         
