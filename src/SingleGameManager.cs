@@ -55,7 +55,7 @@ public class SingleGameManager : MonoBehaviour
     void Init()
     {
         
-        Debug.Log(string.Format("Init"));
+        Debug.Log("Init");
     }
 
     //传入游戏内的具体json资源的名称获取里面存储的json数据
@@ -96,7 +96,7 @@ public class SingleGameManager : MonoBehaviour
 
     public void GameReset()
     {
-        Debug.Log(string.Format("GameReset"));
+        Debug.Log("GameReset");
         if (singleGameRootNode != null && (currentGame != null || SingleGameRootNode.CurrentTeachStep != null))
         {
             singleGameRootNode.GameReset();
@@ -115,7 +115,7 @@ public class SingleGameManager : MonoBehaviour
     /// </summary>
     public void Clear()
     {
-        Debug.Log(string.Format("Clear"));
+        Debug.Log("Clear");
         singleGameRootNode = null;
         currentGame = null;
 
@@ -136,7 +136,7 @@ public class SingleGameManager : MonoBehaviour
 
     void OnDestroy()
     {
-        Debug.Log(string.Format("OnDestroy"));
+        Debug.Log("OnDestroy");
         _instance = null;
         if (gameDisPlay) gameDisPlay.Unload(true);
         if (gameCommon) gameCommon.Unload(true);
