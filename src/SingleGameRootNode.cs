@@ -268,7 +268,7 @@ public class SingleGameRootNode : Node
             PlaySceneAnimation(false, isRoundSuccess, () =>
                 {
                     SetGameStatu(SingleGameStatu.GameRoundOver);
-                    currentGame.RoundOver(); ;
+                    currentGame.RoundOver();
                     OpenSettle();
                 }
                 );
