@@ -277,11 +277,11 @@ public class EternalGameObject : MonoBehaviour
     private void RefreshFirstRun()
     {
 
-        if (PlayerPrefs.HasKey("firstRunKey"))
+        if (PlayerPrefs.HasKey(ConstantUtils.FirstRunKey))
             firstRun = false;
         else
         {
-            PlayerPrefs.SetInt("firstRunKey", 0);
+            PlayerPrefs.SetInt(ConstantUtils.FirstRunKey, 0);
             firstRun = true;
         }
     }
