@@ -54,7 +54,7 @@ public class LorviVioManager : MonoBehaviour
 	public void QuitGameScene()
 	{
 		Debug.Log("QuitGameScene");
-		// Only notifies the host; unlike GamaeExit it does not stop the game or audio.
+		// Only notifies the host; unlike GameExit it does not stop the game or audio.
 		if(GameExitCallBack != null)
 			GameExitCallBack();
 	}
@@ -83,7 +83,7 @@ public class LorviVioManager : MonoBehaviour
 	}
 
 	//退出游戏
-	public void GamaeExit()
+	public void GameExit()
 	{
 		Debug.Log("GamaeExit");
 		// The game and audio are stopped before the host hears of the exit.

@@ -34,7 +34,7 @@ namespace LorviVio
         public void ExitGame(object state, Action<object> callBack)
         {
             LorviVioManager.Instance.GameExitCallBack = () => callBack?.Invoke(state);
-            LorviVioManager.Instance.GamaeExit();
+            LorviVioManager.Instance.GameExit();
         }
 
         public void RestGame()
