@@ -1,12 +1,6 @@
 using System.Collections;
 using UnityEngine;
 
-
-public class Game11Step : BaseTeachingStep
-{
-
-}
-
 /// <summary>
 /// Opening step: plays the map animation and the narration, then moves on 0.5 seconds after the
 /// clip ends.

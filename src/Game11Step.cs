@@ -1,0 +1,4 @@
+public class Game11Step : BaseTeachingStep
+{
+
+}
