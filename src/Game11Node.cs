@@ -12,7 +12,7 @@ using LorviVio;
 public class Game11Node : SingleGameBase
 {
 	// 数据
-	public Game11Model game36DataModel;
+	public Game11Model game11DataModel;
 	public Game11MapManager map;
 
 	[HideInInspector]
@@ -35,8 +35,8 @@ public class Game11Node : SingleGameBase
 
 	public override void InitGameModel(int gameid, int level)
 	{
-		game36DataModel = new Game11Model(new Game11RoundConfig(), this);
-		gameModel = game36DataModel;
+		game11DataModel = new Game11Model(new Game11RoundConfig(), this);
+		gameModel = game11DataModel;
 	}
 
 	public override void InitGameDataAndPnl()
