@@ -43,7 +43,7 @@ public class Game11Item : MonoBehaviour
         int num = map.NowNum + node.game11DataModel.currentConfig.eequidiffer;
         if (itemNum == num)
         {
-            node.RefeshRightItem(this);
+            node.RefreshRightItem(this);
             map.NowNum = num;
         }
         else

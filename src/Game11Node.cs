@@ -25,7 +25,7 @@ public class Game11Node : SingleGameBase
 	/// <summary>
 	/// Only one tile shows the right effect at a time; the previous one is turned off.
 	/// </summary>
-	public void RefeshRightItem(Game11Item newItem)
+	public void RefreshRightItem(Game11Item newItem)
 	{
 		if (currentRightItem)
 			currentRightItem.SetRightEffect(false);
