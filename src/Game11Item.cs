@@ -40,7 +40,7 @@ public class Game11Item : MonoBehaviour
         // The expected tile is the last correct number plus the common difference. Before the
         // first correct tap NowNum returns start minus difference, so the expected tile is
         // startingNumber.
-        int num = map.NowNum + node.game11DataModel.currentConfig.eequidiffer;
+        int num = map.NowNum + node.game11DataModel.currentConfig.commonDifference;
         if (itemNum == num)
         {
             node.RefreshRightItem(this);

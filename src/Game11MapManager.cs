@@ -40,7 +40,7 @@ public class Game11MapManager : MonoBehaviour
 		get
 		{
 			if (nowNum == 0)
-				return page.game11DataModel.currentConfig.startingNumber - page.game11DataModel.currentConfig.eequidiffer;
+				return page.game11DataModel.currentConfig.startingNumber - page.game11DataModel.currentConfig.commonDifference;
 			return nowNum;
 		}
 		set
@@ -49,7 +49,7 @@ public class Game11MapManager : MonoBehaviour
 			// The last value of the sequence is start + difference*(count-1). For example, start
 			// 2, difference 3 and 36 tiles give 107. Reaching it arms the end-of-round callback
 			// and switches the lights.
-			if (nowNum == page.game11DataModel.currentConfig.startingNumber + page.game11DataModel.currentConfig.eequidiffer * (allItems.Count - 1))
+			if (nowNum == page.game11DataModel.currentConfig.startingNumber + page.game11DataModel.currentConfig.commonDifference * (allItems.Count - 1))
 			{
 				//结束时音效调整会在游戏结束后切换音乐,这里修改为在Stop之前调用回调函数
 				CommonCa.lastEndAction = () =>
@@ -152,7 +152,7 @@ public class Game11MapManager : MonoBehaviour
 		for (int i = 0; i < allItems.Count; i++)
 		{
 			Game11RoundConfig config = page.game11DataModel.currentConfig;
-			numList.Add(config.startingNumber + config.eequidiffer * i);
+			numList.Add(config.startingNumber + config.commonDifference * i);
 		}
 		for (int i = 0; i < allItems.Count; i++)
 		{

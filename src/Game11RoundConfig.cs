@@ -10,7 +10,7 @@ public class Game11RoundConfig : GameRoundConfig
 {
 	public int mapId;
 	public int startingNumber;
-	public int eequidiffer;
+	public int commonDifference;
 	/// <summary>
 	/// Every field falls back to "0" when the key is absent. mapId is read from the "SideLength"
 	/// key. The assignment to the roundId parameter has no effect outside the method.
@@ -20,6 +20,6 @@ public class Game11RoundConfig : GameRoundConfig
 		roundId = int.Parse(LitJsonExtension.TryGetString(json, "RoundId", "0"));
 		mapId = int.Parse(LitJsonExtension.TryGetString(json, "SideLength", "0"));
 		startingNumber = int.Parse(LitJsonExtension.TryGetString(json, "StartingNumber", "0"));
-		eequidiffer = int.Parse(LitJsonExtension.TryGetString(json, "Eequidiffer", "0"));
+		commonDifference = int.Parse(LitJsonExtension.TryGetString(json, "Eequidiffer", "0"));
 	}
 }
