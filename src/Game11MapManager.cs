@@ -98,11 +98,11 @@ public class Game11MapManager : MonoBehaviour
 	public void Refresh()
 	{
 		Clear();
-		CreatMap();
+		CreateMap();
 		SetNum();
 	}
 
-	void CreatMap()
+	void CreateMap()
 	{
 		gmm = gameMap.GetTargetMapData(page.game11DataModel.currentConfig.mapId);
 		mapCa.GetComponent<RectTransform>().sizeDelta = gmm.mapSize;
