@@ -178,13 +178,13 @@ public class Game11MapManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Moves the map along a three-point path from _from via _midle to _to, then runs action.
+	/// Moves the map along a three-point path from _from via _middle to _to, then runs action.
 	/// </summary>
-	public void PlayMapCa(Vector2 _from, Vector2 _midle, Vector2 _to, UnityAction action)
+	public void PlayMapCa(Vector2 _from, Vector2 _middle, Vector2 _to, UnityAction action)
 	{
 		mapCa.transform.localPosition = _from;
 		mapCa.pointList[0] = _from;
-		mapCa.pointList[1] = _midle;
+		mapCa.pointList[1] = _middle;
 		mapCa.pointList[2] = _to;
 		mapCa.pointEndAction = action;
 		mapCa.gameObject.SetActive(true);

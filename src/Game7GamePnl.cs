@@ -778,11 +778,11 @@ public class Game7GamePnl : MonoBehaviour
     /// pointList needs at least three entries. The caller's action is assigned first and the item
     /// animation appended, so the action runs before the cells animate.
     /// </summary>
-    public void PlayMapCa(Vector2 _from, Vector2 _midle, Vector2 _to, UnityEngine.Events.UnityAction action)
+    public void PlayMapCa(Vector2 _from, Vector2 _middle, Vector2 _to, UnityEngine.Events.UnityAction action)
     {
         EnterAnim.transform.localPosition = _from;
         EnterAnim.pointList[0] = _from;
-        EnterAnim.pointList[1] = _midle;
+        EnterAnim.pointList[1] = _middle;
         EnterAnim.pointList[2] = _to;
         EnterAnim.pointEndAction = action;
         EnterAnim.gameObject.SetActive(true);
