@@ -22,9 +22,9 @@ public class Game11Step2 : Game11Step
         StartCoroutine(Delay(audio.clip.length, () => {
             Finger.SetActive(true);
             UGUIEventListener.Get(Item1).onClick = ItemRightClick;
-            UGUIEventListener.Get(Item2).onClick = Item1Click;
-            UGUIEventListener.Get(Item3).onClick = Item1Click;
-            UGUIEventListener.Get(Item4).onClick = Item1Click;
+            UGUIEventListener.Get(Item2).onClick = ItemWrongClick;
+            UGUIEventListener.Get(Item3).onClick = ItemWrongClick;
+            UGUIEventListener.Get(Item4).onClick = ItemWrongClick;
         }));
     }
 
@@ -42,7 +42,7 @@ public class Game11Step2 : Game11Step
         Next();
     }
 
-    void Item1Click(GameObject go)
+    void ItemWrongClick(GameObject go)
     {
         // Each item's second child is its feedback image, so every item needs at least two
         // children.

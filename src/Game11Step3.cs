@@ -23,10 +23,10 @@ public class Game11Step3 : Game11Step
         // Items accept clicks only after the narration ends, so an early tap does nothing.
         StartCoroutine(Delay(audio.clip.length, () => {
             Finger.SetActive(true);
-            UGUIEventListener.Get(Item1).onClick = Item1Click;
+            UGUIEventListener.Get(Item1).onClick = ItemWrongClick;
             UGUIEventListener.Get(Item2).onClick = ItemRightClick;
-            UGUIEventListener.Get(Item3).onClick = Item1Click;
-            UGUIEventListener.Get(Item4).onClick = Item1Click;
+            UGUIEventListener.Get(Item3).onClick = ItemWrongClick;
+            UGUIEventListener.Get(Item4).onClick = ItemWrongClick;
         }));
     }
 
@@ -44,7 +44,7 @@ public class Game11Step3 : Game11Step
         Next();
     }
 
-    void Item1Click(GameObject go)
+    void ItemWrongClick(GameObject go)
     {
         // Each item's second child is its feedback image, so every item needs at least two
         // children.
