@@ -117,7 +117,7 @@ public class Game22Item:MonoBehaviour
     /// <summary>
     /// Only a true argument changes anything.
     /// </summary>
-    internal void setResultWrong(bool isSuccess) {
+    internal void SetEndResult(bool isSuccess) {
 		if (isSuccess) {
             End.SetActive(false);
             star1.SetActive(true);

@@ -73,7 +73,7 @@ public class Game22Node : SingleGameBase
         if (wrong > 0)
         {
             AudioManager.Instance.PlayTempSound("GameWrong");
-            map.CurrEndItem.setResultWrong(false);
+            map.CurrEndItem.SetEndResult(false);
             // Runs only after the wrong animation ends: in failure mode each bomb hit counts a wrong;
             // then, while the round is still in play, a refreshing round is rebuilt and any other is
             // shown again.
@@ -108,7 +108,7 @@ public class Game22Node : SingleGameBase
         else
         {
             AudioManager.Instance.PlayTempSound("Shining");
-            map.CurrEndItem.setResultWrong(true);
+            map.CurrEndItem.SetEndResult(true);
             RightAnim.lastEndAction = () =>
               {
                   RightAction(1);
