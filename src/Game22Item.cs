@@ -126,7 +126,7 @@ public class Game22Item:MonoBehaviour
 		}
     }
 
-    public void OnShank(float _time, UnityEngine.Events.UnityAction _callBack = null) {
+    public void OnShake(float _time, UnityEngine.Events.UnityAction _callBack = null) {
         // The callback runs when the alpha animation ends, after a delay of _time.
         shankCA.alphaEndAction = () => {
             _callBack?.Invoke();

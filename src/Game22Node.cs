@@ -117,12 +117,12 @@ public class Game22Node : SingleGameBase
                   for (int i = 0; i < selectItems.Count; i++)
                   {
                       if (i == selectItems.Count - 1)
-                          selectItems[i].OnShank(i * 0.05f, () =>
+                          selectItems[i].OnShake(i * 0.05f, () =>
                           {
                               RuntimeTool.ShakeScreen(true, false, false);
                           });
                       else
-                          selectItems[i].OnShank(i * 0.05f);
+                          selectItems[i].OnShake(i * 0.05f);
                   }
               };
             RightAnim.gameObject.SetActive(true);
