@@ -78,9 +78,9 @@ public class Game22Item:MonoBehaviour
 					} else {
                         // Adjacent means exactly one step along a row or a column. (2,3) to (2,4)
                         // passes, while the diagonal (2,3) to (3,4) fails.
-                        var nowDis = Mathf.Abs(page.lastSelectItem.index.x - index.x) == 1 && page.lastSelectItem.index.y == index.y ||
+                        var isAdjacent = Mathf.Abs(page.lastSelectItem.index.x - index.x) == 1 && page.lastSelectItem.index.y == index.y ||
                             Mathf.Abs(page.lastSelectItem.index.y - index.y) == 1 && page.lastSelectItem.index.x == index.x;
-                        if (nowDis) {
+                        if (isAdjacent) {
                             SetLine();
                             page.CheckGameResult();
                         } else {
@@ -179,7 +179,7 @@ public class Game22Item:MonoBehaviour
         SetSelectStatu();
     }
 
-    public void Init(int indexX,int IndexY)
+    public void Init(int indexX,int indexY)
     {
         // Items are pooled and reused, so every flag and visual is reset here. SetNormalStatu
         // hides the old lines while their references still exist, and ClearSelectStatu then drops
@@ -191,7 +191,7 @@ public class Game22Item:MonoBehaviour
         isBomb = false;
         isTarget = false;
         isEnd = false;
-        index = new Vector2(indexX, IndexY);
+        index = new Vector2(indexX, indexY);
         resulRight.SetActive(false);
         RefreshLinePointSpace(line0);
         RefreshLinePointSpace(line1);
