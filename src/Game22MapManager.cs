@@ -124,21 +124,21 @@ public class Game22MapManager : MonoBehaviour
         {
             for (int j = 0; j < gmm.mapColumn; j++)
             {
-                Game22Item week;
+                Game22Item item;
                 // Row-major order: with 4 columns, row 2 and column 1 give index 9. mapData must
                 // use the same order.
                 int itemIndex = i * gmm.mapColumn + j;
                 if (itemIndex >= allItems.Count)
                 {
-                    week = Instantiate(game7ItemPf, gridGroup.transform);
-                    allItems.Add(week);
+                    item = Instantiate(game7ItemPf, gridGroup.transform);
+                    allItems.Add(item);
                 }
                 else
                 {
-                    week = allItems[itemIndex];
+                    item = allItems[itemIndex];
                 }
-                nowItems.Add(week);
-                week.Init(i,j);
+                nowItems.Add(item);
+                item.Init(i,j);
             }
         }
 
