@@ -197,7 +197,7 @@ public class Game22Node : SingleGameBase
         // Without failure mode only reaching the round's target count ends the round.
         if (!gameRoot.IsEnableFailure())
         {
-            if (gameModel.curRoundRightCount == (game22DataModel.currentConfig).curRoundTargetCount)
+            if (gameModel.curRoundRightCount == game22DataModel.currentConfig.curRoundTargetCount)
             {
                 return true;
             }
@@ -207,7 +207,7 @@ public class Game22Node : SingleGameBase
         {
             if (isRightAction)
             {
-                bool isGameOver = gameModel.curRoundRightCount == (game22DataModel.currentConfig).curRoundTargetCount;
+                bool isGameOver = gameModel.curRoundRightCount == game22DataModel.currentConfig.curRoundTargetCount;
                 return isGameOver;
             }
             else
