@@ -75,7 +75,7 @@ public class Game7GamePnl : MonoBehaviour
         this.knownNum = knownNum;
         //消除组判断
         isGroup = node.game7DataModel.currentConfig.Isgroup == 0 ? true : false;
-        CreateOrigina1Data();
+        CreateOriginalData();
         sudokuAllData = new int[palaceNum, palaceNum];
         InitItemGroup();
         gameObject.SetActive(true);
@@ -92,7 +92,7 @@ public class Game7GamePnl : MonoBehaviour
         isMapCreate = false;
         int resetArrayCount = 0;
         int reseteAllCount = 0;
-        CreateRanddomGroup(palaceNum);
+        CreateRandomGroup(palaceNum);
         for (int row = 0; row < palaceNum; row++)
         {
             var tempRandomArray = this.BuildRandomArray(row);
@@ -115,7 +115,7 @@ public class Game7GamePnl : MonoBehaviour
                     reseteAllCount++;
                     // New region shapes, because the current shapes kept failing. Grid values are
                     // overwritten row by row from row 0 anyway.
-                    CreateRanddomGroup(palaceNum);
+                    CreateRandomGroup(palaceNum);
                 }
 
             }
@@ -155,15 +155,15 @@ public class Game7GamePnl : MonoBehaviour
         bool Isover = false;
         if (!Isover)
         {
-            Isover = DeleteRowGroupCulmn(groupItems, deleteList, seleteCount);
+            Isover = DeleteRowGroupColumn(groupItems, deleteList, seleteCount);
         }
         if (!Isover)
         {
-            Isover = DeleteRowGroupCulmn(rowItems, deleteList, seleteCount);
+            Isover = DeleteRowGroupColumn(rowItems, deleteList, seleteCount);
         }
         if (!Isover)
         {
-            Isover = DeleteRowGroupCulmn(columnItems, deleteList, seleteCount);
+            Isover = DeleteRowGroupColumn(columnItems, deleteList, seleteCount);
         }
 
 
@@ -375,7 +375,7 @@ public class Game7GamePnl : MonoBehaviour
     /// pick that is already chosen is skipped rather than redrawn, so a pass can add fewer than
     /// palaceNum cells. Returns true once exactly count cells are listed.
     /// </summary>
-    bool DeleteRowGroupCulmn(Dictionary<int, List<Game7Item>> Itemlists, List<Game7Item> DeleteList, int count)
+    bool DeleteRowGroupColumn(Dictionary<int, List<Game7Item>> Itemlists, List<Game7Item> DeleteList, int count)
     {
         for (int i = 0; i < palaceNum; i++)
         {
@@ -570,7 +570,7 @@ public class Game7GamePnl : MonoBehaviour
     /// connected shapes. In random mode, a region that cannot grow to full size discards all
     /// regions built so far and starts over, with no retry cap.
     /// </summary>
-    void CreateRanddomGroup(int gongNum)
+    void CreateRandomGroup(int gongNum)
     {
         sudokuGroupData.Clear();
         InitAllSurplusBlock();
@@ -818,7 +818,7 @@ public class Game7GamePnl : MonoBehaviour
     /// <summary>
     /// Candidate digits are 1..palaceNum: 1-4 for a 4 grid.
     /// </summary>
-    void CreateOrigina1Data()
+    void CreateOriginalData()
     {
         originalData.Clear();
         for (int i = 0; i < palaceNum; i++)
