@@ -91,7 +91,7 @@ public class Game7GamePnl : MonoBehaviour
     {
         isMapCreate = false;
         int resetArrayCount = 0;
-        int reseteAllCount = 0;
+        int resetAllCount = 0;
         CreateRandomGroup(palaceNum);
         for (int row = 0; row < palaceNum; row++)
         {
@@ -112,7 +112,7 @@ public class Game7GamePnl : MonoBehaviour
                 else
                 {
                     resetArrayCount = 0;
-                    reseteAllCount++;
+                    resetAllCount++;
                     // New region shapes, because the current shapes kept failing. Grid values are
                     // overwritten row by row from row 0 anyway.
                     CreateRandomGroup(palaceNum);
@@ -136,7 +136,7 @@ public class Game7GamePnl : MonoBehaviour
     }
 
     /// <summary>
-    /// Chooses which cells to hide. seleteCount is the number hidden: on a 4x4 grid with knownNum
+    /// Chooses which cells to hide. deleteCount is the number hidden: on a 4x4 grid with knownNum
     /// 10, 16 - 10 = 6 cells are hidden. It first takes at most one random cell per region, then
     /// per row, then per column, so hidden cells spread across the board. ItemOne marks a cell as
     /// already chosen.
@@ -145,31 +145,31 @@ public class Game7GamePnl : MonoBehaviour
     {
         int allCount = palaceNum * palaceNum;
 
-        int seleteCount = Mathf.Min(allCount - knownNum, allCount, items.Count);
+        int deleteCount = Mathf.Min(allCount - knownNum, allCount, items.Count);
 
-        float tempPercent = seleteCount * 1f / allCount;
+        float tempPercent = deleteCount * 1f / allCount;
 
         var endLevelItems = new List<Game7Item>(items.GetRange(0, allCount));
         var deleteList = new List<Game7Item>();
 
-        bool Isover = false;
-        if (!Isover)
+        bool isOver = false;
+        if (!isOver)
         {
-            Isover = DeleteRowGroupColumn(groupItems, deleteList, seleteCount);
+            isOver = DeleteRowGroupColumn(groupItems, deleteList, deleteCount);
         }
-        if (!Isover)
+        if (!isOver)
         {
-            Isover = DeleteRowGroupColumn(rowItems, deleteList, seleteCount);
+            isOver = DeleteRowGroupColumn(rowItems, deleteList, deleteCount);
         }
-        if (!Isover)
+        if (!isOver)
         {
-            Isover = DeleteRowGroupColumn(columnItems, deleteList, seleteCount);
+            isOver = DeleteRowGroupColumn(columnItems, deleteList, deleteCount);
         }
 
 
         // If the three spreading passes did not reach the count, the 4 and 6 grids pick more cells
         // by pairing same-number cells in neighbouring rows and columns.
-        if (!Isover)
+        if (!isOver)
         {
             //4宫的必删数据判断 如果只有1个L1的情况下删.会造成必删,以至于双解
             //删除规则为,先找到1L没删除的L1
@@ -229,9 +229,9 @@ public class Game7GamePnl : MonoBehaviour
                                     isSoleRowItem = true;
 
                                     //传出点
-                                    if (deleteList.Count == seleteCount)
+                                    if (deleteList.Count == deleteCount)
                                     {
-                                        Isover = true;
+                                        isOver = true;
                                         break;
                                     }
                                     else
@@ -247,7 +247,7 @@ public class Game7GamePnl : MonoBehaviour
 
                         }
 
-                        if (Isover) break;
+                        if (isOver) break;
                     }
                 }
             }
@@ -320,9 +320,9 @@ public class Game7GamePnl : MonoBehaviour
                                     isSoleRowItem = true;
 
                                     //传出点
-                                    if (deleteList.Count == seleteCount)
+                                    if (deleteList.Count == deleteCount)
                                     {
-                                        Isover = true;
+                                        isOver = true;
                                         break;
                                     }
                                     else
@@ -341,7 +341,7 @@ public class Game7GamePnl : MonoBehaviour
                             continue;
                         }
 
-                        if (Isover) break;
+                        if (isOver) break;
                     }
                 }
             }
@@ -456,8 +456,8 @@ public class Game7GamePnl : MonoBehaviour
     {
         GridLayoutGroup gridLayOut = itemParent.GetComponent<GridLayoutGroup>();
         gridLayOut.constraintCount = palaceNum;
-        float tmpwitdh = Mathf.Min(gridMaxWidth, palaceNum * cellMaxWidth + (palaceNum - 1) * 3);
-        if (tmpwitdh < gridMaxWidth)
+        float tmpWidth = Mathf.Min(gridMaxWidth, palaceNum * cellMaxWidth + (palaceNum - 1) * 3);
+        if (tmpWidth < gridMaxWidth)
         {
             gridLayOut.cellSize = new Vector2(cellMaxWidth, cellMaxWidth);
             BgRt.sizeDelta = new Vector2(250 * palaceNum, 250 * palaceNum);
@@ -510,7 +510,7 @@ public class Game7GamePnl : MonoBehaviour
             list.Clear();
             list.AddRange(originalData);//重置list
             //1. 去掉当前数组中重复的
-            list.RemoveAll((terget) => array.Contains(terget));
+            list.RemoveAll((target) => array.Contains(target));
             if (list.Count > 0)
             {
                 for (var checkRow = 0; checkRow < row; checkRow++)
@@ -524,7 +524,7 @@ public class Game7GamePnl : MonoBehaviour
                     var groupIndex = GetGroupIndex(new Vector2(row, currentCol));
                     // Region values come from sudokuGroupData, so it must be refreshed after every
                     // row change.
-                    list.RemoveAll((terget) => sudokuGroupData[groupIndex].ContainsValue(terget));
+                    list.RemoveAll((target) => sudokuGroupData[groupIndex].ContainsValue(target));
                 }
             }
 
@@ -586,7 +586,7 @@ public class Game7GamePnl : MonoBehaviour
 
                 //去掉剩余块中除大于board的剩余块 x 为小 y 为大
 
-                Vector2 starpos = allSurplusBlock.Find(target =>
+                Vector2 startPos = allSurplusBlock.Find(target =>
                 {
                     // The scan starts at (gongNum, gongNum) and takes any remaining cell with a
                     // smaller x or y. The first cell equal to that result becomes the region's
@@ -604,10 +604,10 @@ public class Game7GamePnl : MonoBehaviour
 
 
 
-                tempGroup.Add(starpos, 0);
-                allSurplusBlock.Remove(starpos);
+                tempGroup.Add(startPos, 0);
+                allSurplusBlock.Remove(startPos);
 
-                if (!RandomGetPosition(starpos, tempGroup))
+                if (!RandomGetPosition(startPos, tempGroup))
                 {
                     i = -1;
                     sudokuGroupData.Clear();
