@@ -654,14 +654,14 @@ public class Game7GamePnl : MonoBehaviour
                     tempGroup.Add(new Vector2(i, j + 1), 0);
                     tempGroup.Add(new Vector2(i + 1, j + 1), 0);
                     tempGroup.Add(new Vector2(i, j + 2), 0);
-                    tempGroup.Add(new Vector3(i + 1, j + 2), 0);
+                    tempGroup.Add(new Vector2(i + 1, j + 2), 0);
 
                     allSurplusBlock.Remove(new Vector2(i, j));
                     allSurplusBlock.Remove(new Vector2(i + 1, j));
                     allSurplusBlock.Remove(new Vector2(i, j + 1));
                     allSurplusBlock.Remove(new Vector2(i + 1, j + 1));
                     allSurplusBlock.Remove(new Vector2(i, j + 2));
-                    allSurplusBlock.Remove(new Vector3(i + 1, j + 2));
+                    allSurplusBlock.Remove(new Vector2(i + 1, j + 2));
 
                     j = j + 2;
                     sudokuGroupData.Add(tempGroup);
