@@ -74,7 +74,7 @@ public class Game7GamePnl : MonoBehaviour
         this.palaceNum = palaceNum;
         this.knownNum = knownNum;
         //消除组判断
-        isGroup = node.game7DataModel.currentConfig.Isgroup == 0 ? true : false;
+        isGroup = node.game7DataModel.currentConfig.Isgroup == 0;
         CreateOriginalData();
         sudokuAllData = new int[palaceNum, palaceNum];
         InitItemGroup();

@@ -270,27 +270,27 @@ public class Game7Item : MonoBehaviour
             // Children of itemParent are assumed to be in row-major order, so the cell above is at
             // (row - 1) * palaceNum + column; for 4x4, row 2 column 1 gives index 5.
             var tempItem = page.gamePnl.itemParent.GetChild((row - 1) * palaceNum + column).GetComponent<Game7Item>();
-            lineUpImg.gameObject.SetActive(tempItem.groupIndex == groupIndex ? false : true);
+            lineUpImg.gameObject.SetActive(tempItem.groupIndex != groupIndex);
         }
         //刷新下方的边线
         if (row == palaceNum - 1) {
             lineDownImg.gameObject.SetActive(true);
         } else {
             var tempItem = page.gamePnl.itemParent.GetChild((row + 1) * palaceNum + column).GetComponent<Game7Item>();
-            lineDownImg.gameObject.SetActive(tempItem.groupIndex == groupIndex ? false : true);
+            lineDownImg.gameObject.SetActive(tempItem.groupIndex != groupIndex);
         }
         //刷新左边的边线
         if (column == 0) lineLeftImg.gameObject.SetActive(true);
         else{
             var tempItem = page.gamePnl.itemParent.GetChild(row * palaceNum + column-1).GetComponent<Game7Item>();
-            lineLeftImg.gameObject.SetActive(tempItem.groupIndex == groupIndex ? false : true);
+            lineLeftImg.gameObject.SetActive(tempItem.groupIndex != groupIndex);
         }
         //刷新右边边线
         if (column == palaceNum - 1) lineRightImg.gameObject.SetActive(true);
         else
         {
             var tempItem = page.gamePnl.itemParent.GetChild(row * palaceNum + column + 1).GetComponent<Game7Item>();
-            lineRightImg.gameObject.SetActive(tempItem.groupIndex == groupIndex ? false : true);
+            lineRightImg.gameObject.SetActive(tempItem.groupIndex != groupIndex);
         }
     }
     /// <summary>
