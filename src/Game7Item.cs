@@ -73,12 +73,12 @@ public class Game7Item : MonoBehaviour
     #endregion
     #region 点击字母，删除字母，拖拽的三个方法
     //canvas的组件
-    private RectTransform CanvaRect;
+    private RectTransform CanvasRect;
     //canvas下拖拽的坐标
     private Vector2 pos;
     /// <summary>
     /// Handlers are bound here rather than in Init so that pooled cells keep them across rounds;
-    /// CanvaRect needs page to be assigned before the first frame.
+    /// CanvasRect needs page to be assigned before the first frame.
     /// </summary>
     private void Start()
     {
@@ -88,7 +88,7 @@ public class Game7Item : MonoBehaviour
         UGUIEventListener.Get(gameObject).onClick = ItemClick;
         UGUIEventListener.Get(WrongImg.gameObject).onClick = DestroyThisImg;
         UGUIEventListener.Get(HeadImg.gameObject).onClick = HeadClick;
-        CanvaRect = page.gamePnl.canvas.GetComponent<RectTransform>();
+        CanvasRect = page.gamePnl.canvas.GetComponent<RectTransform>();
     }
 
     private void HeadClick(GameObject go)
@@ -174,7 +174,7 @@ public class Game7Item : MonoBehaviour
         if (isInnate) return;
         // The pointer is mapped into canvas-local space so the drag image follows the finger under
         // any canvas camera.
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(CanvaRect, Input.mousePosition, page.gamePnl.canvas.worldCamera, out pos);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(CanvasRect, Input.mousePosition, page.gamePnl.canvas.worldCamera, out pos);
         DragImg.transform.localPosition = pos;
     }
     /// <summary>
@@ -387,7 +387,7 @@ public class Game7Item : MonoBehaviour
     /// IsRight keeps a cell from adding to RightCount more than once while it holds the correct
     /// value.
     /// </summary>
-    public void ChangRightCount()
+    public void ChangeRightCount()
     {
         if (!IsRight)
         {

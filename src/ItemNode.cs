@@ -43,7 +43,7 @@ using UnityEngine.UI;
                 // The right count is updated before the value is written, so a correct value
                 // counts once because IsRight guards it.
                 if (page.node.CurrentItem.answerNum == IsNumber)
-                    page.node.CurrentItem.ChangRightCount();
+                    page.node.CurrentItem.ChangeRightCount();
                 page.node.CurrentItem.InputNumWithRefresh(IsNumber);
                 page.node.CheckClash();
                 // After input the selection is cleared, so the next number tap does nothing until
@@ -152,7 +152,7 @@ using UnityEngine.UI;
             {
                 AudioManager.Instance.PlayTempSound("GameAddGrid");
                 if (DownItem.answerNum == IsNumber)
-                    DownItem.ChangRightCount();
+                    DownItem.ChangeRightCount();
                 DownItem.InputNumWithRefresh(IsNumber);
                 page.node.CheckClash();
                 DownItem.SetFixImg(false);
