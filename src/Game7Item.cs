@@ -86,7 +86,7 @@ public class Game7Item : MonoBehaviour
         UGUIEventListenerContainDrag.Get(gameObject).onDrag = OnDrag;
         UGUIEventListenerContainDrag.Get(gameObject).onDragEnd = OnEndDrag;
         UGUIEventListener.Get(gameObject).onClick = ItemClick;
-        UGUIEventListener.Get(WrongImg.gameObject).onClick = DestroyThisImg;
+        UGUIEventListener.Get(WrongImg.gameObject).onClick = DeleteClick;
         UGUIEventListener.Get(HeadImg.gameObject).onClick = HeadClick;
         CanvasRect = page.gamePnl.canvas.GetComponent<RectTransform>();
     }
@@ -134,7 +134,7 @@ public class Game7Item : MonoBehaviour
         }
     }
 
-    private void DestroyThisImg(GameObject go)
+    private void DeleteClick(GameObject go)
     {
         // Deletion needs exactly one touch, so a multi-finger gesture cannot clear a cell.
         if (InputUtils.GetTouchCount() == 1)
