@@ -64,14 +64,14 @@ public class Game7Node : LorviVio.SingleGameBase
             for (int j = 1; j <= groupItems.Count; j++)
             {
                 //从集合中找重复的值
-                var erorrItems = groupItems.FindAll(item =>
+                var errorItems = groupItems.FindAll(item =>
                 {
                     return item.inputNum == j;
                 });
                 //防止 有些位置不填 找茬数量为0 或者是 找不到 了
-                if (erorrItems != null && erorrItems.Count > 1)
+                if (errorItems != null && errorItems.Count > 1)
                 {
-                    erorrItems.ForEach((item) =>
+                    errorItems.ForEach((item) =>
                     {
                         item.ChangeClashStatu(true);
                     });
@@ -89,12 +89,12 @@ public class Game7Node : LorviVio.SingleGameBase
         {
             // Later passes are skipped once one fails; each pass requires every value 1..n to
             // appear in every unit.
-            isTrue = GetItemsResult(gamePnl.groupItems);
-            if (isTrue)
-                isTrue = GetItemsResult(gamePnl.rowItems);
-            if (isTrue)
-                isTrue = GetItemsResult(gamePnl.columnItems);
-            if (isTrue)
+            isSolved = GetItemsResult(gamePnl.groupItems);
+            if (isSolved)
+                isSolved = GetItemsResult(gamePnl.rowItems);
+            if (isSolved)
+                isSolved = GetItemsResult(gamePnl.columnItems);
+            if (isSolved)
             {
                 // Stops play before reporting the round as won.
                 IsPlayGame = false;
@@ -102,7 +102,7 @@ public class Game7Node : LorviVio.SingleGameBase
             }
         }
     }
-    bool isTrue = true;
+    bool isSolved = true;
     bool GetItemsResult(Dictionary<int,List<Game7Item>> itemLists)
     {
         var result = true;
