@@ -62,7 +62,7 @@ using UnityEngine.UI;
 			// one.
 			if (CloneObj != null)
             {
-                UsingThis(eventData);
+                ReuseCloneObj(eventData);
             }
             else
             {
@@ -89,7 +89,7 @@ using UnityEngine.UI;
         /// 继续拖动克隆体
         /// </summary>
         /// <param name="eventData"></param>
-        private void UsingThis(PointerEventData eventData)
+        private void ReuseCloneObj(PointerEventData eventData)
         {
             CloneObj.transform.SetParent(Parent);
             CloneObj.gameObject.SetActive(true);
