@@ -356,14 +356,14 @@ public class Game7GamePnl : MonoBehaviour
         isStart = true;
     }
 
-    bool GetSoleRow(Game7Item isDeleteItem, List<Game7Item> deleteList, int row)
+    bool GetSoleRow(Game7Item deleteItem, List<Game7Item> deleteList, int row)
     {
         //找行
         for (int i = 0; i < rowItems[row].Count; i++)
         {
-            if (rowItems[row][i].answerNum == isDeleteItem.answerNum && rowItems[row][i].itemLvel == ItemLevel.ItemTwo)
+            if (rowItems[row][i].answerNum == deleteItem.answerNum && rowItems[row][i].itemLvel == ItemLevel.ItemTwo)
             {
-                isDeleteItem = rowItems[row][i];
+                deleteItem = rowItems[row][i];
                 return true;
             }
         }
