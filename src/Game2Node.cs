@@ -11,7 +11,7 @@ public class Game2Node : SingleGameBase
 {
 
     [HideInInspector]
-    public Game2Model game3DataModel;
+    public Game2Model game2DataModel;
 
 
     public List<Color> colors;
@@ -178,7 +178,7 @@ public class Game2Node : SingleGameBase
     private void CreateGame()
     {
         ClearActor();
-        items = game3DataModel.GetCurrentRoundAllItem();
+        items = game2DataModel.GetCurrentRoundAllItem();
         // The left side gets Count / 2 shapes and the right the rest: 7 shapes give 3 left, 4
         // right.
         int countLeft = items.Count / 2;
@@ -273,8 +273,8 @@ public class Game2Node : SingleGameBase
 
     public override void InitGameModel(int gameid, int level)
     {
-        game3DataModel = new Game2Model(new Game2RoundConfig(), this);
-        gameModel = game3DataModel;
+        game2DataModel = new Game2Model(new Game2RoundConfig(), this);
+        gameModel = game2DataModel;
     }
 
     public override void LoadRoundScene()
@@ -307,7 +307,7 @@ public class Game2Node : SingleGameBase
         exchangeStatu = false;
         isAnswer = false;
         // The first interval is the first value of ExchangeTimeRange.
-        game2Timer.StartTimer(game3DataModel.currentConfig.exchangeTimeRange[0], game3DataModel.currentConfig.exchangeReductionTime);
+        game2Timer.StartTimer(game2DataModel.currentConfig.exchangeTimeRange[0], game2DataModel.currentConfig.exchangeReductionTime);
     }
 
     public override void RoundOver()
@@ -321,7 +321,7 @@ public class Game2Node : SingleGameBase
     public override bool IsRoundOver(bool isRoundSuccess)
     {
         // Only the target count ends this game; wrong answers never end the round.
-        if (gameModel.curRoundRightCount == game3DataModel.currentConfig.curRoundTargetCount)
+        if (gameModel.curRoundRightCount == game2DataModel.currentConfig.curRoundTargetCount)
         {
             isPlaying = false;
             return true;

@@ -21,8 +21,8 @@ public class Game2Timer : MonoBehaviour
               {
                   page.ExchangeElement();
                   // Shrinks by reductionTime down to the floor: 10 and 3 with floor 5 go 10, 7, 5.
-                  if (timer.allLength > page.game3DataModel.currentConfig.exchangeTimeRange[1])
-                      timer.allLength = Mathf.Max(timer.allLength - this.reductionTime, page.game3DataModel.currentConfig.exchangeTimeRange[1]);
+                  if (timer.allLength > page.game2DataModel.currentConfig.exchangeTimeRange[1])
+                      timer.allLength = Mathf.Max(timer.allLength - this.reductionTime, page.game2DataModel.currentConfig.exchangeTimeRange[1]);
                   // Restarts itself after each shuffle, so it keeps running until the round stops
                   // playing.
                   timer.ResetTimer(true, 0);

@@ -26,7 +26,7 @@ public class Game6MapManager : MonoBehaviour
         // The old cells are destroyed first so the returned list holds only this grid's cells.
         ClearItem();
         //地图数据
-        gmm = gameMap.GetTargetMapData(page.game17DataModel.currentConfig.mapConfigId);
+        gmm = gameMap.GetTargetMapData(page.game6DataModel.currentConfig.mapConfigId);
         //地图基本数据配置
         GetComponent<RectTransform>().sizeDelta = gmm.mapSize;
         //GridLayoutGroup配置

@@ -10,7 +10,7 @@ using UnityEngine.Events;
 public class Game6Node : SingleGameBase
 {
     [HideInInspector]
-    public Game6Model game17DataModel;
+    public Game6Model game6DataModel;
     [HideInInspector]
     public bool isPlaying;
     public int numberSum;
@@ -57,18 +57,18 @@ public class Game6Node : SingleGameBase
             allSurplusItems[i].Hide();
         }
         //生成目标数
-        currentTargetNum = Random.Range(game17DataModel.currentConfig.targetMin, game17DataModel.currentConfig.targetMax+1);
+        currentTargetNum = Random.Range(game6DataModel.currentConfig.targetMin, game6DataModel.currentConfig.targetMax+1);
 
         // Forced to targetMax when the target is below 1+2+...+formTargetCount, the smallest sum
         // of that many distinct positive parts; for 3 parts the floor is 6, so a rolled 4 becomes
         // targetMax.
-        if (currentTargetNum < (game17DataModel.currentConfig.formTargetCount + 1)*game17DataModel.currentConfig.formTargetCount / 2) currentTargetNum = game17DataModel.currentConfig.targetMax;
+        if (currentTargetNum < (game6DataModel.currentConfig.formTargetCount + 1)*game6DataModel.currentConfig.formTargetCount / 2) currentTargetNum = game6DataModel.currentConfig.targetMax;
         targetNumTxt.text = currentTargetNum.ToString();
         targetTextCa.Play();
         //分解目标数，生成目标数组
-        GetNumGroup(currentTargetNum, game17DataModel.currentConfig.formTargetCount);
+        GetNumGroup(currentTargetNum, game6DataModel.currentConfig.formTargetCount);
         //生成干扰项
-        GetInterfereNumGroup(game17DataModel.currentConfig.interfereCount);
+        GetInterfereNumGroup(game6DataModel.currentConfig.interfereCount);
         for (int i = 0; i < formNumGroup.Count; i++)
         {
             //生成目标数Item
@@ -77,7 +77,7 @@ public class Game6Node : SingleGameBase
             // placed, so taps are ignored meanwhile.
             yield return WaitForUtils.WaitForSecond(0.06f);
             //添加需要删除的数量
-            if (i < game17DataModel.currentConfig.formTargetCount) surplusFormItems.Add(currentTargetItems[i]);
+            if (i < game6DataModel.currentConfig.formTargetCount) surplusFormItems.Add(currentTargetItems[i]);
         }
         isPlaying = true;
     }
@@ -213,8 +213,8 @@ public class Game6Node : SingleGameBase
     public override void InitGameModel(int gameid, int level)
     {
         Rightcount = 0;
-        game17DataModel = new Game6Model(new Game6RoundConfig(), this);
-        gameModel = game17DataModel;
+        game6DataModel = new Game6Model(new Game6RoundConfig(), this);
+        gameModel = game6DataModel;
 
     }
 
@@ -225,7 +225,7 @@ public class Game6Node : SingleGameBase
     {
         // Success compares with equality, so a curRoundTargetCount of 0 would never end the game
         // here.
-        if (Rightcount == game17DataModel.currentConfig.curRoundTargetCount)
+        if (Rightcount == game6DataModel.currentConfig.curRoundTargetCount)
         {
             return true;
         }
@@ -260,7 +260,7 @@ public class Game6Node : SingleGameBase
         AudioManager.Instance.PlayTempSound("GameWrong");
         // With isRefresh 1 a wrong answer builds a new puzzle; otherwise the same grid stays and
         // the tapped items shake and reset through their animation.
-        if (game17DataModel.currentConfig.isRefresh == 1)
+        if (game6DataModel.currentConfig.isRefresh == 1)
         {
             RoundStart();
         }

@@ -13,7 +13,7 @@ public class Game6Tests
     /// <summary>The target's parts (first) and the decoys, as dealt.</summary>
     static Game6Item[] Dealt => Node.currentTargetItems.ToArray();
 
-    static int Parts => Node.game17DataModel.currentConfig.formTargetCount;
+    static int Parts => Node.game6DataModel.currentConfig.formTargetCount;
 
     static void Deal() => Assert.True(Engine.RunUntil(() => Node.isPlaying && Dealt.Length > 0 && Dealt[0], 3));
 
