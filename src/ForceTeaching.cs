@@ -1,5 +1,4 @@
 using UnityEngine;
-using UGUI;
 using UnityEngine.Events;
 
 public class ForceTeaching : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LorviVio.Define;
 
 public class Game11Model : GameModelBase
 {

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.Assertions;
-using SDK.Lib;
 using LorviVio;
 
 //1-36方块

@@ -1,8 +1,5 @@
-using Dll;
 using UnityEngine;
-using TornefenAudio;
 using LorviVio;
-using TornefenUtil;
 
 public class Game22Model : GameModelBase
 {

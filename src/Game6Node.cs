@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LorviVio;
 using UnityEngine.UI;
-using Core.U3d;
 using LitJson;
 using UnityEngine.Events;
 

@@ -1,4 +1,3 @@
-using Core.U3d;
 using LitJson;
 using LorviVio;
 

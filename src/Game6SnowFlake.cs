@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic; 
 using UnityEngine;
-using Core.U3d;
 using InputUtil;
 using UnityEngine.UI;
 

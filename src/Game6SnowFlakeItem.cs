@@ -1,4 +1,3 @@
-using Core.U3d;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

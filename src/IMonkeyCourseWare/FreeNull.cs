@@ -5,7 +5,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Com.Mimedor.Unity.Core;
-using Com.Mimedor.Unity.Service;
 using Com.Mimedor.Unity.UI;
 
 namespace IMonkeyCourseWare
